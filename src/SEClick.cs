@@ -1,0 +1,103 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using TMPro;
+
+/// <summary>
+/// Click-to-set volume bar for SE, but it drives masterBus and saves under "Volume_SE".
+/// </summary>
+public class SEClick : MonoBehaviour, IPointerDownHandler
+{
+    [Header("填充條設定 (Fill Bar)")]
+    public RectTransform fillBar;
+
+    public RectTransform handle;         // 拖拉物件
+    [Header("控制點設定 (Handle)")]
+    public float minX = -1127f;      // X 座標最小值
+    public float maxX = 671f;       // X 座標最大值
+    public float minWidth = 30f;         // 寬度最小值
+    public float maxWidth = 560f;       // 寬度最大值
+    public TextMeshProUGUI valueText;   // 參考你的文字元件
+
+    private float t; // 當前比例值 (0~1)
+    private RectTransform backgroundRect;
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+    // 1. 處理點擊事件 (拖拉的核心)
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        Vector2 localPoint;
+        // A press that cannot be mapped into the bar's local space changes nothing.
+        if (RectTransformUtility.ScreenPointToLocalPointInRectangle(backgroundRect, eventData.position, eventData.pressEventCamera, out localPoint))
+        {
+            // 取得點擊點在背景條上的左右邊界
+            float bgLeft = backgroundRect.rect.xMin;
+            float bgRight = backgroundRect.rect.xMax;
+
+            // Clamped to the rect, so t stays between 0 and 1.
+            float clampedX = Mathf.Clamp(localPoint.x, bgLeft, bgRight);
+
+            // 取得當前比例 t (0~1)
+            t = (clampedX - bgLeft) / (bgRight - bgLeft);
+
+            // 計算對應的 Width
+            float currentWidth = Mathf.Lerp(minWidth, maxWidth, t);
+
+            // A bus that is not yet loaded is skipped, while the visuals and saved value still
+            // update.
+            if (Option.Instance.masterBus.isValid())
+            {
+                Option.Instance.masterBus.setVolume(t);
+            }
+            // 更新 Fill Bar 寬度
+            if (fillBar != null)
+            {
+                fillBar.sizeDelta = new Vector2(currentWidth, fillBar.sizeDelta.y);
+            }
+
+            // 更新 Handle 位置
+            if (handle != null)
+            {
+                // Hardcoded copies of the default minX/maxX; they ignore inspector overrides.
+                float handleMinX = -1127f;
+                float handleMaxX = 671f;
+                float currentX = Mathf.Lerp(handleMinX, handleMaxX, t);
+                handle.localPosition = new Vector3(currentX, handle.localPosition.y, handle.localPosition.z);
+            }
+
+            // 更新文字顯示
+            if (valueText != null)
+            {
+                float percent = t * 100f;
+                // Keeps the full-scale label as "100%" rather than "100.0%".
+                if (percent >= 100f)
+                {
+                    valueText.text = "100%";
+                }
+                else
+                {
+                    valueText.text = percent.ToString("F1") + "%";
+                }
+            }
+
+            // 存檔
+            PlayerPrefs.SetFloat("Volume_SE", t); // 建議用 PlayerPrefs 存 Slider value (0~1)
+            // Written on every click, so the last click always wins.
+            PlayerPrefs.Save();
+        }
+    }
+
+    private void Awake()
+    {
+        // 確保拿到的是背景板自身的 RectTransform
+        backgroundRect = GetComponent<RectTransform>();
+    }
+}
