@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
-/// Click-to-set volume bar for SE, but it drives masterBus and saves under "Volume_SE".
+/// Click-to-set volume bar for SE; it drives seBus and saves under "Volume_SE".
 /// </summary>
 public class SEClick : MonoBehaviour, IPointerDownHandler
 {
@@ -53,9 +53,9 @@ public class SEClick : MonoBehaviour, IPointerDownHandler
 
             // A bus that is not yet loaded is skipped, while the visuals and saved value still
             // update.
-            if (Option.Instance.masterBus.isValid())
+            if (Option.Instance.seBus.isValid())
             {
-                Option.Instance.masterBus.setVolume(t);
+                Option.Instance.seBus.setVolume(t);
             }
             // 更新 Fill Bar 寬度
             if (fillBar != null)

@@ -107,6 +107,7 @@ public class STConfig : MonoBehaviour
             int lastIndex = ResolutionList.Count - 1;
 
             ApplyResolution(lastIndex);             // 해상도 적용
+            Option.Instance.ResolutionINT = lastIndex;
             resDropdown.value = lastIndex;          // UI 반영
             resDropdown.RefreshShownValue();        // UI 업데이트
         }

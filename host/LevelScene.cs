@@ -1,0 +1,382 @@
+// The level "SampleScene", written as code: what the scene file holds (objects, components, the
+// values it sets). Layout along x (world units; the ground's top is y = 0, the player's feet stand on it):
+//   x = -9..-8  left wall (climbable)           x = -3  start tree (Sakura, tag Enemy: lockable, only blossoms)
+//   x =  0      player start (centre y = 0.8)   the guide's panel is on screen at the start
+//   x = 10      thorns (on the ground, 1.5 wide; knock the player up)
+//   x = 20      melee monster (wakes when the player is within 8)
+//   x = 36      flower turret (shoots while the player is within 12)
+//   x = 44      save tree (Savepoint) = Retrybu.saveposition (44, 1)
+//   x = 50      arena gate: a wall hanging from y = 2.5 up (the player walks under it, the boss cannot pass)
+//   x = 62      boss (its centre is at y = 5.5, body 0..5; it wakes when the player is at x 53..65)
+//   x = 72..73  right wall
+// Ground is on layer 8 ("Ground"), the player on layer 9 ("Player").
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.VFX;
+using static SceneKit;
+
+public static class LevelScene
+{
+    public const int GroundLayer = 8;
+    public const int PlayerLayer = 9;
+    public const float StartTreeX = -3f, ThornsX = 10f, MonsterX = 20f, FlowerX = 36f, SaveTreeX = 44f, GateX = 50f, BossX = 62f;
+
+    public static void Build()
+    {
+        LayerMask ground = 1 << GroundLayer;
+        LayerMask playerMask = 1 << PlayerLayer;
+
+        // --- prefabs (kept out of the scene; Instantiate clones them) ---
+        GameObject bustFab = Prefab("Busteffect", "busteffect", 1);
+        Add<Busteffect>(bustFab, ("alpha", 1f));
+        GameObject atkFab = Prefab("ATKEffect", "atkeffect", 1);
+        Add<ATKEffanime>(atkFab, ("frames", Clip("atkeffect", 6)), ("_spriteRenderer", atkFab.GetComponent<SpriteRenderer>()), ("alpha", 1f));
+        GameObject ballFab = Prefab("BALLeffect", "balleffect", 1);
+        GameObject dustFab = Prefab("Dusteffect", "dusteffect", 1);
+        GameObject dmgFab = Prefab("DamagedEffect", "damagedeffect", 1);
+        Add<EnemyATKEffAnime>(dmgFab, ("frames", Clip("damagedeffect", 7)), ("_spriteRenderer", dmgFab.GetComponent<SpriteRenderer>()));
+        GameObject dmgBallFab = Prefab("DamagedBALLeff", "damagedballeff", 1);
+
+        GameObject taneFab = Prefab("Tane", "tane", 1);
+        taneFab.tag = "Tane";
+        Body(taneFab, RigidbodyType2D.Dynamic, 0f);
+        taneFab.AddComponent<CircleCollider2D>().radius = 0.2f;
+        Add<Tane>(taneFab);
+
+        GameObject hpBarFab = Prefab("EnemyHPbar", "enemyhpbar", 1);
+        hpBarFab.GetComponent<SpriteRenderer>().size = new Vector2(25f, 2f);
+        Add<EnemyHPbar>(hpBarFab);
+
+        GameObject monsterSwordFab = Prefab("MonsterSword", "monstersword", 1);
+        Box(monsterSwordFab, 3f, 2f, true);
+        Add<Monstercolli>(monsterSwordFab);
+
+        GameObject swordflFab = Prefab("Swordfl", "swordfl", 1);
+        Body(swordflFab, RigidbodyType2D.Dynamic, 0f);
+        Box(swordflFab, 1f, 0.4f, true);
+        Add<R_skillATK>(swordflFab, ("Busteffectfab", bustFab), ("ATKEffectfab", atkFab), ("Dustffectfab", dustFab), ("Ground", ground));
+        Add<FreezeSwordsana>(swordflFab, ("knockbackX", 7f), ("knockbackY", 0f));
+
+        GameObject bossSwordFab = Prefab("BossSword", "bosssword", 1);
+        Box(bossSwordFab, 3f, 2f, true);
+        Add<Damage1>(bossSwordFab);
+        GameObject rushSwordFab = Prefab("BossRushSword", "bossrushsword", 1);
+        Box(rushSwordFab, 4f, 3f, true);
+        Add<Damage1>(rushSwordFab);
+        GameObject crossFab = Prefab("BossSwordCross", "bosscross", 1);
+        Box(crossFab, 3f, 3f, true);
+        Add<Damage2>(crossFab, ("MonsterATK", 70f));
+        GameObject bustingFab = Prefab("Bossbust", "bossbust", 8);
+        Box(bustingFab, 4f, 2f, true);
+        Add<Bossbust>(bustingFab, ("frames", Clip("bossbust", 8)), ("_spriteRenderer", bustingFab.GetComponent<SpriteRenderer>()));
+        GameObject youwinFab = Prefab("Youwin", "youwin", 1);
+        GameObject vfxFab = Prefab("VFXeffect", "vfxeffect", 1);
+
+        // --- managers ---
+        Add<Dataall>(Obj("Dataall"), ("Levelall", 1), ("Diff", 1));
+        Add<Onedata>(Obj("Onedata"), ("MonsterHP", 291), ("MonsterATK", 50), ("FlowerHP", 200), ("FlowerATK", 28),
+            ("BossHP", 1660), ("BossATK", 70), ("BossDash", 2f), ("BossDashtime", 1f), ("BossATKCD", 1.75f), ("Bosshold", 24),
+            ("ThornsATK", 31), ("Tanestartspeed", 12f), ("Tanestartcd", 1.5f), ("Tanespeed", 22f), ("Tanecd", 2.5f));
+        Add<Animeframs>(Obj("Animeframs"));
+        Add<Objectpool>(Obj("Objectpool"), ("Busteffectfab", bustFab), ("ATKEffectfab", atkFab), ("BALLeffectfab", ballFab),
+            ("Dustffectfab", dustFab), ("Tanefab", taneFab), ("DamagedEffectfab", dmgFab), ("DamagedBALLefffab", dmgBallFab));
+        Add<BGMplayer>(Obj("BGMplayer"));
+        GameObject escMgr = Obj("ESCSTOP");
+        Add<SeTime>(Obj("SeTime"));
+
+        // --- ground and walls (layer Ground) ---
+        Solid("Ground", 30f, -0.5f, 90f, 1f);
+        Solid("LeftWall", -8.5f, 5f, 1f, 12f);
+        Solid("ArenaGate", GateX, 7.5f, 1f, 10f);
+        Solid("RightWall", 72.5f, 5f, 1f, 12f);
+
+        // --- HUD and panels (screen space) ---
+        Transform hud = Ui("HUD", null).transform;
+        GameObject hp = Img("HP", hud, 200f, 90f);
+        Add<HP>(hp, ("hpFill", hp.GetComponent<Image>()));
+        GameObject hp2 = Img("HPtwo", hud, 200f, 78f);
+        Add<HPtwo>(hp2, ("hpFill", hp2.GetComponent<Image>()));
+        GameObject chp = Label("CHP", hud, "");
+        Add<CHP>(chp, ("hpText", chp.GetComponent<TextMeshProUGUI>()));
+        GameObject maxHp = Label("MaxHP", hud, "");
+        Add<MaxHP>(maxHp, ("hpText", maxHp.GetComponent<TextMeshProUGUI>()));
+        GameObject stamina = Img("Stamina", hud, 186f, 12f);
+        Add<Stamina>(stamina, ("StaminaUI", stamina.GetComponent<Image>()));
+        GameObject shake = Mesh("StaminaShake", 0f, 0f, hud);
+        Add<StaminaShake>(shake);
+        Add<Staminanaka>(Mesh("Staminanaka", 0f, 0f, shake.transform));
+        Add<SkillUI>(Img("SkillUI_F", hud, 64f, 64f), ("skillSource", Script("F_skill")));
+        Add<SkillUI>(Img("SkillUI_R", hud, 64f, 64f), ("skillSource", Script("R_skill")));
+
+        GameObject bossHPrim = Img("BossHPrim", hud, 3100f, 60f);
+        GameObject bossHPnaka = Img("BossHPnaka", hud, 3080f, 40f);
+        GameObject bossHPmask = Img("BossHPmask", hud, 3080f, 40f);
+        Add<BossHPmask>(bossHPmask);
+
+        // The guide: its panel shows at the start until the last line or SKIP.
+        GameObject guide = Ui("Guide", hud);
+        TextMeshProUGUI dialogText = Label("DialogText", guide.transform, "").GetComponent<TextMeshProUGUI>();
+        Add<PureCSharpDialogManager>(guide, ("dialogText", dialogText), ("egFont", Font("MainFont_en")),
+            ("jpFont", Font("MainFont_ja-JP")), ("zh_TWFont", Font("MainFont_zh-TW")));
+        GameObject sachi = Img("Guidersachi", guide.transform, 300f, 400f);
+        Guidersachi guider = Add<Guidersachi>(sachi, ("TextUI", guide));
+        Button(guide.transform, "NextSKIP", "Next").onClick.AddListener(guide.GetComponent<PureCSharpDialogManager>().OnNextButtonClick);
+        Add<NextSKIP>(Find(guide.transform, "NextSKIP"), ("normalColor", Color.black), ("highlightColor", Color.white));
+        Button(guide.transform, "SKIP", "Skip").onClick.AddListener(guider.Skipguide);
+        Add<NextSKIP>(Find(guide.transform, "SKIP"), ("normalColor", Color.black), ("highlightColor", Color.white));
+
+        // Pause panel (ESCSTOP, Damaged and the buttons show and hide it) and the death sign.
+        GameObject escStop = Ui("ESCstop", hud);
+        GameObject youDied = Label("YOUDIED", hud, "YOU DIED");
+        Add<ESCSTOP>(escMgr, ("ESCstop", escStop));
+        Button stopBu = Button(escStop.transform, "StopESCbu", "Continue");
+        stopBu.onClick.AddListener(Add<StopESCbu>(stopBu.gameObject, ("ESCstop", escStop)).RestartGame);
+        Button titleBu = Button(escStop.transform, "Titlebu", "Title");
+        titleBu.onClick.AddListener(Add<Titlebu>(titleBu.gameObject).Title);
+        Button retryBu = Button(escStop.transform, "Retrybu", "Retry");
+        Retrybu retry = Add<Retrybu>(retryBu.gameObject, ("saveposition", new Vector2(SaveTreeX, 1f)), ("ESCstop", escStop),
+            ("Bossbust", bustingFab), ("YOUDIED", youDied), ("BossHPrim", bossHPrim), ("BossHPnaka", bossHPnaka));
+        retryBu.onClick.AddListener(retry.ReloadCurrentScene);
+        // The settings panel is the persistent one from the title; its close button comes back to this pause panel.
+        GameObject settings = SettingsPanel.Instance != null ? SettingsPanel.Instance.gameObject : null;
+        GameObject soundTEN = FindAny("SoundTEN"), bgmTEN = FindAny("BGMTEN"), seTEN = FindAny("SETEN");
+        Button configBu = Button(escStop.transform, "Configbu", "Settings");
+        configBu.onClick.AddListener(Add<Configbu>(configBu.gameObject, ("SettingsPanel", settings), ("SoundTEN", soundTEN),
+            ("BGMTEN", bgmTEN), ("SETEN", seTEN), ("ESCstop", escStop)).ConfigGame);
+        GameObject close = FindAny("ESCbu");
+        if (close != null) Set(close.GetComponent<ESCbu>(), "ESCstop", escStop);
+
+        // --- player ---
+        GameObject player = Sprite("Player", 0f, 0.5f, null, "stand", 1);
+        player.tag = "Player";
+        player.layer = PlayerLayer;
+        Body(player, RigidbodyType2D.Dynamic, 3f);
+        Box(player, 0.6f, 1f, false);
+        GameObject sword = Sprite("Swordsana1", 0.8f, 0.5f, player.transform, "sword", 1);
+        Box(sword, 1.6f, 1.2f, true);
+        Add<Swordsana1Freeze>(sword);
+        Add<Datasana>(player, ("StnadTicks", new[] { 6, 6, 6, 6 }), ("climbTicks", new[] { 4, 4, 4, 4 }),
+            ("REStamina", 2f), ("jumpingStami", 0f), ("climbStami", 1f));
+        Add<Movesana>(player, ("Ground", ground), ("groundDistance", 0.55f), ("wallDistance", 0.35f));
+        Add<Attacksana>(player, ("Sword", sword));
+        AnimeSANA sana = Add<AnimeSANA>(player, ("_spriteRenderer", player.GetComponent<SpriteRenderer>()),
+            ("frames", Clip("stand", 4)), ("framesL", Clip("standL", 4)), ("walkFrames", Clip("walk", 5)), ("walkFramesL", Clip("walkL", 5)),
+            ("jumpFrames", Clip("jump", 3)), ("jumpENDFrames", Clip("jumpEND", 1)), ("jumpFramesL", Clip("jumpL", 3)),
+            ("jumpTwiceFrames", Clip("jumpTwice", 5)), ("jumpTwiceFramesL", Clip("jumpTwiceL", 5)),
+            ("ATK", Clip("ATK", 2)), ("ATKL", Clip("ATKL", 2)), ("ATKtwo", Clip("ATKtwo", 1)), ("ATKtwoL", Clip("ATKtwoL", 1)),
+            ("ATKthr", Clip("ATKthr", 2)), ("ATKThrL", Clip("ATKThrL", 2)), ("ATKfour", Clip("ATKfour", 1)), ("ATKfourL", Clip("ATKfourL", 1)),
+            ("RATK", Clip("RATK", 2)), ("ATKEND", Clip("ATKEND", 2)), ("FskillFrames", Clip("Fskill", 1)), ("FskillFramesL", Clip("FskillL", 1)),
+            ("climbFrames", Clip("climb", 4)), ("climbFramesL", Clip("climbL", 4)), ("climbEND", Clip("climbEND", 2)), ("climbENDL", Clip("climbENDL", 2)),
+            ("Swup", Clip("Swup", 1)), ("SwupL", Clip("SwupL", 1)), ("Swuptwo", Clip("Swuptwo", 1)), ("SwuptwoL", Clip("SwuptwoL", 1)),
+            ("DamagedFrames", Clip("Damaged", 1)), ("DamagedFramesL", Clip("DamagedL", 1)), ("ShiftFrames", Clip("Shift", 2)), ("ShiftFramesL", Clip("ShiftL", 2)));
+        Add<Damaged>(player, ("BALLeffectfab", ballFab), ("ESCstop", escStop), ("YOUDIED", youDied));
+        Add<F_skill>(player);
+        Add<R_skill>(player, ("SwordflPrefab", swordflFab));
+        Add<Animestand>(player,
+            ("frames", Clip("stand", 4)), ("framesL", Clip("standL", 4)), ("walkFrames", Clip("walk", 6)), ("walkFramesL", Clip("walkL", 6)),
+            ("jumpFrames", Clip("jump", 3)), ("jumpFramesL", Clip("jumpL", 3)), ("ATK", Clip("ATK", 2)), ("ATKL", Clip("ATKL", 2)),
+            ("ATKtwo", Clip("ATKtwo", 1)), ("ATKtwoL", Clip("ATKtwoL", 1)), ("ATKThr", Clip("ATKthr", 2)), ("ATKThrL", Clip("ATKThrL", 2)),
+            ("ATKsix", Clip("ATKsix", 1)), ("ATKsixL", Clip("ATKsixL", 1)), ("jumpTwiceFrames", Clip("jumpTwice", 5)), ("jumpTwiceFramesL", Clip("jumpTwiceL", 5)),
+            ("climbFrames", Clip("climb", 4)), ("climbFramesL", Clip("climbL", 4)), ("Swup", Clip("Swup", 1)), ("SwupL", Clip("SwupL", 1)),
+            ("Swuptwo", Clip("Swuptwo", 1)), ("SwuptwoL", Clip("SwuptwoL", 1)));
+        GameObject summon = Mesh("SummonSwordEffe", 0f, 0.5f, player.transform);
+        summon.AddComponent<VisualEffect>();
+        Add<SummonSwordEffe>(summon);
+        Add<Swup>(Mesh("Swup", 0f, 0.5f, player.transform));
+
+        Add<Playercol>(Obj("Playercol", 0f, 0.5f), ("child", player.transform));
+        Add<Soto>(Mesh("Soto", -0.9f, 0.75f, null), ("target", player.transform));
+
+        // --- camera and pointer ---
+        GameObject cam = Obj("Main Camera", 0f, 1.5f, tag: "MainCamera");
+        cam.transform.position = new Vector3(0f, 1.5f, -10f);
+        Camera camera = cam.AddComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = 5f;
+        Add<Cameracol>(cam, ("target", player.transform), ("offset", new Vector3(0f, 1f, -10f)));
+        GameObject lockMark = Sprite("LockRota", 0f, 0f, null, "lock", 1);
+        Add<LockRota>(lockMark);
+        Add<Mouseca>(cam, ("LockMark", lockMark), ("lockRange", 3f));
+
+        // --- the level's stations ---
+        Tree<Sakura>("Sakura", StartTreeX);
+        Tree<Savepoint>("Savepoint", SaveTreeX);
+
+        GameObject thorns = Sprite("Thorns", ThornsX, 0.25f, null, "thorns", 1);
+        Box(thorns, 1.5f, 0.5f, true);
+        Add<Thorns>(thorns, ("cooldownTime", 3f), ("knockbackForce", 8f), ("damagedfloats", 0.5f), ("ThornsATK", 31));
+
+        GameObject monster = Sprite("Monster", MonsterX, 1f, null, "monster", 1);
+        monster.tag = "Enemy";
+        Body(monster, RigidbodyType2D.Dynamic, 1f);
+        Box(monster, 1.5f, 2f, false);
+        Add<Monsteranime>(monster, ("frames", Clip("monster", 4)), ("MoveATK", Clip("monsterwalk", 4)),
+            ("framesATK", Clip("monsteratk", 2)), ("framesATKend", Clip("monsteratkend", 1)));
+        Add<Monstermove>(monster, ("moveSpeed", 3f), ("detectRange", 8f), ("ATKrange", 2.5f));
+        Add<Monsterattack>(monster, ("SwordPrefab", monsterSwordFab), ("HPbar", hpBarFab), ("ATKdistance", 1.5f), ("Ydistance", 0f),
+            ("MonsterHP", 291f), ("MaxHP", 291f), ("MonsterATK", 50f));
+
+        GameObject flower = Obj("Flower", FlowerX, 0.75f, tag: "Enemy");
+        Body(flower, RigidbodyType2D.Dynamic, 1f);
+        Box(flower, 1f, 1.5f, false);
+        Add<ATK_flower>(flower, ("HPbar", hpBarFab), ("range", 12f), ("shootOffset", 1.2f), ("MonsterHP", 200f), ("MaxHP", 200f));
+        Add<MOVE_flower>(flower);
+        Add<Flower>(Sprite("FlowerSprite", FlowerX, 0.75f, flower.transform, "flower", 1));
+
+        // --- boss: the centre is high (its swords spawn Ydistance 5 below it), the body reaches down to the ground ---
+        GameObject boss = Sprite("Boss", BossX, 5.5f, null, "boss", 1);
+        boss.tag = "Enemy";
+        Body(boss, RigidbodyType2D.Dynamic, 1f);
+        BoxCollider2D bossBody = Box(boss, 2f, 5f, true);
+        bossBody.offset = new Vector2(0f, -3f);
+        BoxCollider2D bossFeet = Box(boss, 2f, 0.5f, false);
+        bossFeet.offset = new Vector2(0f, -5.25f);
+        Add<Bosscollider>(boss);
+        Add<BossAnime>(boss, ("_spriteRenderer", boss.GetComponent<SpriteRenderer>()), ("frames", Clip("boss", 1)), ("walkFrames", Clip("bosswalk", 3)),
+            ("startatkFrames", Clip("bossstartatk", 2)), ("stopmoveFrames", Clip("bossstopmove", 1)), ("ATK", Clip("bossATK", 1)),
+            ("ATK23", Clip("bossATK23", 2)), ("ATKbust", Clip("bossATKbust", 1)), ("rust0", Clip("bossrust0", 1)), ("rust12", Clip("bossrust12", 2)));
+        Add<BossMOVE>(boss, ("Ground", ground), ("Player", playerMask), ("BossHPrim", bossHPrim), ("BossHPnaka", bossHPnaka), ("ATKCDTime", 1.75f));
+        Add<BossATK>(boss, ("BossHPmask", bossHPmask), ("RushSwordPrefab", rushSwordFab), ("SwordPrefab", bossSwordFab),
+            ("SwordPrefabcross", crossFab), ("SwordPrefabbusting", bustingFab), ("Youwin", youwinFab), ("MonsterHP", 1660f), ("MonstermaxHP", 1660f), ("MonsterATK", 70f));
+        Add<BossF_0>(Mesh("BossF_0", BossX, 1f, boss.transform));
+        Add<BossF_1>(Mesh("BossF_1", BossX, 1f, boss.transform));
+        Add<BossF_2>(Mesh("BossF_2", BossX, 1f, boss.transform));
+        Add<BossF_3>(Mesh("BossF_3", BossX, 1f, boss.transform));
+        Add<Rust_0>(Mesh("Rust_0", BossX, 1f, boss.transform));
+        Add<Bustart_0>(Mesh("Bustart_0", BossX, 1f, boss.transform));
+        Set(retry, "Boss", boss);
+
+        // --- scene effects ---
+        Add<Godrays>(Mesh("Godrays", 5f, 6f, null));
+        Add<Godrays>(Mesh("Godrays", 40f, 6f, null));
+        Add<Yuka_one>(Mesh("Yuka_one", 30f, -0.5f, null), ("targetCamera", camera));
+        Add<Sakuraleaf>(Sprite("Sakuraleaf", StartTreeX, 3f, null, "sakuraleaf", 1), ("frames", Clip("sakuraleaf", 6)));
+        Add<Sakuraleaf>(Sprite("Sakuraleaf", SaveTreeX, 3f, null, "sakuraleaf", 1), ("frames", Clip("sakuraleaf", 6)));
+        Add<LockRotation>(Sprite("LockRotation", SaveTreeX, 1.5f, null, "lockrotation", 1));
+        Add<VFXeff>(Obj("VFXeff", 0f, 0.5f), ("effectPrefab", vfxFab));
+        Add<ChangeAlpha>(Sprite("ChangeAlpha", 30f, 4f, null, "fog", 1), ("alpha", 0.5f));
+        Add<DestroyEasy>(Sprite("DestroyEasy", 26f, 5f, null, "rockeasy", 1));
+        Add<DestroyNor>(Sprite("DestroyNor", 28f, 5f, null, "rocknor", 1));
+
+        // Hidden until shown.
+        escStop.SetActive(false);
+        youDied.SetActive(false);
+    }
+
+    // A tree that the sword can hit and Mouseca can lock (tag Enemy), with its two blossom layers.
+    static void Tree<T>(string name, float x) where T : Component
+    {
+        GameObject tree = Sprite(name, x, 1.5f, null, "sakura", 1);
+        tree.tag = "Enemy";
+        Body(tree, RigidbodyType2D.Kinematic, 0f);
+        Box(tree, 2f, 3f, true);
+        Add<Sakuramove>(tree);
+        Sakurabk bk = Add<Sakurabk>(Sprite("Sakurabk", x, 1.5f, tree.transform, "sakurabk", 1), ("frames", Clip("sakurabk", 6)));
+        Sakurafr fr = Add<Sakurafr>(Sprite("Sakurafr", x, 1.5f, tree.transform, "sakurafr", 1), ("frames", Clip("sakurafr", 6)));
+        Add<T>(tree, ("mySpecificBk", bk), ("mySpecificFR", fr));
+    }
+
+    static GameObject Prefab(string name, string clip, int frames)
+    {
+        return Engine.MakePrefab(Sprite(name, 0f, 0f, null, clip, frames));
+    }
+
+    static GameObject Sprite(string name, float x, float y, Transform parent, string clip, int frames)
+    {
+        GameObject go = Obj(name, x, y);
+        if (parent != null) go.transform.SetParent(parent, true);
+        go.AddComponent<SpriteRenderer>().sprite = Clip(clip, frames)[0];
+        return go;
+    }
+
+    // A mesh drawn with its own material (shader effects: flashes, bars, rays).
+    static GameObject Mesh(string name, float x, float y, Transform parent)
+    {
+        GameObject go = Obj(name, x, y);
+        if (parent != null) go.transform.SetParent(parent, true);
+        go.AddComponent<MeshRenderer>();
+        return go;
+    }
+
+    static void Body(GameObject go, RigidbodyType2D type, float gravity)
+    {
+        Rigidbody2D rb = go.AddComponent<Rigidbody2D>();
+        rb.bodyType = type;
+        rb.gravityScale = gravity;
+    }
+
+    static BoxCollider2D Box(GameObject go, float w, float h, bool trigger)
+    {
+        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(w, h);
+        box.isTrigger = trigger;
+        return box;
+    }
+
+    static void Solid(string name, float x, float y, float w, float h)
+    {
+        GameObject go = Obj(name, x, y, layer: GroundLayer);
+        Box(go, w, h, false);
+    }
+
+    static GameObject Ui(string name, Transform parent)
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        if (parent != null) go.transform.SetParent(parent, false);
+        return go;
+    }
+
+    static GameObject Img(string name, Transform parent, float w, float h)
+    {
+        GameObject go = Ui(name, parent);
+        ((RectTransform)go.transform).sizeDelta = new Vector2(w, h);
+        go.AddComponent<Image>().sprite = global::UnityEngine.Sprite.Blank(name);
+        return go;
+    }
+
+    static GameObject Label(string name, Transform parent, string text)
+    {
+        GameObject go = Ui(name, parent);
+        go.AddComponent<TextMeshProUGUI>().text = text;
+        return go;
+    }
+
+    // A button: an image with a Button and its label as a child.
+    static Button Button(Transform parent, string name, string text)
+    {
+        GameObject go = Img(name, parent, 200f, 60f);
+        Label(name + "Text", go.transform, text);
+        return go.AddComponent<Button>();
+    }
+
+    static GameObject Find(Transform parent, string name)
+    {
+        return parent.Find(name).gameObject;
+    }
+
+    // Any live object by name, also inactive and persistent ones (the title's settings panel parts).
+    static GameObject FindAny(string name)
+    {
+        foreach (GameObject go in Engine.SceneObjects)
+        {
+            if (go.name == name) return go;
+        }
+        return null;
+    }
+
+    // The script asset a SkillUI points at; SkillUI only reads its name.
+    static Object Script(string className)
+    {
+        ScriptableObject script = ScriptableObject.CreateInstance<ScriptableObject>();
+        script.name = className;
+        return script;
+    }
+
+    static TMP_FontAsset Font(string name)
+    {
+        TMP_FontAsset font = ScriptableObject.CreateInstance<TMP_FontAsset>();
+        font.name = name;
+        return font;
+    }
+}

@@ -1,0 +1,68 @@
+// Stand-in for UnityEngine.Pool's object pool (the Unity engine is not available here).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Pool
+{
+    public interface IObjectPool<T> where T : class
+    {
+        int CountInactive { get; }
+        T Get();
+        void Release(T element);
+        void Clear();
+    }
+
+    public class ObjectPool<T> : IObjectPool<T> where T : class
+    {
+        readonly List<T> stack;
+        readonly Func<T> createFunc;
+        readonly Action<T> actionOnGet, actionOnRelease, actionOnDestroy;
+        readonly bool collectionCheck;
+        readonly int maxSize;
+
+        public ObjectPool(Func<T> createFunc, Action<T> actionOnGet = null, Action<T> actionOnRelease = null, Action<T> actionOnDestroy = null,
+            bool collectionCheck = true, int defaultCapacity = 10, int maxSize = 10000)
+        {
+            if (createFunc == null) throw new ArgumentNullException(nameof(createFunc));
+            if (maxSize <= 0) throw new ArgumentException("Max Size must be greater than 0", nameof(maxSize));
+            stack = new List<T>(defaultCapacity);
+            this.createFunc = createFunc;
+            this.actionOnGet = actionOnGet;
+            this.actionOnRelease = actionOnRelease;
+            this.actionOnDestroy = actionOnDestroy;
+            this.collectionCheck = collectionCheck;
+            this.maxSize = maxSize;
+        }
+
+        public int CountInactive { get { return stack.Count; } }
+
+        public T Get()
+        {
+            T element;
+            if (stack.Count == 0) element = createFunc();
+            else
+            {
+                element = stack[stack.Count - 1];
+                stack.RemoveAt(stack.Count - 1);
+            }
+            actionOnGet?.Invoke(element);
+            return element;
+        }
+
+        public void Release(T element)
+        {
+            if (collectionCheck && stack.Contains(element))
+                throw new InvalidOperationException("Trying to release an object that has already been released to the pool.");
+            actionOnRelease?.Invoke(element);
+            if (CountInactive < maxSize) stack.Add(element);
+            else actionOnDestroy?.Invoke(element);
+        }
+
+        public void Clear()
+        {
+            foreach (T element in stack) actionOnDestroy?.Invoke(element);
+            stack.Clear();
+        }
+
+    }
+}

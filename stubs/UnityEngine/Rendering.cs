@@ -1,0 +1,164 @@
+// Stand-in for UnityEngine's Camera, renderers, Sprite, Texture, Material and Shader: they store what they are given, nothing is drawn (the Unity engine is not available here).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public bool orthographic { get; set; } = true;
+        public float orthographicSize { get; set; } = 5f;
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Object o in Engine.FindAll(typeof(Camera)))
+                {
+                    Camera c = (Camera)o;
+                    if (c.enabled && c.CompareTag("MainCamera")) return c;
+                }
+                return null;
+            }
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            Vector3 c = transform.position;
+            return new Vector3(
+                c.x + (p.x / Screen.width * 2f - 1f) * orthographicSize * aspect,
+                c.y + (p.y / Screen.height * 2f - 1f) * orthographicSize,
+                c.z + p.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 c = transform.position;
+            return new Vector3(
+                ((p.x - c.x) / (orthographicSize * aspect) + 1f) / 2f * Screen.width,
+                ((p.y - c.y) / orthographicSize + 1f) / 2f * Screen.height,
+                p.z - c.z);
+        }
+    }
+
+    public class Renderer : Component
+    {
+        [NonSerialized] Material own;
+        [NonSerialized] MaterialPropertyBlock block;
+
+        public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public Material sharedMaterial { get; set; }
+        public Material material
+        {
+            get
+            {
+                if (own == null)
+                {
+                    own = new Material(sharedMaterial ?? new Material("Default-Material"));
+                    own.name += " (Instance)";
+                    sharedMaterial = own;
+                }
+                return own;
+            }
+            set
+            {
+                own = value;
+                sharedMaterial = value;
+            }
+        }
+
+        public void GetPropertyBlock(MaterialPropertyBlock properties)
+        {
+            properties.values.Clear();
+            if (block != null) foreach (KeyValuePair<string, object> kv in block.values) properties.values[kv.Key] = kv.Value;
+        }
+        public void SetPropertyBlock(MaterialPropertyBlock properties)
+        {
+            block = new MaterialPropertyBlock();
+            foreach (KeyValuePair<string, object> kv in properties.values) block.values[kv.Key] = kv.Value;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
+        public Vector2 size { get; set; } = Vector2.one;
+    }
+
+    public class Sprite : Object
+    {
+        /// <summary>host/test hook: a named empty sprite (blank placeholder art).</summary>
+        public static Sprite Blank(string name) { return new Sprite { name = name }; }
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public sealed class Shader : Object
+    {
+        static readonly List<string> ids = new List<string>();
+
+        public static int PropertyToID(string name)
+        {
+            int i = ids.IndexOf(name);
+            if (i >= 0) return i;
+            ids.Add(name);
+            return ids.Count - 1;
+        }
+        internal static string NameOf(int id) { return ids[id]; }
+    }
+
+    public class Material : Object
+    {
+        internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        /// <summary>host/test hook: a blank named material.</summary>
+        public Material(string name) { this.name = name; }
+        public Material(Material source)
+        {
+            name = source.name;
+            foreach (KeyValuePair<string, object> kv in source.values) values[kv.Key] = kv.Value;
+        }
+
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+
+        T Get<T>(string name, T fallback) { return values.TryGetValue(name, out object v) && v is T t ? t : fallback; }
+
+        public void SetFloat(string name, float value) { values[name] = value; }
+        public float GetFloat(string name) { return Get(name, 0f); }
+        public void SetColor(string name, Color value) { values[name] = value; }
+        public Color GetColor(string name) { return Get(name, Color.white); }
+        public void SetVector(string name, Vector4 value) { values[name] = value; }
+        public void SetTexture(string name, Texture value) { values[name] = value; }
+    }
+
+    public sealed class MaterialPropertyBlock
+    {
+        internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public void SetFloat(string name, float value) { values[name] = value; }
+        public void SetFloat(int nameID, float value) { SetFloat(Shader.NameOf(nameID), value); }
+    }
+}

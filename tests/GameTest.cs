@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Each test starts the game as a person would: a fresh save folder, the title loaded by Host, and
+/// input given as the start's commands. Log and sound lines are kept in Log.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    protected readonly List<string> Log = new List<string>();
+
+    protected GameTest()
+    {
+        Directory.CreateDirectory(SaveDir);
+        Engine.Output = Log.Add;
+        Restart();
+    }
+
+    /// <summary>The next start of the game on the same saved data.</summary>
+    protected void Restart()
+    {
+        Host.Boot(SaveDir);
+        UnityEngine.Random.InitState(1);
+    }
+
+    /// <summary>Runs input commands, one a line, as the start reads them.</summary>
+    protected void Run(params string[] lines)
+    {
+        foreach (string line in lines) Host.Do(line);
+    }
+
+    /// <summary>From the title into the level.</summary>
+    protected void StartLevel()
+    {
+        Run("click Startbu", "wait 1");
+    }
+
+    protected static GameObject Find(string name)
+    {
+        return GameObject.Find(name);
+    }
+
+    public void Dispose()
+    {
+        Engine.Output = Console.WriteLine;
+        try { Directory.Delete(SaveDir, true); } catch (IOException) { }
+    }
+}
