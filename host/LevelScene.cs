@@ -1,14 +1,16 @@
 // The level "SampleScene", written as code: what the scene file holds (objects, components, the
 // values it sets). Layout along x (world units; the ground's top is y = 0, the player's feet stand on it):
-//   x = -9..-8  left wall (climbable)           x = -3  start tree (Sakura, tag Enemy: lockable, only blossoms)
-//   x =  0      player start (centre y = 0.8)   the guide's panel is on screen at the start
-//   x = 10      thorns (on the ground, 1.5 wide; knock the player up)
-//   x = 20      melee monster (wakes when the player is within 8)
-//   x = 36      flower turret (shoots while the player is within 12)
-//   x = 44      save tree (Savepoint) = Retrybu.saveposition (44, 1)
-//   x = 50      arena gate: a wall hanging from y = 2.5 up (the player walks under it, the boss cannot pass)
-//   x = 62      boss (its centre is at y = 5.5, body 0..5; it wakes when the player is at x 53..65)
-//   x = 72..73  right wall
+//   x = -41..-40 left wall
+//   x = -26  melee monster (wakes when the player is within 8, so from x = -18; then chases)
+//   x = -17  flower turret, rooted (kinematic, the player walks through it; shoots while the player is within 12, so from x = -5)
+//   x = -3   start tree (Sakura, tag Enemy: lockable, only blossoms)
+//   x =  0   player start (centre y = 0.5); the guide's panel is on screen at the start
+//   x =  5   climbing pillar, hanging from y = 2 up to 10 (walk under it; jump, then push into it to climb);
+//            thorns on its left face at y = 6.25..7.75, turned 90 degrees (they push the player to -x)
+//   x = 12   save tree (Savepoint) = Retrybu.saveposition (12, 1)
+//   x = 18   arena gate: a wall hanging from y = 2.5 up (the player walks under it, the boss cannot pass)
+//   x = 30   boss (centre y = 5.5, body y 0..5; wakes when the player is at x 21..33)
+//   x = 40..41 right wall
 // Ground is on layer 8 ("Ground"), the player on layer 9 ("Player").
 using TMPro;
 using UnityEngine;
@@ -20,7 +22,7 @@ public static class LevelScene
 {
     public const int GroundLayer = 8;
     public const int PlayerLayer = 9;
-    public const float StartTreeX = -3f, ThornsX = 10f, MonsterX = 20f, FlowerX = 36f, SaveTreeX = 44f, GateX = 50f, BossX = 62f;
+    public const float MonsterX = -26f, FlowerX = -17f, StartTreeX = -3f, PillarX = 5f, SaveTreeX = 12f, GateX = 18f, BossX = 30f;
 
     public static void Build()
     {
@@ -85,14 +87,9 @@ public static class LevelScene
         GameObject escMgr = Obj("ESCSTOP");
         Add<SeTime>(Obj("SeTime"));
 
-        // --- ground and walls (layer Ground) ---
-        Solid("Ground", 30f, -0.5f, 90f, 1f);
-        Solid("LeftWall", -8.5f, 5f, 1f, 12f);
-        Solid("ArenaGate", GateX, 7.5f, 1f, 10f);
-        Solid("RightWall", 72.5f, 5f, 1f, 12f);
-
         // --- HUD and panels (screen space) ---
         Transform hud = Ui("HUD", null).transform;
+        hud.position = new Vector3(960f, 540f, 0f);
         GameObject hp = Img("HP", hud, 200f, 90f);
         Add<HP>(hp, ("hpFill", hp.GetComponent<Image>()));
         GameObject hp2 = Img("HPtwo", hud, 200f, 78f);
@@ -103,9 +100,9 @@ public static class LevelScene
         Add<MaxHP>(maxHp, ("hpText", maxHp.GetComponent<TextMeshProUGUI>()));
         GameObject stamina = Img("Stamina", hud, 186f, 12f);
         Add<Stamina>(stamina, ("StaminaUI", stamina.GetComponent<Image>()));
-        GameObject shake = Mesh("StaminaShake", 0f, 0f, hud);
+        GameObject shake = Mesh("StaminaShake", 960f, 80f, hud);
         Add<StaminaShake>(shake);
-        Add<Staminanaka>(Mesh("Staminanaka", 0f, 0f, shake.transform));
+        Add<Staminanaka>(Mesh("Staminanaka", 960f, 80f, shake.transform));
         Add<SkillUI>(Img("SkillUI_F", hud, 64f, 64f), ("skillSource", Script("F_skill")));
         Add<SkillUI>(Img("SkillUI_R", hud, 64f, 64f), ("skillSource", Script("R_skill")));
 
@@ -121,10 +118,12 @@ public static class LevelScene
             ("jpFont", Font("MainFont_ja-JP")), ("zh_TWFont", Font("MainFont_zh-TW")));
         GameObject sachi = Img("Guidersachi", guide.transform, 300f, 400f);
         Guidersachi guider = Add<Guidersachi>(sachi, ("TextUI", guide));
-        Button(guide.transform, "NextSKIP", "Next").onClick.AddListener(guide.GetComponent<PureCSharpDialogManager>().OnNextButtonClick);
-        Add<NextSKIP>(Find(guide.transform, "NextSKIP"), ("normalColor", Color.black), ("highlightColor", Color.white));
-        Button(guide.transform, "SKIP", "Skip").onClick.AddListener(guider.Skipguide);
-        Add<NextSKIP>(Find(guide.transform, "SKIP"), ("normalColor", Color.black), ("highlightColor", Color.white));
+        Button next = Button(guide.transform, "NextSKIP", "Next");
+        next.onClick.AddListener(guide.GetComponent<PureCSharpDialogManager>().OnNextButtonClick);
+        Add<NextSKIP>(next.gameObject, ("normalColor", Color.black), ("highlightColor", Color.white));
+        Button skip = Button(guide.transform, "SKIP", "Skip");
+        skip.onClick.AddListener(guider.Skipguide);
+        Add<NextSKIP>(skip.gameObject, ("normalColor", Color.black), ("highlightColor", Color.white));
 
         // Pause panel (ESCSTOP, Damaged and the buttons show and hide it) and the death sign.
         GameObject escStop = Ui("ESCstop", hud);
@@ -139,7 +138,7 @@ public static class LevelScene
             ("Bossbust", bustingFab), ("YOUDIED", youDied), ("BossHPrim", bossHPrim), ("BossHPnaka", bossHPnaka));
         retryBu.onClick.AddListener(retry.ReloadCurrentScene);
         // The settings panel is the persistent one from the title; its close button comes back to this pause panel.
-        GameObject settings = SettingsPanel.Instance != null ? SettingsPanel.Instance.gameObject : null;
+        GameObject settings = TitleScene.Settings();
         GameObject soundTEN = FindAny("SoundTEN"), bgmTEN = FindAny("BGMTEN"), seTEN = FindAny("SETEN");
         Button configBu = Button(escStop.transform, "Configbu", "Settings");
         configBu.onClick.AddListener(Add<Configbu>(configBu.gameObject, ("SettingsPanel", settings), ("SoundTEN", soundTEN),
@@ -157,10 +156,10 @@ public static class LevelScene
         Box(sword, 1.6f, 1.2f, true);
         Add<Swordsana1Freeze>(sword);
         Add<Datasana>(player, ("StnadTicks", new[] { 6, 6, 6, 6 }), ("climbTicks", new[] { 4, 4, 4, 4 }),
-            ("REStamina", 2f), ("jumpingStami", 0f), ("climbStami", 1f));
+            ("REStamina", 2f), ("jumpingStami", 0.5f), ("climbStami", 1f));
         Add<Movesana>(player, ("Ground", ground), ("groundDistance", 0.55f), ("wallDistance", 0.35f));
         Add<Attacksana>(player, ("Sword", sword));
-        AnimeSANA sana = Add<AnimeSANA>(player, ("_spriteRenderer", player.GetComponent<SpriteRenderer>()),
+        Add<AnimeSANA>(player, ("_spriteRenderer", player.GetComponent<SpriteRenderer>()),
             ("frames", Clip("stand", 4)), ("framesL", Clip("standL", 4)), ("walkFrames", Clip("walk", 5)), ("walkFramesL", Clip("walkL", 5)),
             ("jumpFrames", Clip("jump", 3)), ("jumpENDFrames", Clip("jumpEND", 1)), ("jumpFramesL", Clip("jumpL", 3)),
             ("jumpTwiceFrames", Clip("jumpTwice", 5)), ("jumpTwiceFramesL", Clip("jumpTwiceL", 5)),
@@ -203,7 +202,8 @@ public static class LevelScene
         Tree<Sakura>("Sakura", StartTreeX);
         Tree<Savepoint>("Savepoint", SaveTreeX);
 
-        GameObject thorns = Sprite("Thorns", ThornsX, 0.25f, null, "thorns", 1);
+        GameObject thorns = Sprite("Thorns", PillarX - 0.75f, 7f, null, "thorns", 1);
+        thorns.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
         Box(thorns, 1.5f, 0.5f, true);
         Add<Thorns>(thorns, ("cooldownTime", 3f), ("knockbackForce", 8f), ("damagedfloats", 0.5f), ("ThornsATK", 31));
 
@@ -218,8 +218,8 @@ public static class LevelScene
             ("MonsterHP", 291f), ("MaxHP", 291f), ("MonsterATK", 50f));
 
         GameObject flower = Obj("Flower", FlowerX, 0.75f, tag: "Enemy");
-        Body(flower, RigidbodyType2D.Dynamic, 1f);
-        Box(flower, 1f, 1.5f, false);
+        Body(flower, RigidbodyType2D.Kinematic, 0f);
+        Box(flower, 1f, 1.5f, true);
         Add<ATK_flower>(flower, ("HPbar", hpBarFab), ("range", 12f), ("shootOffset", 1.2f), ("MonsterHP", 200f), ("MaxHP", 200f));
         Add<MOVE_flower>(flower);
         Add<Flower>(Sprite("FlowerSprite", FlowerX, 0.75f, flower.transform, "flower", 1));
@@ -248,16 +248,24 @@ public static class LevelScene
         Set(retry, "Boss", boss);
 
         // --- scene effects ---
-        Add<Godrays>(Mesh("Godrays", 5f, 6f, null));
-        Add<Godrays>(Mesh("Godrays", 40f, 6f, null));
-        Add<Yuka_one>(Mesh("Yuka_one", 30f, -0.5f, null), ("targetCamera", camera));
+        Add<Godrays>(Mesh("Godrays", -10f, 6f, null));
+        Add<Godrays>(Mesh("Godrays", 10f, 6f, null));
+        Add<Yuka_one>(Mesh("Yuka_one", 0f, -0.5f, null), ("targetCamera", camera));
         Add<Sakuraleaf>(Sprite("Sakuraleaf", StartTreeX, 3f, null, "sakuraleaf", 1), ("frames", Clip("sakuraleaf", 6)));
         Add<Sakuraleaf>(Sprite("Sakuraleaf", SaveTreeX, 3f, null, "sakuraleaf", 1), ("frames", Clip("sakuraleaf", 6)));
         Add<LockRotation>(Sprite("LockRotation", SaveTreeX, 1.5f, null, "lockrotation", 1));
         Add<VFXeff>(Obj("VFXeff", 0f, 0.5f), ("effectPrefab", vfxFab));
-        Add<ChangeAlpha>(Sprite("ChangeAlpha", 30f, 4f, null, "fog", 1), ("alpha", 0.5f));
-        Add<DestroyEasy>(Sprite("DestroyEasy", 26f, 5f, null, "rockeasy", 1));
-        Add<DestroyNor>(Sprite("DestroyNor", 28f, 5f, null, "rocknor", 1));
+        Add<ChangeAlpha>(Sprite("ChangeAlpha", 0f, 4f, null, "fog", 1), ("alpha", 0.5f));
+        Add<DestroyEasy>(Sprite("DestroyEasy", -20f, 8f, null, "rockeasy", 1));
+        Add<DestroyNor>(Sprite("DestroyNor", 24f, 8f, null, "rocknor", 1));
+
+        // --- walls, then the ground (layer Ground). Made after the bodies so that a body's last contact each
+        // step is the ground: BossMOVE's grounded check keeps the last OnCollisionStay2D's answer ---
+        Solid("LeftWall", -40.5f, 5f, 1f, 12f);
+        Solid("Pillar", PillarX, 6f, 1f, 8f);
+        Solid("ArenaGate", GateX, 7.5f, 1f, 10f);
+        Solid("RightWall", 40.5f, 5f, 1f, 12f);
+        Solid("Ground", 0f, -0.5f, 84f, 1f);
 
         // Hidden until shown.
         escStop.SetActive(false);
@@ -284,8 +292,7 @@ public static class LevelScene
 
     static GameObject Sprite(string name, float x, float y, Transform parent, string clip, int frames)
     {
-        GameObject go = Obj(name, x, y);
-        if (parent != null) go.transform.SetParent(parent, true);
+        GameObject go = Obj(name, x, y, parent);
         go.AddComponent<SpriteRenderer>().sprite = Clip(clip, frames)[0];
         return go;
     }
@@ -293,8 +300,7 @@ public static class LevelScene
     // A mesh drawn with its own material (shader effects: flashes, bars, rays).
     static GameObject Mesh(string name, float x, float y, Transform parent)
     {
-        GameObject go = Obj(name, x, y);
-        if (parent != null) go.transform.SetParent(parent, true);
+        GameObject go = Obj(name, x, y, parent);
         go.AddComponent<MeshRenderer>();
         return go;
     }
@@ -348,11 +354,6 @@ public static class LevelScene
         GameObject go = Img(name, parent, 200f, 60f);
         Label(name + "Text", go.transform, text);
         return go.AddComponent<Button>();
-    }
-
-    static GameObject Find(Transform parent, string name)
-    {
-        return parent.Find(name).gameObject;
     }
 
     // Any live object by name, also inactive and persistent ones (the title's settings panel parts).

@@ -120,8 +120,9 @@ namespace UnityEngine
 
         static void Run(string method)
         {
-            foreach (Component c in components.ToArray())
-                if (c.started && Live(c)) Call(c, method);
+            // Only what is live as the pass begins: an object switched on during it waits for the next frame.
+            foreach (Component c in components.FindAll(c => c.started && Live(c)))
+                if (Live(c)) Call(c, method);
         }
 
         /// <summary>host/test hook: destroys everything and clears the engine's static state.</summary>

@@ -155,12 +155,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
         public ContactPoint2D[] contacts { get { return points; } }
-        public int contactCount { get { return points.Length; } }
-
-        public ContactPoint2D GetContact(int index)
-        {
-            return points[index];
-        }
     }
 
     public struct RaycastHit2D
@@ -206,7 +200,6 @@ namespace UnityEngine
         }
 
         private static Dictionary<(Collider2D, Collider2D), Touch> touching = new Dictionary<(Collider2D, Collider2D), Touch>(new PairComparer());
-        private static readonly Dictionary<(Type, string), MethodInfo> callbacks = new Dictionary<(Type, string), MethodInfo>();
 
         static Physics2D()
         {
@@ -426,27 +419,8 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                MethodInfo m = Callback(mb.GetType(), name);
-                if (m != null)
-                {
-                    m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new object[] { arg }, null);
-                }
+                Engine.Send(mb, name, arg);
             }
-        }
-
-        private static MethodInfo Callback(Type type, string name)
-        {
-            MethodInfo m;
-            if (callbacks.TryGetValue((type, name), out m))
-            {
-                return m;
-            }
-            for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-            {
-                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            }
-            callbacks[(type, name)] = m;
-            return m;
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
