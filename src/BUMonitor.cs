@@ -24,6 +24,7 @@ public class BUMonitor : MonoBehaviour
 
     public void SwitchFPS()
     {
+        Option.Instance.savefps = limitFPS;
         RuntimeManager.PlayOneShot("event:/UIbutton");
         
         ApplyFPS();

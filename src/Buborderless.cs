@@ -28,8 +28,8 @@ public class BUBorderless : MonoBehaviour
         // Keeps the current size and changes only the mode.
         Screen.SetResolution(Screen.width, Screen.height, FullScreenMode.ExclusiveFullScreen);
             
-        // Code 1 is stored with exclusive fullscreen. BUWindowed stores 3.
-        PlayerPrefs.SetInt("SavedWindowMode", 1); 
+        // Code 0 is exclusive fullscreen, the mode set above. BUWindowed stores 3.
+        PlayerPrefs.SetInt("SavedWindowMode", 0); 
         PlayerPrefs.Save();
         
         // Both Instances must exist, because neither is null-checked.
