@@ -72,6 +72,8 @@ public class Movesana : MonoBehaviour
     void Update()
     {
         if (ESCSTOP.Instance.isPaused) return;
+        // Still tracked once dead: Damaged waits for the landing.
+        isGrounded = CheckGrounded();
         if (Die)
         {
             // No control once dead; Retrybu clears Die.
@@ -79,7 +81,6 @@ public class Movesana : MonoBehaviour
             return;
         }
 
-        isGrounded = CheckGrounded();
         wallLeft = Physics2D.Raycast(rb.position, Vector2.left, wallDistance, Ground).collider != null;
         wallRight = Physics2D.Raycast(rb.position, Vector2.right, wallDistance, Ground).collider != null;
         if (isGrounded) doubleJumped = false;

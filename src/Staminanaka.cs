@@ -64,17 +64,17 @@ public class Staminanaka : MonoBehaviour
             }
         }
 
+        Timer += Time.deltaTime;
         if (Timer >= 0.5f) barMaterial.SetFloat("_IsDanger", -1f);
     }
 
     /// <summary>
-    /// Sets _IsDanger to 0. Update writes -1 only once Timer is at least 0.5.
+    /// Sets _IsDanger to 0. Update writes -1 again once Timer reaches 0.5 s.
     /// </summary>
     public void TriggerEffect()
     {
         barMaterial.SetFloat("_IsDanger", 0f);
         Timer = 0f; // 重置計時器
-        Timer += Time.deltaTime;
     }
 
     private void Awake()

@@ -1,0 +1,112 @@
+using UnityEngine;
+using Xunit;
+using static PlayerTests;
+
+/// <summary>The rules under the player's jobs: stamina, the combo, the skills' refusals, invincibility and death.</summary>
+public class PlayerRulesTests : GameTest
+{
+    [Fact]
+    public void WallClingDrainsStaminaUntilThePlayerLetsGoWithTheBarShake()
+    {
+        StartLevel();
+        Run("press D", "wait 0.8", "release D", "tap W", "wait 0.25", "press D", "press W", "wait 0.5");
+        Assert.IsType<ClimbState>(State());
+        Assert.StartsWith("climb_", Clip());
+        Assert.InRange(Player.position.y, 3.5f, 5f);
+
+        Run("release W", "wait 0.1");
+        float y = Player.position.y;
+        float stamina = Datasana.Instance.Stamina;
+        Run("wait 1");
+        Assert.Equal(y, Player.position.y, 2);
+        Assert.InRange(Datasana.Instance.Stamina, stamina - 10f, stamina - 9f);
+
+        Transform shake = Find("StaminaShake").transform;
+        for (int i = 0; i < 1200 && Datasana.Instance.Stamina > 0f; i++)
+        {
+            Run("wait 0.02");
+        }
+        Run("wait 0.05");
+        Assert.True(Player.position.y < y - 0.01f);
+        Assert.IsType<ClimbENDState>(State());
+        Assert.NotEqual(new Vector3(960f, 80f, 0f), shake.position);
+    }
+
+    [Fact]
+    public void ShortStaminaRefusesAttackJumpAndDash()
+    {
+        StartLevel();
+        Datasana.Instance.Stamina = 0f;
+        Run("mouse 5 1", "tap Mouse0", "tap W", "tap LeftShift");
+        Assert.IsType<Stand>(State());
+        Assert.False(Attacksana.Instance.attacking);
+        Assert.Equal(0.5f, Player.position.y, 2);
+        Assert.False(Movesana.Instance.shifted);
+        Assert.NotEqual(new Vector3(960f, 80f, 0f), Find("StaminaShake").transform.position);
+    }
+
+    [Fact]
+    public void ComboCountCyclesZeroToThreeAndRestartsAfterAPause()
+    {
+        StartLevel();
+        Run("mouse 5 1", "wait 0.1");
+        string[] clips = { "ATK_0", "ATKtwo_0", "ATKthr_0", "ATKfour_0", "ATK_0" };
+        for (int i = 0; i < clips.Length; i++)
+        {
+            Run("tap Mouse0");
+            Assert.Equal(i % 4, Attacksana.Instance.Count);
+            Assert.Equal(i == 3, Attacksana.Instance.four);
+            Assert.Equal(clips[i], Clip());
+            Run("tap Mouse0");
+            Assert.Equal(i % 4, Attacksana.Instance.Count);
+            Run("wait 0.3");
+        }
+        Run("wait 1", "tap Mouse0");
+        Assert.Equal(0, Attacksana.Instance.Count);
+    }
+
+    [Fact]
+    public void FAndRAreRefusedWithoutATargetButRThrowsWhileAimingByHand()
+    {
+        StartLevel();
+        Run("mouse 6 0", "tap F", "wait 0.5");
+        Assert.Contains("log: 沒有鎖定目標", Log);
+        Assert.Equal(0f, Player.position.x, 2);
+        Assert.Equal(0f, Find("SkillUI_F").GetComponent<UnityEngine.UI.Image>().fillAmount);
+
+        Run("tap R", "wait 0.2");
+        Assert.DoesNotContain("sound: event:/Sanaatk3", Log);
+        Assert.Equal(0f, Find("SkillUI_R").GetComponent<UnityEngine.UI.Image>().fillAmount);
+
+        Run("press Mouse1", "wait 0.1", "tap R", "wait 0.1");
+        Assert.Contains("sound: event:/Sanaatk3", Log);
+        Assert.InRange(Find("Dusteffect(Clone)").transform.position.x, 2f, 5f);
+    }
+
+    [Fact]
+    public void HitsAreIgnoredWhileInvincibleOrDashingAndDeathInTheAirWaitsForLanding()
+    {
+        StartLevel();
+        Damaged.Instance.TakeDamage(50f);
+        Run("wait 0.1");
+        Damaged.Instance.TakeDamage(50f);
+        Assert.Equal(349f, Datasana.Instance.HP);
+        Run("wait 0.4");
+        Assert.False(Damaged.Instance.isInvincible);
+        Assert.True(Player.GetComponent<SpriteRenderer>().enabled);
+
+        Run("tap LeftShift");
+        Damaged.Instance.TakeDamage(50f);
+        Assert.Equal(349f, Datasana.Instance.HP);
+
+        Run("wait 0.5", "tap W", "wait 0.5");
+        Damaged.Instance.TakeDamage(400f);
+        Assert.True(Movesana.Instance.Die);
+        Run("wait 0.1");
+        Assert.Equal(RigidbodyType2D.Dynamic, Player.GetComponent<Rigidbody2D>().bodyType);
+        Run("wait 0.4");
+        Assert.Equal(RigidbodyType2D.Static, Player.GetComponent<Rigidbody2D>().bodyType);
+        Assert.Equal(0.5f, Player.position.y, 1);
+        Assert.NotNull(Find("YOUDIED"));
+    }
+}
