@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using FMODUnity;
+using TMPro;
 using UnityEngine;
 
 /// <summary>
@@ -41,6 +44,18 @@ public abstract class GameTest : IDisposable
     protected static GameObject Find(string name)
     {
         return GameObject.Find(name);
+    }
+
+    protected static string Text(string name)
+    {
+        return Find(name).GetComponent<TMP_Text>().text;
+    }
+
+    /// <summary>Whether the started music event is paused.</summary>
+    protected static bool MusicPaused(string path)
+    {
+        RuntimeManager.Instances.Single(i => i.Path == path).getPaused(out bool paused);
+        return paused;
     }
 
     public void Dispose()

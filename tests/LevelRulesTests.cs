@@ -106,7 +106,7 @@ public class LevelRulesTests : GameTest
         seed.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, -5f);
         Run("wait 0.2");
         Assert.False(seed.gameObject.activeSelf);
-        Assert.Equal("399", LevelTests.Text("CHP"));
+        Assert.Equal("399", Text("CHP"));
 
         seed = Objectpool.Instance.TanePool.Get().GetComponent<Tane>();
         seed.Fright = true;
@@ -114,6 +114,6 @@ public class LevelRulesTests : GameTest
         seed.GetComponent<Rigidbody2D>().velocity = new Vector2(10f, 0f);
         Run("wait 0.2");
         Assert.False(seed.gameObject.activeSelf);
-        Assert.NotEqual("399", LevelTests.Text("CHP"));
+        Assert.NotEqual("399", Text("CHP"));
     }
 }

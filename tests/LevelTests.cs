@@ -10,11 +10,6 @@ using Xunit;
 /// <summary>Jobs 18-27: the level, driven as a player would.</summary>
 public class LevelTests : GameTest
 {
-    internal static string Text(string name)
-    {
-        return Find(name).GetComponent<TMP_Text>().text;
-    }
-
     internal static string SpriteOf(GameObject go)
     {
         return go.GetComponent<SpriteRenderer>().sprite.name;
@@ -23,12 +18,6 @@ public class LevelTests : GameTest
     internal static float Width(string name)
     {
         return ((RectTransform)Find(name).transform).sizeDelta.x;
-    }
-
-    internal static bool MusicPaused()
-    {
-        RuntimeManager.Instances.Single(i => i.Path == "event:/BGMEvent2").getPaused(out bool paused);
-        return paused;
     }
 
     /// <summary>Runs frames for the given time and keeps each new value the probe gives, in order.</summary>
@@ -63,11 +52,11 @@ public class LevelTests : GameTest
             Assert.True(Find("ESCstop").activeSelf);
             Assert.True(ESCSTOP.Instance.isPaused);
             Assert.Equal(0f, Time.timeScale);
-            Assert.True(MusicPaused());
+            Assert.True(MusicPaused("event:/BGMEvent2"));
             Run(resume);
             Assert.Null(Find("ESCstop"));
             Assert.Equal(1f, Time.timeScale);
-            Assert.False(MusicPaused());
+            Assert.False(MusicPaused("event:/BGMEvent2"));
         }
 
         Run("tap Escape", "click Titlebu");

@@ -21,11 +21,6 @@ public class PlayerTests : GameTest
         return Player.GetComponent<SpriteRenderer>().sprite.name;
     }
 
-    internal static string Text(string name)
-    {
-        return Find(name).GetComponent<TMP_Text>().text;
-    }
-
     [Fact]
     public void PlayerWalksJumpsDoubleJumpsAndDashesWithTheirClipsWhileTheCameraFollows()
     {

@@ -11,11 +11,6 @@ using Xunit;
 /// <summary>Jobs 1-10: the title menu and the settings panel, driven as a player would.</summary>
 public class TitleTests : GameTest
 {
-    internal static string Text(string name)
-    {
-        return Find(name).GetComponent<TMP_Text>().text;
-    }
-
     internal static Color Colour(string name)
     {
         return Find(name).GetComponent<TMP_Text>().color;
@@ -30,12 +25,6 @@ public class TitleTests : GameTest
     {
         RuntimeManager.GetBus(bus).getVolume(out float v);
         return v;
-    }
-
-    static bool MusicPaused()
-    {
-        RuntimeManager.Instances.Single(i => i.Path == "event:/BGMEvent").getPaused(out bool paused);
-        return paused;
     }
 
     [Fact]
@@ -71,12 +60,12 @@ public class TitleTests : GameTest
             Assert.NotNull(Find("SoundTEN"));
             Assert.NotNull(Find("BGMTEN"));
             Assert.NotNull(Find("SETEN"));
-            Assert.True(MusicPaused());
+            Assert.True(MusicPaused("event:/BGMEvent"));
 
             Run(close);
             Assert.True(menu.activeSelf);
             Assert.Null(Find("Panel"));
-            Assert.False(MusicPaused());
+            Assert.False(MusicPaused("event:/BGMEvent"));
         }
     }
 
