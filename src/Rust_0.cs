@@ -1,67 +1,16 @@
-using System.Collections;
-using System.Collections.Generic;
-using DG.Tweening;
 using UnityEngine;
 
-public class Rust_0 : MonoBehaviour
+/// <summary>
+/// One of the boss's attack flashes: BossF_3's flash, under a singleton of its own.
+/// </summary>
+public class Rust_0 : BossF_3
 {
-    // 設定時間：演出非常快
-    public float Flshtime = 0.333f;
+    public static new Rust_0 Instance { get; set; }
 
-    private string Fill_Amount = "_Fill_Amount";
-    private Material slashMaterial; 
-    private Renderer meshRenderer; 
-
-    public static Rust_0 Instance { get; set; }
-
-    void Start()
+    void Awake()
     {
-        
-    }
-
-    // Update is called once per frame
-    void Update()
-    {
-        
-    }
-
-    void EnsureInit()
-    {
-        if (meshRenderer == null) meshRenderer = GetComponent<Renderer>();
-        // Renderer.material gives this renderer its own material instance, so the tween touches no
-        // other object.
-        if (slashMaterial == null && meshRenderer != null) slashMaterial = meshRenderer.material; 
-    }
-    void Awake() 
-    { 
-        // The last Awake wins the static Instance.
-        Instance = this; 
-        EnsureInit();
-        meshRenderer.enabled = false;
-    }
-    public void PlayFlash()
-    {
-        EnsureInit();
-
-        meshRenderer.enabled = true;
-
-        // 1. 清除舊動畫 (很重要，確保關掉動畫後下次還能再播)
-        slashMaterial.DOKill();
-        
-        // 2. 瞬間暴亮
-        slashMaterial.SetFloat(Fill_Amount, 1);
-        
-        // 3. 衰退 (1.0 -> 0.7)
-        slashMaterial.DOFloat(0.7f, Fill_Amount, Flshtime).SetEase(Ease.Linear);
-        StartCoroutine(MainAttackRoutine());
-
-        
-    }
-     IEnumerator MainAttackRoutine()
-    {
-                // Hides just after the 0.333 s tween. Each PlayFlash starts its own timer, so an
-                // earlier one can hide a newer flash.
-                yield return new WaitForSeconds(0.4f);
-                meshRenderer.enabled = false;
+        // The last Awake wins the static Instance; the flash stays hidden until PlayFlash.
+        Instance = this;
+        GetComponent<Renderer>().enabled = false;
     }
 }
