@@ -74,7 +74,7 @@ public static class Host
             case "pointer":
             case "drag":
             case "choose":
-                GameObject go = Find(name);
+                GameObject go = GameObject.Find(name);
                 if (go == null)
                 {
                     Engine.Output("no active object named " + name);
@@ -123,15 +123,6 @@ public static class Host
         {
             if (c is IEndDragHandler end) end.OnEndDrag(data);
         }
-    }
-
-    static GameObject Find(string name)
-    {
-        foreach (GameObject go in Engine.SceneObjects)
-        {
-            if (go.name == name && go.activeInHierarchy) return go;
-        }
-        return null;
     }
 
     // UI objects sit on an overlay canvas: their world position is in screen pixels.

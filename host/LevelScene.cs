@@ -30,50 +30,50 @@ public static class LevelScene
         LayerMask playerMask = 1 << PlayerLayer;
 
         // --- prefabs (kept out of the scene; Instantiate clones them) ---
-        GameObject bustFab = Prefab("Busteffect", "busteffect", 1);
+        GameObject bustFab = Prefab("Busteffect", "busteffect");
         Add<Busteffect>(bustFab, ("alpha", 1f));
-        GameObject atkFab = Prefab("ATKEffect", "atkeffect", 1);
+        GameObject atkFab = Prefab("ATKEffect", "atkeffect");
         Add<ATKEffanime>(atkFab, ("frames", Clip("atkeffect", 6)), ("_spriteRenderer", atkFab.GetComponent<SpriteRenderer>()), ("alpha", 1f));
-        GameObject ballFab = Prefab("BALLeffect", "balleffect", 1);
-        GameObject dustFab = Prefab("Dusteffect", "dusteffect", 1);
-        GameObject dmgFab = Prefab("DamagedEffect", "damagedeffect", 1);
+        GameObject ballFab = Prefab("BALLeffect", "balleffect");
+        GameObject dustFab = Prefab("Dusteffect", "dusteffect");
+        GameObject dmgFab = Prefab("DamagedEffect", "damagedeffect");
         Add<EnemyATKEffAnime>(dmgFab, ("frames", Clip("damagedeffect", 7)), ("_spriteRenderer", dmgFab.GetComponent<SpriteRenderer>()));
-        GameObject dmgBallFab = Prefab("DamagedBALLeff", "damagedballeff", 1);
+        GameObject dmgBallFab = Prefab("DamagedBALLeff", "damagedballeff");
 
-        GameObject taneFab = Prefab("Tane", "tane", 1);
+        GameObject taneFab = Prefab("Tane", "tane");
         taneFab.tag = "Tane";
         Body(taneFab, RigidbodyType2D.Dynamic, 0f);
         taneFab.AddComponent<CircleCollider2D>().radius = 0.2f;
         Add<Tane>(taneFab);
 
-        GameObject hpBarFab = Prefab("EnemyHPbar", "enemyhpbar", 1);
+        GameObject hpBarFab = Prefab("EnemyHPbar", "enemyhpbar");
         hpBarFab.GetComponent<SpriteRenderer>().size = new Vector2(25f, 2f);
         Add<EnemyHPbar>(hpBarFab);
 
-        GameObject monsterSwordFab = Prefab("MonsterSword", "monstersword", 1);
+        GameObject monsterSwordFab = Prefab("MonsterSword", "monstersword");
         Box(monsterSwordFab, 3f, 2f, true);
         Add<Monstercolli>(monsterSwordFab);
 
-        GameObject swordflFab = Prefab("Swordfl", "swordfl", 1);
+        GameObject swordflFab = Prefab("Swordfl", "swordfl");
         Body(swordflFab, RigidbodyType2D.Dynamic, 0f);
         Box(swordflFab, 1f, 0.4f, true);
         Add<R_skillATK>(swordflFab, ("Busteffectfab", bustFab), ("ATKEffectfab", atkFab), ("Dustffectfab", dustFab), ("Ground", ground));
         Add<FreezeSwordsana>(swordflFab, ("knockbackX", 7f), ("knockbackY", 0f));
 
-        GameObject bossSwordFab = Prefab("BossSword", "bosssword", 1);
+        GameObject bossSwordFab = Prefab("BossSword", "bosssword");
         Box(bossSwordFab, 3f, 2f, true);
         Add<Damage1>(bossSwordFab);
-        GameObject rushSwordFab = Prefab("BossRushSword", "bossrushsword", 1);
+        GameObject rushSwordFab = Prefab("BossRushSword", "bossrushsword");
         Box(rushSwordFab, 4f, 3f, true);
         Add<Damage1>(rushSwordFab);
-        GameObject crossFab = Prefab("BossSwordCross", "bosscross", 1);
+        GameObject crossFab = Prefab("BossSwordCross", "bosscross");
         Box(crossFab, 3f, 3f, true);
         Add<Damage2>(crossFab, ("MonsterATK", 70f));
-        GameObject bustingFab = Prefab("Bossbust", "bossbust", 8);
+        GameObject bustingFab = Prefab("Bossbust", "bossbust");
         Box(bustingFab, 4f, 2f, true);
         Add<Bossbust>(bustingFab, ("frames", Clip("bossbust", 8)), ("_spriteRenderer", bustingFab.GetComponent<SpriteRenderer>()));
-        GameObject youwinFab = Prefab("Youwin", "youwin", 1);
-        GameObject vfxFab = Prefab("VFXeffect", "vfxeffect", 1);
+        GameObject youwinFab = Prefab("Youwin", "youwin");
+        GameObject vfxFab = Prefab("VFXeffect", "vfxeffect");
 
         // --- managers ---
         Add<Dataall>(Obj("Dataall"), ("Levelall", 1), ("Diff", 1));
@@ -89,34 +89,33 @@ public static class LevelScene
 
         // --- HUD and panels (screen space) ---
         Transform hud = Ui("HUD", null).transform;
-        hud.position = new Vector3(960f, 540f, 0f);
-        GameObject hp = Img("HP", hud, 200f, 90f);
+        GameObject hp = Img("HP", hud, 0f, 0f, 200f, 90f);
         Add<HP>(hp, ("hpFill", hp.GetComponent<Image>()));
-        GameObject hp2 = Img("HPtwo", hud, 200f, 78f);
+        GameObject hp2 = Img("HPtwo", hud, 0f, 0f, 200f, 78f);
         Add<HPtwo>(hp2, ("hpFill", hp2.GetComponent<Image>()));
-        GameObject chp = Label("CHP", hud, "");
+        GameObject chp = Label("CHP", hud);
         Add<CHP>(chp, ("hpText", chp.GetComponent<TextMeshProUGUI>()));
-        GameObject maxHp = Label("MaxHP", hud, "");
+        GameObject maxHp = Label("MaxHP", hud);
         Add<MaxHP>(maxHp, ("hpText", maxHp.GetComponent<TextMeshProUGUI>()));
-        GameObject stamina = Img("Stamina", hud, 186f, 12f);
+        GameObject stamina = Img("Stamina", hud, 0f, 0f, 186f, 12f);
         Add<Stamina>(stamina, ("StaminaUI", stamina.GetComponent<Image>()));
         GameObject shake = Mesh("StaminaShake", 960f, 80f, hud);
         Add<StaminaShake>(shake);
         Add<Staminanaka>(Mesh("Staminanaka", 960f, 80f, shake.transform));
-        Add<SkillUI>(Img("SkillUI_F", hud, 64f, 64f), ("skillSource", Script("F_skill")));
-        Add<SkillUI>(Img("SkillUI_R", hud, 64f, 64f), ("skillSource", Script("R_skill")));
+        Add<SkillUI>(Img("SkillUI_F", hud, 0f, 0f, 64f, 64f), ("skillSource", Asset<ScriptableObject>("F_skill")));
+        Add<SkillUI>(Img("SkillUI_R", hud, 0f, 0f, 64f, 64f), ("skillSource", Asset<ScriptableObject>("R_skill")));
 
-        GameObject bossHPrim = Img("BossHPrim", hud, 3100f, 60f);
-        GameObject bossHPnaka = Img("BossHPnaka", hud, 3080f, 40f);
-        GameObject bossHPmask = Img("BossHPmask", hud, 3080f, 40f);
+        GameObject bossHPrim = Img("BossHPrim", hud, 0f, 0f, 3100f, 60f);
+        GameObject bossHPnaka = Img("BossHPnaka", hud, 0f, 0f, 3080f, 40f);
+        GameObject bossHPmask = Img("BossHPmask", hud, 0f, 0f, 3080f, 40f);
         Add<BossHPmask>(bossHPmask);
 
         // The guide: its panel shows at the start until the last line or SKIP.
         GameObject guide = Ui("Guide", hud);
-        TextMeshProUGUI dialogText = Label("DialogText", guide.transform, "").GetComponent<TextMeshProUGUI>();
-        Add<PureCSharpDialogManager>(guide, ("dialogText", dialogText), ("egFont", Font("MainFont_en")),
-            ("jpFont", Font("MainFont_ja-JP")), ("zh_TWFont", Font("MainFont_zh-TW")));
-        GameObject sachi = Img("Guidersachi", guide.transform, 300f, 400f);
+        TextMeshProUGUI dialogText = Label("DialogText", guide.transform).GetComponent<TextMeshProUGUI>();
+        Add<PureCSharpDialogManager>(guide, ("dialogText", dialogText), ("egFont", Asset<TMP_FontAsset>("MainFont_en")),
+            ("jpFont", Asset<TMP_FontAsset>("MainFont_ja-JP")), ("zh_TWFont", Asset<TMP_FontAsset>("MainFont_zh-TW")));
+        GameObject sachi = Img("Guidersachi", guide.transform, 0f, 0f, 300f, 400f);
         Guidersachi guider = Add<Guidersachi>(sachi, ("TextUI", guide));
         Button next = Button(guide.transform, "NextSKIP", "Next");
         next.onClick.AddListener(guide.GetComponent<PureCSharpDialogManager>().OnNextButtonClick);
@@ -127,7 +126,7 @@ public static class LevelScene
 
         // Pause panel (ESCSTOP, Damaged and the buttons show and hide it) and the death sign.
         GameObject escStop = Ui("ESCstop", hud);
-        GameObject youDied = Label("YOUDIED", hud, "YOU DIED");
+        GameObject youDied = Label("YOUDIED", hud, text: "YOU DIED");
         Add<ESCSTOP>(escMgr, ("ESCstop", escStop));
         Button stopBu = Button(escStop.transform, "StopESCbu", "Continue");
         stopBu.onClick.AddListener(Add<StopESCbu>(stopBu.gameObject, ("ESCstop", escStop)).RestartGame);
@@ -139,20 +138,19 @@ public static class LevelScene
         retryBu.onClick.AddListener(retry.ReloadCurrentScene);
         // The settings panel is the persistent one from the title; its close button comes back to this pause panel.
         GameObject settings = TitleScene.Settings();
-        GameObject soundTEN = FindAny("SoundTEN"), bgmTEN = FindAny("BGMTEN"), seTEN = FindAny("SETEN");
         Button configBu = Button(escStop.transform, "Configbu", "Settings");
-        configBu.onClick.AddListener(Add<Configbu>(configBu.gameObject, ("SettingsPanel", settings), ("SoundTEN", soundTEN),
-            ("BGMTEN", bgmTEN), ("SETEN", seTEN), ("ESCstop", escStop)).ConfigGame);
-        GameObject close = FindAny("ESCbu");
-        if (close != null) Set(close.GetComponent<ESCbu>(), "ESCstop", escStop);
+        Configbu config = Add<Configbu>(configBu.gameObject, ("ESCstop", escStop));
+        TitleScene.Open(config, settings);
+        configBu.onClick.AddListener(config.ConfigGame);
+        Set(Part(settings, "ESCbu").GetComponent<ESCbu>(), "ESCstop", escStop);
 
         // --- player ---
-        GameObject player = Sprite("Player", 0f, 0.5f, null, "stand", 1);
+        GameObject player = Sprite("Player", 0f, 0.5f, null, "stand");
         player.tag = "Player";
         player.layer = PlayerLayer;
         Body(player, RigidbodyType2D.Dynamic, 3f);
         Box(player, 0.6f, 1f, false);
-        GameObject sword = Sprite("Swordsana1", 0.8f, 0.5f, player.transform, "sword", 1);
+        GameObject sword = Sprite("Swordsana1", 0.8f, 0.5f, player.transform, "sword");
         Box(sword, 1.6f, 1.2f, true);
         Add<Swordsana1Freeze>(sword);
         Add<Datasana>(player, ("StnadTicks", new[] { 6, 6, 6, 6 }), ("climbTicks", new[] { 4, 4, 4, 4 }),
@@ -188,13 +186,10 @@ public static class LevelScene
         Add<Soto>(Mesh("Soto", -0.9f, 0.75f, null), ("target", player.transform));
 
         // --- camera and pointer ---
-        GameObject cam = Obj("Main Camera", 0f, 1.5f, tag: "MainCamera");
-        cam.transform.position = new Vector3(0f, 1.5f, -10f);
-        Camera camera = cam.AddComponent<Camera>();
-        camera.orthographic = true;
-        camera.orthographicSize = 5f;
+        Camera camera = MainCamera(0f, 1.5f);
+        GameObject cam = camera.gameObject;
         Add<Cameracol>(cam, ("target", player.transform), ("offset", new Vector3(0f, 1f, -10f)));
-        GameObject lockMark = Sprite("LockRota", 0f, 0f, null, "lock", 1);
+        GameObject lockMark = Sprite("LockRota", 0f, 0f, null, "lock");
         Add<LockRota>(lockMark);
         Add<Mouseca>(cam, ("LockMark", lockMark), ("lockRange", 3f));
 
@@ -202,12 +197,12 @@ public static class LevelScene
         Tree<Sakura>("Sakura", StartTreeX);
         Tree<Savepoint>("Savepoint", SaveTreeX);
 
-        GameObject thorns = Sprite("Thorns", PillarX - 0.75f, 7f, null, "thorns", 1);
+        GameObject thorns = Sprite("Thorns", PillarX - 0.75f, 7f, null, "thorns");
         thorns.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
         Box(thorns, 1.5f, 0.5f, true);
         Add<Thorns>(thorns, ("cooldownTime", 3f), ("knockbackForce", 8f), ("damagedfloats", 0.5f), ("ThornsATK", 31));
 
-        GameObject monster = Sprite("Monster", MonsterX, 1f, null, "monster", 1);
+        GameObject monster = Sprite("Monster", MonsterX, 1f, null, "monster");
         monster.tag = "Enemy";
         Body(monster, RigidbodyType2D.Dynamic, 1f);
         Box(monster, 1.5f, 2f, false);
@@ -222,10 +217,10 @@ public static class LevelScene
         Box(flower, 1f, 1.5f, true);
         Add<ATK_flower>(flower, ("HPbar", hpBarFab), ("range", 12f), ("shootOffset", 1.2f), ("MonsterHP", 200f), ("MaxHP", 200f));
         Add<MOVE_flower>(flower);
-        Add<Flower>(Sprite("FlowerSprite", FlowerX, 0.75f, flower.transform, "flower", 1));
+        Add<Flower>(Sprite("FlowerSprite", FlowerX, 0.75f, flower.transform, "flower"));
 
         // --- boss: the centre is high (its swords spawn Ydistance 5 below it), the body reaches down to the ground ---
-        GameObject boss = Sprite("Boss", BossX, 5.5f, null, "boss", 1);
+        GameObject boss = Sprite("Boss", BossX, 5.5f, null, "boss");
         boss.tag = "Enemy";
         Body(boss, RigidbodyType2D.Dynamic, 1f);
         BoxCollider2D bossBody = Box(boss, 2f, 5f, true);
@@ -251,13 +246,13 @@ public static class LevelScene
         Add<Godrays>(Mesh("Godrays", -10f, 6f, null));
         Add<Godrays>(Mesh("Godrays", 10f, 6f, null));
         Add<Yuka_one>(Mesh("Yuka_one", 0f, -0.5f, null), ("targetCamera", camera));
-        Add<Sakuraleaf>(Sprite("Sakuraleaf", StartTreeX, 3f, null, "sakuraleaf", 1), ("frames", Clip("sakuraleaf", 6)));
-        Add<Sakuraleaf>(Sprite("Sakuraleaf", SaveTreeX, 3f, null, "sakuraleaf", 1), ("frames", Clip("sakuraleaf", 6)));
-        Add<LockRotation>(Sprite("LockRotation", SaveTreeX, 1.5f, null, "lockrotation", 1));
+        Add<Sakuraleaf>(Sprite("Sakuraleaf", StartTreeX, 3f, null, "sakuraleaf"), ("frames", Clip("sakuraleaf", 6)));
+        Add<Sakuraleaf>(Sprite("Sakuraleaf", SaveTreeX, 3f, null, "sakuraleaf"), ("frames", Clip("sakuraleaf", 6)));
+        Add<LockRotation>(Sprite("LockRotation", SaveTreeX, 1.5f, null, "lockrotation"));
         Add<VFXeff>(Obj("VFXeff", 0f, 0.5f), ("effectPrefab", vfxFab));
-        Add<ChangeAlpha>(Sprite("ChangeAlpha", 0f, 4f, null, "fog", 1), ("alpha", 0.5f));
-        Add<DestroyEasy>(Sprite("DestroyEasy", -20f, 8f, null, "rockeasy", 1));
-        Add<DestroyNor>(Sprite("DestroyNor", 24f, 8f, null, "rocknor", 1));
+        Add<ChangeAlpha>(Sprite("ChangeAlpha", 0f, 4f, null, "fog"), ("alpha", 0.5f));
+        Add<DestroyEasy>(Sprite("DestroyEasy", -20f, 8f, null, "rockeasy"));
+        Add<DestroyNor>(Sprite("DestroyNor", 24f, 8f, null, "rocknor"));
 
         // --- walls, then the ground (layer Ground). Made after the bodies so that a body's last contact each
         // step is the ground: BossMOVE's grounded check keeps the last OnCollisionStay2D's answer ---
@@ -275,25 +270,26 @@ public static class LevelScene
     // A tree that the sword can hit and Mouseca can lock (tag Enemy), with its two blossom layers.
     static void Tree<T>(string name, float x) where T : Component
     {
-        GameObject tree = Sprite(name, x, 1.5f, null, "sakura", 1);
+        GameObject tree = Sprite(name, x, 1.5f, null, "sakura");
         tree.tag = "Enemy";
         Body(tree, RigidbodyType2D.Kinematic, 0f);
         Box(tree, 2f, 3f, true);
         Add<Sakuramove>(tree);
-        Sakurabk bk = Add<Sakurabk>(Sprite("Sakurabk", x, 1.5f, tree.transform, "sakurabk", 1), ("frames", Clip("sakurabk", 6)));
-        Sakurafr fr = Add<Sakurafr>(Sprite("Sakurafr", x, 1.5f, tree.transform, "sakurafr", 1), ("frames", Clip("sakurafr", 6)));
+        Sakurabk bk = Add<Sakurabk>(Sprite("Sakurabk", x, 1.5f, tree.transform, "sakurabk"), ("frames", Clip("sakurabk", 6)));
+        Sakurafr fr = Add<Sakurafr>(Sprite("Sakurafr", x, 1.5f, tree.transform, "sakurafr"), ("frames", Clip("sakurafr", 6)));
         Add<T>(tree, ("mySpecificBk", bk), ("mySpecificFR", fr));
     }
 
-    static GameObject Prefab(string name, string clip, int frames)
+    static GameObject Prefab(string name, string clip)
     {
-        return Engine.MakePrefab(Sprite(name, 0f, 0f, null, clip, frames));
+        return Engine.MakePrefab(Sprite(name, 0f, 0f, null, clip));
     }
 
-    static GameObject Sprite(string name, float x, float y, Transform parent, string clip, int frames)
+    // An object showing the first frame of the clip CLIP (a blank sprite named CLIP_0).
+    static GameObject Sprite(string name, float x, float y, Transform parent, string clip)
     {
         GameObject go = Obj(name, x, y, parent);
-        go.AddComponent<SpriteRenderer>().sprite = Clip(clip, frames)[0];
+        go.AddComponent<SpriteRenderer>().sprite = UnityEngine.Sprite.Blank(clip + "_0");
         return go;
     }
 
@@ -326,58 +322,19 @@ public static class LevelScene
         Box(go, w, h, false);
     }
 
-    static GameObject Ui(string name, Transform parent)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        if (parent != null) go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    static GameObject Img(string name, Transform parent, float w, float h)
-    {
-        GameObject go = Ui(name, parent);
-        ((RectTransform)go.transform).sizeDelta = new Vector2(w, h);
-        go.AddComponent<Image>().sprite = global::UnityEngine.Sprite.Blank(name);
-        return go;
-    }
-
-    static GameObject Label(string name, Transform parent, string text)
-    {
-        GameObject go = Ui(name, parent);
-        go.AddComponent<TextMeshProUGUI>().text = text;
-        return go;
-    }
-
     // A button: an image with a Button and its label as a child.
     static Button Button(Transform parent, string name, string text)
     {
-        GameObject go = Img(name, parent, 200f, 60f);
-        Label(name + "Text", go.transform, text);
+        GameObject go = Img(name, parent, 0f, 0f, 200f, 60f);
+        Label(name + "Text", go.transform, text: text);
         return go.AddComponent<Button>();
     }
 
-    // Any live object by name, also inactive and persistent ones (the title's settings panel parts).
-    static GameObject FindAny(string name)
+    // A named asset: the script a SkillUI points at (it only reads the name), a font placeholder.
+    static T Asset<T>(string name) where T : ScriptableObject
     {
-        foreach (GameObject go in Engine.SceneObjects)
-        {
-            if (go.name == name) return go;
-        }
-        return null;
-    }
-
-    // The script asset a SkillUI points at; SkillUI only reads its name.
-    static Object Script(string className)
-    {
-        ScriptableObject script = ScriptableObject.CreateInstance<ScriptableObject>();
-        script.name = className;
-        return script;
-    }
-
-    static TMP_FontAsset Font(string name)
-    {
-        TMP_FontAsset font = ScriptableObject.CreateInstance<TMP_FontAsset>();
-        font.name = name;
-        return font;
+        T asset = ScriptableObject.CreateInstance<T>();
+        asset.name = name;
+        return asset;
     }
 }

@@ -15,9 +15,7 @@ public static class TitleScene
 {
     public static void Build()
     {
-        Camera camera = Obj("Main Camera", 0f, 0f, tag: "MainCamera").AddComponent<Camera>();
-        camera.orthographic = true;
-        camera.transform.position = new Vector3(0f, 0f, -10f);
+        MainCamera(0f, 0f);
         Add<Option>(Obj("Option"));
 
         // The menu: FkImage holds the buttons; Configbu hides it while the settings are open.
@@ -49,6 +47,8 @@ public static class TitleScene
         // spans the handle's range, minX to maxX in the row.
         string[] names = { "Sound", "BGM", "SE" };
         string[] keys = { "Master", "BGM", "SE" };
+        Type[] handles = { typeof(SoundTEN), typeof(BGMTEN), typeof(SETEN) };
+        Type[] bars = { typeof(SoundClick), typeof(BGMClick), typeof(SEClick) };
         for (int i = 0; i < 3; i++)
         {
             Transform row = Ui(names[i] + "Row", p, 228f, 360f - 80f * i).transform;
@@ -58,8 +58,8 @@ public static class TitleScene
             fill.pivot = new Vector2(0f, 0.5f);
             TextMeshProUGUI value = Label(names[i] + "Value", row, 600f, 35f).GetComponent<TextMeshProUGUI>();
             GameObject handle = Img(names[i] + "TEN", row, 0f, 0f, 40f, 60f, "volume_handle");
-            Component ten = handle.AddComponent(i == 0 ? typeof(SoundTEN) : i == 1 ? typeof(BGMTEN) : typeof(SETEN));
-            Component click = bar.AddComponent(i == 0 ? typeof(SoundClick) : i == 1 ? typeof(BGMClick) : typeof(SEClick));
+            Component ten = handle.AddComponent(handles[i]);
+            Component click = bar.AddComponent(bars[i]);
             Set(ten, "fillBar", fill);
             Set(ten, "valueText", value);
             Set(click, "fillBar", fill);
@@ -79,12 +79,12 @@ public static class TitleScene
 
         // Frame-rate cap: a light (lit while its cap is in force) under each button.
         Localized(Label("FrameRateLabel", p, -700f, 0f), "FrameRate");
-        Add<FPS60Hz>(Light(p, "FPS60Hz", -450f, 0f, null, "60"), ("jpSprite", Sprite.Blank("option_on")));
-        Add<FPS120Hz>(Light(p, "FPS120Hz", -300f, 0f, null, "120"), ("jpSprite", Sprite.Blank("option_on")));
-        Add<FPS144Hz>(Light(p, "FPS144Hz", -150f, 0f, null, "144"), ("jpSprite", Sprite.Blank("option_on")));
-        Add<FPS240Hz>(Light(p, "FPS240Hz", 0f, 0f, null, "240"), ("jpSprite", Sprite.Blank("option_on")));
-        Add<Monitor>(Light(p, "Monitor", 150f, 0f, "Monitor", null), ("jpSprite", Sprite.Blank("option_on")), ("_monitorfps", 165));
-        Add<Unlimited>(Light(p, "Unlimited", 300f, 0f, "Unlimited", null), ("jpSprite", Sprite.Blank("option_on")));
+        Lit<FPS60Hz>(p, "FPS60Hz", -450f, 0f, null, "60");
+        Lit<FPS120Hz>(p, "FPS120Hz", -300f, 0f, null, "120");
+        Lit<FPS144Hz>(p, "FPS144Hz", -150f, 0f, null, "144");
+        Lit<FPS240Hz>(p, "FPS240Hz", 0f, 0f, null, "240");
+        Set(Lit<Monitor>(p, "Monitor", 150f, 0f, "Monitor", null), "_monitorfps", 165);
+        Lit<Unlimited>(p, "Unlimited", 300f, 0f, "Unlimited", null);
         Hit<FPS60bu>(p, "FPS60bu", -450f, 0f, c => c.SwitchFPS);
         Hit<FPS120bu>(p, "FPS120bu", -300f, 0f, c => c.SwitchFPS);
         Hit<FPS144bu>(p, "FPS144bu", -150f, 0f, c => c.SwitchFPS);
@@ -94,13 +94,13 @@ public static class TitleScene
 
         // VSync and window mode.
         Localized(Label("VSyncLabel", p, -700f, -100f), "VSync");
-        Add<VON>(Light(p, "VON", -450f, -100f, "On", null), ("jpSprite", Sprite.Blank("option_on")));
-        Add<VOFF>(Light(p, "VOFF", -300f, -100f, "Off", null), ("jpSprite", Sprite.Blank("option_on")));
+        Lit<VON>(p, "VON", -450f, -100f, "On", null);
+        Lit<VOFF>(p, "VOFF", -300f, -100f, "Off", null);
         Hit<VONbu>(p, "VONbu", -450f, -100f, c => c.SwitchFPS);
         Hit<VOFFbu>(p, "VOFFbu", -300f, -100f, c => c.SwitchFPS);
         Localized(Label("WindowModeLabel", p, -700f, -200f), "WindowMode");
-        Add<Windowed>(Light(p, "Windowed", -450f, -200f, "Windowed", null), ("jpSprite", Sprite.Blank("option_on")));
-        Add<Borderless>(Light(p, "Borderless", -300f, -200f, "Borderless", null), ("jpSprite", Sprite.Blank("option_on")));
+        Lit<Windowed>(p, "Windowed", -450f, -200f, "Windowed", null);
+        Lit<Borderless>(p, "Borderless", -300f, -200f, "Borderless", null);
         Hit<BUWindowed>(p, "BUWindowed", -450f, -200f, c => c.SwitchToWindowed);
         Hit<BUBorderless>(p, "BUBorderless", -300f, -200f, c => c.SwitchToBorderless);
 
@@ -117,36 +117,13 @@ public static class TitleScene
         return panel;
     }
 
-    // Configbu and ESCbu show or hide the panel and its three handles.
-    static void Open(Component button, GameObject panel)
+    /// <summary>Wires a Configbu or ESCbu to the panel and its three handles, which it shows or hides.</summary>
+    public static void Open(Component button, GameObject panel)
     {
         Set(button, "SettingsPanel", panel);
         Set(button, "SoundTEN", Part(panel, "SoundTEN"));
         Set(button, "BGMTEN", Part(panel, "BGMTEN"));
         Set(button, "SETEN", Part(panel, "SETEN"));
-    }
-
-    static GameObject Ui(string name, Transform parent, float x, float y)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        if (parent != null) go.transform.SetParent(parent, false);
-        go.transform.localPosition = parent == null ? new Vector3(960f + x, 540f + y, 0f) : new Vector3(x, y, 0f);
-        return go;
-    }
-
-    static GameObject Img(string name, Transform parent, float x, float y, float w, float h, string sprite)
-    {
-        GameObject go = Ui(name, parent, x, y);
-        ((RectTransform)go.transform).sizeDelta = new Vector2(w, h);
-        go.AddComponent<Image>().sprite = Sprite.Blank(sprite);
-        return go;
-    }
-
-    static GameObject Label(string name, Transform parent, float x, float y)
-    {
-        GameObject go = Ui(name, parent, x, y);
-        go.AddComponent<TextMeshProUGUI>().text = "";
-        return go;
     }
 
     // A label whose text and font follow the selected locale (string table "UI").
@@ -163,6 +140,12 @@ public static class TitleScene
         if (key != null) Localized(label, key);
         else label.GetComponent<TextMeshProUGUI>().text = text;
         return go;
+    }
+
+    // A light that its class lights (jpSprite) while its setting is in force.
+    static T Lit<T>(Transform parent, string name, float x, float y, string key, string text) where T : Component
+    {
+        return Add<T>(Light(parent, name, x, y, key, text), ("jpSprite", Sprite.Blank("option_on")));
     }
 
     // A button: an image with its label as a child, its class, and onClick wired to the handler.
@@ -183,14 +166,5 @@ public static class TitleScene
         GameObject go = Img(name, parent, x, y, 140f, 60f, "option_hit");
         Button button = go.AddComponent<Button>();
         button.onClick.AddListener(handler(Add<T>(go)));
-    }
-
-    static GameObject Part(GameObject root, string name)
-    {
-        foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
-        {
-            if (t.name == name) return t.gameObject;
-        }
-        return null;
     }
 }

@@ -14,7 +14,6 @@ public class Mouseca : MonoBehaviour
     /// The lock marker (a LockRota object); hidden while nothing is locked.
     /// </summary>
     public GameObject LockMark;
-    public Vector3 lockOffset = Vector3.zero;
     public float lockRange = 3f;
 
     public GameObject TargEnemy;
@@ -69,7 +68,7 @@ public class Mouseca : MonoBehaviour
         if (TargEnemy != null && LockMark != null)
         {
             LockMark.SetActive(true);
-            LockMark.GetComponent<LockRota>().Setup(TargEnemy.transform, lockOffset);
+            LockMark.GetComponent<LockRota>().Setup(TargEnemy.transform, Vector3.zero);
         }
     }
 

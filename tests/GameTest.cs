@@ -51,6 +51,17 @@ public abstract class GameTest : IDisposable
         return Find(name).GetComponent<TMP_Text>().text;
     }
 
+    protected static Color Colour(string name)
+    {
+        return Find(name).GetComponent<TMP_Text>().color;
+    }
+
+    /// <summary>The width of the UI object (bars and fills).</summary>
+    protected static float Width(string name)
+    {
+        return ((RectTransform)Find(name).transform).sizeDelta.x;
+    }
+
     /// <summary>Whether the started music event is paused.</summary>
     protected static bool MusicPaused(string path)
     {

@@ -15,11 +15,6 @@ public class LevelTests : GameTest
         return go.GetComponent<SpriteRenderer>().sprite.name;
     }
 
-    internal static float Width(string name)
-    {
-        return ((RectTransform)Find(name).transform).sizeDelta.x;
-    }
-
     /// <summary>Runs frames for the given time and keeps each new value the probe gives, in order.</summary>
     internal static List<string> Watch(float seconds, Func<string> probe)
     {
@@ -200,7 +195,7 @@ public class LevelTests : GameTest
         StartLevel();
         Assert.StartsWith("Welcome to the world of Emotion Hunter", Text("DialogText"));
         Run("hover NextSKIP");
-        Assert.Equal(Color.white, Find("NextSKIPText").GetComponent<TMP_Text>().color);
+        Assert.Equal(Color.white, Colour("NextSKIPText"));
         Run("click NextSKIP");
         Assert.StartsWith("First, you can use the space bar", Text("DialogText"));
         Run("click SKIP");

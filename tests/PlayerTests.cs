@@ -1,5 +1,3 @@
-using System.Linq;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -185,8 +183,8 @@ public class PlayerTests : GameTest
         float hp = Datasana.Instance.HP;
         Assert.Equal(((int)hp).ToString(), Text("CHP"));
         Assert.Equal("399", Text("MaxHP"));
-        Assert.Equal(2f * (32f + hp), ((RectTransform)Find("HP").transform).sizeDelta.x, 1);
-        Assert.Equal(2f * (32f + hp), ((RectTransform)Find("HPtwo").transform).sizeDelta.x, 1);
+        Assert.Equal(2f * (32f + hp), Width("HP"), 1);
+        Assert.Equal(2f * (32f + hp), Width("HPtwo"), 1);
         Assert.Contains("sound: event:/Damaged0", Log);
         Assert.NotNull(Find("DamagedEffect(Clone)"));
         Assert.True(Damaged.Instance.isInvincible);
@@ -198,7 +196,6 @@ public class PlayerTests : GameTest
         Assert.NotNull(Find("YOUDIED"));
         Assert.NotNull(Find("ESCstop"));
         Assert.Equal(0f, Time.timeScale);
-        FMODUnity.RuntimeManager.Instances.Single(i => i.Path == "event:/BGMEvent2").getPaused(out bool paused);
-        Assert.True(paused);
+        Assert.True(MusicPaused("event:/BGMEvent2"));
     }
 }

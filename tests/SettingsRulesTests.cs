@@ -62,13 +62,13 @@ public class SettingsRulesTests : GameTest
         Assert.Equal(1f, Volume("bus:/"));
         Assert.Equal("100%", Text("SoundValue"));
         Assert.Equal(671f, Find("SoundTEN").transform.localPosition.x);
-        Assert.Equal(560f, ((RectTransform)Find("SoundFill").transform).sizeDelta.x);
+        Assert.Equal(560f, Width("SoundFill"));
 
         Run("pointer BGMClick -500");
         Assert.Equal(0f, Volume("bus:/BGM"));
         Assert.Equal("0.0%", Text("BGMValue"));
         Assert.Equal(-1127f, Find("BGMTEN").transform.localPosition.x);
-        Assert.Equal(30f, ((RectTransform)Find("BGMFill").transform).sizeDelta.x);
+        Assert.Equal(30f, Width("BGMFill"));
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using FMODUnity;
 using TMPro;
 using UnityEngine;
@@ -11,11 +10,6 @@ using Xunit;
 /// <summary>Jobs 1-10: the title menu and the settings panel, driven as a player would.</summary>
 public class TitleTests : GameTest
 {
-    internal static Color Colour(string name)
-    {
-        return Find(name).GetComponent<TMP_Text>().color;
-    }
-
     internal static string SpriteOf(string name)
     {
         return Find(name).GetComponent<Image>().sprite.name;
@@ -76,7 +70,7 @@ public class TitleTests : GameTest
         Run("click Configbu", "drag SoundTEN 880.888", "pointer BGMClick 510.5", "pointer SEClick 960");
         Assert.Equal(0.456f, Volume("bus:/"), 3);
         Assert.Equal("45.6%", Text("SoundValue"));
-        Assert.Equal(271.68f, ((RectTransform)Find("SoundFill").transform).sizeDelta.x, 1);
+        Assert.Equal(271.68f, Width("SoundFill"), 1);
         Assert.Equal(-307.11f, Find("SoundTEN").transform.localPosition.x, 1);
         Assert.Equal(0.25f, Volume("bus:/BGM"), 3);
         Assert.Equal("25.0%", Text("BGMValue"));
