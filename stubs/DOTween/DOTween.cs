@@ -1,49 +1,27 @@
 // Stand-in for DOTween (DG.Tweening): float tweens advanced linearly each frame on scaled time, killed by id or target.
+using System;
 using System.Collections.Generic;
-using DG.Tweening.Core;
 using UnityEngine;
-
-namespace DG.Tweening.Core
-{
-    public delegate T DOGetter<out T>();
-
-    public delegate void DOSetter<in T>(T pNewValue);
-}
 
 namespace DG.Tweening
 {
     public enum Ease
     {
-        Unset,
-        Linear
+        Linear = 1
     }
 
-    public abstract class Tween
+    // The one kind of tween here: a float from its value at the first run to endValue.
+    public class Tweener
     {
-        public object id;
-        internal object target;
-
-        // Moves the tween on by deltaTime; true when it has finished.
-        internal abstract bool Advance(float deltaTime);
-
-        internal abstract void Complete();
-    }
-
-    public abstract class Tweener : Tween
-    {
-    }
-
-    internal class FloatTweener : Tweener
-    {
-        public DOGetter<float> getter;
-        public DOSetter<float> setter;
-        public float endValue;
-        public float duration;
-        private float startValue;
-        private float elapsed;
+        internal object id, target;
+        internal Func<float> getter;
+        internal Action<float> setter;
+        internal float endValue, duration;
+        private float startValue, elapsed;
         private bool started;
 
-        internal override bool Advance(float deltaTime)
+        // Moves the tween on by deltaTime; true when it has finished.
+        internal bool Advance(float deltaTime)
         {
             if (!started)
             {
@@ -52,20 +30,15 @@ namespace DG.Tweening
                 started = true;
             }
             elapsed += deltaTime;
-            float t = duration > 0f ? System.Math.Min(elapsed / duration, 1f) : 1f;
+            float t = duration > 0f ? Math.Min(elapsed / duration, 1f) : 1f;
             setter(startValue + (endValue - startValue) * t);
             return t >= 1f;
-        }
-
-        internal override void Complete()
-        {
-            setter(endValue);
         }
     }
 
     public static class DOTween
     {
-        private static readonly List<Tween> tweens = new List<Tween>();
+        private static readonly List<Tweener> tweens = new List<Tweener>();
 
         static DOTween()
         {
@@ -73,31 +46,22 @@ namespace DG.Tweening
             Engine.Resetting += () => tweens.Clear();
         }
 
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
-            FloatTweener tween = new FloatTweener { getter = getter, setter = setter, endValue = endValue, duration = duration };
+            Tweener tween = new Tweener { getter = getter, setter = setter, endValue = endValue, duration = duration };
             tweens.Add(tween);
             return tween;
         }
 
-        // Kills every tween whose id or target is targetOrId; complete first sets their end values.
-        public static int Kill(object targetOrId, bool complete = false)
+        // Kills every tween whose id or target is targetOrId (the game never asks to complete them first).
+        public static int Kill(object targetOrId, bool complete)
         {
-            List<Tween> killed = tweens.FindAll(t => Equals(t.id, targetOrId) || Equals(t.target, targetOrId));
-            foreach (Tween tween in killed)
-            {
-                tweens.Remove(tween);
-                if (complete)
-                {
-                    tween.Complete();
-                }
-            }
-            return killed.Count;
+            return tweens.RemoveAll(t => Equals(t.id, targetOrId) || Equals(t.target, targetOrId));
         }
 
         private static void Update(float deltaTime)
         {
-            foreach (Tween tween in tweens.ToArray())
+            foreach (Tweener tween in tweens.ToArray())
             {
                 if (tweens.Contains(tween) && tween.Advance(deltaTime))
                 {
@@ -109,12 +73,12 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween
+        public static Tweener SetEase(this Tweener t, Ease ease)
         {
             return t;
         }
 
-        public static T SetId<T>(this T t, object id) where T : Tween
+        public static Tweener SetId(this Tweener t, object id)
         {
             t.id = id;
             return t;
@@ -130,9 +94,9 @@ namespace DG.Tweening
             return tween;
         }
 
-        public static int DOKill(this Material target, bool complete = false)
+        public static int DOKill(this Material target)
         {
-            return DOTween.Kill(target, complete);
+            return DOTween.Kill(target, false);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace FMODUnity
 
         public static EventInstance CreateInstance(string path)
         {
-            EventInstance instance = new EventInstance { handle = new InstanceState { path = path } };
+            EventInstance instance = new EventInstance { handle = new Handle { path = path } };
             instances.Add(instance);
             return instance;
         }
@@ -49,7 +49,7 @@ namespace FMODUnity
         {
             if (!buses.TryGetValue(path, out Bus bus))
             {
-                bus = new Bus { handle = new BusState { path = path } };
+                bus = new Bus { handle = new Handle() };
                 buses.Add(path, bus);
             }
             return bus;

@@ -16,21 +16,17 @@ namespace FMOD.Studio
         IMMEDIATE
     }
 
-    internal class InstanceState
+    // What a handle points at: an event instance's path and paused flag, or a bus's volume.
+    internal class Handle
     {
         public string path;
         public bool paused;
-    }
-
-    internal class BusState
-    {
-        public string path;
         public float volume = 1f;
     }
 
     public struct EventInstance
     {
-        internal InstanceState handle;
+        internal Handle handle;
 
         // host/test hook: the event path this instance was created from.
         public string Path
@@ -87,13 +83,7 @@ namespace FMOD.Studio
 
     public struct Bus
     {
-        internal BusState handle;
-
-        // host/test hook: the bus path.
-        public string Path
-        {
-            get { return handle?.path; }
-        }
+        internal Handle handle;
 
         public bool isValid()
         {
@@ -102,7 +92,7 @@ namespace FMOD.Studio
 
         public RESULT setVolume(float volume)
         {
-            if (handle == null)
+            if (!isValid())
             {
                 return RESULT.ERR_INVALID_HANDLE;
             }
@@ -112,8 +102,8 @@ namespace FMOD.Studio
 
         public RESULT getVolume(out float volume)
         {
-            volume = handle != null ? handle.volume : 0f;
-            return handle != null ? RESULT.OK : RESULT.ERR_INVALID_HANDLE;
+            volume = isValid() ? handle.volume : 0f;
+            return isValid() ? RESULT.OK : RESULT.ERR_INVALID_HANDLE;
         }
     }
 }

@@ -1,11 +1,11 @@
 // Stand-in for TextMeshPro's TMP_Dropdown (TMPro): a list of options, the chosen index and its change event.
 using System.Collections.Generic;
 using UnityEngine.Events;
-using UnityEngine.UI;
+using UnityEngine;
 
 namespace TMPro
 {
-    public class TMP_Dropdown : Selectable
+    public class TMP_Dropdown : MonoBehaviour
     {
         public class OptionData
         {
@@ -25,9 +25,9 @@ namespace TMPro
 
         public TMP_Text captionText { get; set; }
 
-        public List<OptionData> options { get; set; } = new List<OptionData>();
+        public List<OptionData> options { get; } = new List<OptionData>();
 
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+        public DropdownEvent onValueChanged { get; } = new DropdownEvent();
 
         // As in TextMeshPro: ignored while there are no options or when unchanged; otherwise clamped, shown and announced.
         public int value

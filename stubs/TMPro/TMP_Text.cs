@@ -9,9 +9,9 @@ namespace TMPro
     {
     }
 
-    public abstract class TMP_Text : MaskableGraphic
+    public abstract class TMP_Text : Graphic
     {
-        public virtual string text { get; set; }
+        public string text { get; set; }
 
         public TMP_FontAsset font { get; set; }
 

@@ -19,15 +19,5 @@ namespace UnityEngine.Localization
     public class Locale
     {
         public LocaleIdentifier Identifier { get; set; }
-
-        public static Locale CreateLocale(string code)
-        {
-            return new Locale { Identifier = code };
-        }
-
-        public override string ToString()
-        {
-            return Identifier.Code;
-        }
     }
 }

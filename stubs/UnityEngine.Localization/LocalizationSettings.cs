@@ -114,7 +114,7 @@ namespace UnityEngine.Localization.Settings
                     s_Locales = new LocalesProvider();
                     foreach (string code in Read<List<string>>("locales.json") ?? new List<string>())
                     {
-                        s_Locales.Locales.Add(Locale.CreateLocale(code));
+                        s_Locales.Locales.Add(new Locale { Identifier = code });
                     }
                 }
                 return s_Locales;

@@ -33,10 +33,6 @@ namespace UnityEngine.Localization
 
         private ChangeHandler m_ChangeHandler;
 
-        public LocalizedString()
-        {
-        }
-
         public LocalizedString(TableReference tableReference, TableEntryReference entryReference)
         {
             TableReference = tableReference;
@@ -74,19 +70,9 @@ namespace UnityEngine.Localization
             return LocalizationSettings.GetString(TableReference.TableCollectionName, TableEntryReference.Key);
         }
 
-        public bool RefreshString()
-        {
-            if (m_ChangeHandler == null)
-            {
-                return false;
-            }
-            m_ChangeHandler(GetLocalizedString());
-            return true;
-        }
-
         private void HandleLocaleChange(Locale locale)
         {
-            RefreshString();
+            m_ChangeHandler?.Invoke(GetLocalizedString());
         }
     }
 }

@@ -7,8 +7,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        /// <summary>host/test hook: the length of one frame.</summary>
-        public const float FrameTime = 1f / 60f;
+        const float FrameTime = 1f / 60f;
         /// <summary>host/test hook: where Debug.Log lines and sounds go.</summary>
         public static Action<string> Output = Console.WriteLine;
         /// <summary>host/test hook: set by Application.Quit.</summary>
@@ -25,7 +24,7 @@ namespace UnityEngine
         internal static readonly List<Pending> invokes = new List<Pending>();
         internal static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
         internal static bool building;
-        internal static double time, unscaledTime;
+        internal static double time;
 
         internal class Pending
         {
@@ -62,30 +61,25 @@ namespace UnityEngine
         {
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.fixedDeltaTime = Time.deltaTime;
             time += Time.deltaTime;
-            unscaledTime += FrameTime;
-            Time.time = (float)time;
-            Time.unscaledTime = (float)unscaledTime;
+            // A coroutine started during this frame ran to its first yield already; it resumes next frame.
+            Coroutine[] running = coroutines.ToArray();
 
             foreach (Component c in components.ToArray())
             {
                 if (!c.started && c.awoken && Live(c))
                 {
                     c.started = true;
-                    object r = Call(c, "Start");
-                    if (r is System.Collections.IEnumerator e && c is MonoBehaviour mb) mb.StartCoroutine(e);
+                    Call(c, "Start");
                 }
             }
             Run("FixedUpdate");
-            if (Time.timeScale > 0f) Physics2D.Simulate(Time.fixedDeltaTime);
+            if (Time.timeScale > 0f) Physics2D.Simulate(Time.deltaTime);
             Run("Update");
 
-            foreach (Coroutine co in coroutines.ToArray())
-            {
-                if (co.done || co.owner.destroyed) { co.done = true; continue; }
-                if (!co.Waiting) co.Advance();
-            }
+            // Destroying or deactivating an object has already stopped its coroutines.
+            foreach (Coroutine co in running)
+                if (!co.done && !co.Waiting) co.Advance();
             coroutines.RemoveAll(co => co.done);
 
             foreach (Pending p in invokes.ToArray())
@@ -137,8 +131,8 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
-            time = unscaledTime = 0;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = Time.fixedDeltaTime = 0f;
+            time = 0;
+            Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.timeScale = 1f;
             QuitRequested = false;
             Input.Clear();
@@ -153,7 +147,7 @@ namespace UnityEngine
 
         internal static void Wake(Component c)
         {
-            if (c.destroyed || c.gameObject.prefab) return;
+            if (c.destroyed) return;
             if (building)
             {
                 if (!pending.Contains(c)) pending.Add(c);
@@ -183,7 +177,7 @@ namespace UnityEngine
                 Component[] list = pending.ToArray();
                 pending.Clear();
                 foreach (Component c in list)
-                    if (!c.destroyed && c.gameObject.activeInHierarchy) Wake(c);
+                    if (c.gameObject.activeInHierarchy) Wake(c);
             }
         }
 
@@ -219,10 +213,7 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 if (c is Transform) return;
-                if (c is MonoBehaviour mb) mb.StopAllCoroutines();
-                Sleep(c);
-                if (c.awoken) Call(c, "OnDestroy");
-                c.destroyed = true;
+                Kill(c);
                 c.gameObject.components.Remove(c);
             }
             else obj.destroyed = true;
@@ -230,14 +221,18 @@ namespace UnityEngine
 
         static void DestroyTree(GameObject go)
         {
-            foreach (Component c in go.components.ToArray())
-            {
-                if (c is MonoBehaviour mb) mb.StopAllCoroutines();
-                if (c.awoken) Call(c, "OnDestroy");
-                c.destroyed = true;
-            }
+            foreach (Component c in go.components.ToArray()) Kill(c);
             foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
             go.destroyed = true;
+        }
+
+        // Stops the component's coroutines, sends OnDisable if it was enabled, then OnDestroy if it woke.
+        static void Kill(Component c)
+        {
+            if (c is MonoBehaviour mb) mb.StopAllCoroutines();
+            Sleep(c);
+            if (c.awoken) Call(c, "OnDestroy");
+            c.destroyed = true;
         }
 
         internal static IEnumerable<Object> FindAll(Type type)
@@ -270,10 +265,10 @@ namespace UnityEngine
             return found;
         }
 
-        internal static object Call(Component c, string name)
+        internal static void Call(Component c, string name)
         {
             MethodInfo m = Method(c.GetType(), name, null);
-            return m == null ? null : Invoke(c, m, null);
+            if (m != null) Invoke(c, m, null);
         }
 
         /// <summary>Calls a message method by name with an optional argument; false when there is none.</summary>
@@ -285,16 +280,15 @@ namespace UnityEngine
             return true;
         }
 
-        static object Invoke(Component c, MethodInfo m, object[] args)
+        static void Invoke(Component c, MethodInfo m, object[] args)
         {
             try
             {
-                return m.Invoke(c, args);
+                m.Invoke(c, args);
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
-                return null;
             }
         }
     }

@@ -14,19 +14,18 @@ namespace UnityEngine
         internal bool keep;
         Transform tr;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
             Engine.objects.Add(this);
-            tr = new Transform();
+            // The transform's type (Transform or RectTransform) is fixed at creation.
+            tr = (Transform)Activator.CreateInstance(Array.Find(components, typeof(Transform).IsAssignableFrom) ?? typeof(Transform));
             tr.Attach(this);
             this.components.Add(tr);
             foreach (Type t in components) AddComponent(t);
         }
 
         public Transform transform { get { return tr; } }
-        public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool activeSelf { get { return selfActive; } }
@@ -34,7 +33,6 @@ namespace UnityEngine
         {
             get { return selfActive && !prefab && !destroyed && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); }
         }
-        public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
         public void SetActive(bool value)
         {
@@ -49,26 +47,11 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type) { return AddComponent(type, true); }
-        internal Component AddComponentNoRequire(Type type) { return AddComponent(type, false); }
-        Component AddComponent(Type type, bool require)
+        public Component AddComponent(Type type)
         {
-            if (tr != null && typeof(Transform).IsAssignableFrom(type))
-            {
-                if (type == tr.GetType() || type == typeof(Transform)) return tr;
-                Transform old = tr;
-                tr = (Transform)Activator.CreateInstance(type);
-                tr.Attach(this);
-                tr.TakeOver(old);
-                components[0] = tr;
-                old.destroyed = true;
-                return tr;
-            }
-            if (require)
-            {
-                foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                    if (rc.m_Type0 != null && GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
-            }
+            if (typeof(Transform).IsAssignableFrom(type)) return tr;
+            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (!components.Exists(rc.m_Type0.IsInstanceOfType)) AddComponent(rc.m_Type0);
             Component c = (Component)Activator.CreateInstance(type);
             c.Attach(this);
             components.Add(c);
@@ -77,13 +60,9 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
+        static T First<T>(T[] all) { return all.Length > 0 ? all[0] : default(T); }
+
+        public T GetComponent<T>() { return First(GetComponents<T>()); }
         public bool TryGetComponent<T>(out T component)
         {
             component = GetComponent<T>();
@@ -96,13 +75,7 @@ namespace UnityEngine
                 if (!c.destroyed && c is T t) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T GetComponentInChildren<T>() { return First(GetComponentsInChildren<T>(false)); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -115,23 +88,16 @@ namespace UnityEngine
             list.AddRange(go.GetComponents<T>());
             foreach (Transform child in go.tr.children) Collect(child.gameObject, includeInactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            T[] all = GetComponentsInParent<T>();
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
+        public T GetComponentInParent<T>() { return First(GetComponentsInParent<T>()); }
+        public T[] GetComponentsInParent<T>()
         {
             List<T> list = new List<T>();
             for (Transform t = tr; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
+                if (t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
             return list.ToArray();
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -147,24 +113,16 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.objects)
-            {
-                if (go.destroyed || !go.activeInHierarchy) continue;
-                if (name.Contains("/") ? Path(go).EndsWith(name.TrimStart('/')) : go.name == name) return go;
-            }
+                if (go.activeInHierarchy && go.name == name) return go;
             return null;
         }
-        static string Path(GameObject go) { return go.tr.parent == null ? go.name : Path(go.tr.parent.gameObject) + "/" + go.name; }
 
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
+        public static GameObject FindGameObjectWithTag(string tag) { return First(FindGameObjectsWithTag(tag)); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject go in Engine.objects)
-                if (!go.destroyed && go.activeInHierarchy && go.tag == tag) list.Add(go);
+                if (go.activeInHierarchy && go.tag == tag) list.Add(go);
             return list.ToArray();
         }
     }

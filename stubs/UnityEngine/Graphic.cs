@@ -1,15 +1,10 @@
-// Stand-in for Unity UI's Graphic, MaskableGraphic and Image (UnityEngine.UI): they keep what they were given, nothing is drawn.
-using UnityEngine;
-using UnityEngine.EventSystems;
+// Stand-in for Unity UI's Graphic and Image (UnityEngine.UI): they keep what they were given, nothing is drawn.
 
 namespace UnityEngine.UI
 {
-    [RequireComponent(typeof(RectTransform))]
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
-        public virtual Color color { get; set; } = Color.white;
-
-        public virtual bool raycastTarget { get; set; } = true;
+        public Color color { get; set; } = Color.white;
 
         public RectTransform rectTransform
         {
@@ -17,11 +12,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         private float m_FillAmount = 1f;
 

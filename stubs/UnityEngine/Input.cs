@@ -3,14 +3,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // The keys the game reads (Unity's numbers); Mouse0 + n is mouse button n.
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306,
-        Mouse0 = 323, Mouse1, Mouse2
+        Escape = 27, Space = 32, A = 97, D = 100, F = 102, R = 114, S = 115, W = 119, LeftShift = 304, Mouse0 = 323, Mouse1
     }
 
     public static class Input

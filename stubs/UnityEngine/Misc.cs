@@ -8,11 +8,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; internal set; }
+        public static float time { get { return (float)Engine.time; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedDeltaTime { get; set; }
         public static float timeScale { get; set; } = 1f;
     }
 
@@ -62,12 +60,10 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = JsonSerializer.SerializeToElement(value); }
         public static void SetFloat(string key, float value) { values[key] = JsonSerializer.SerializeToElement((double)value); }
         public static void SetString(string key, string value) { values[key] = JsonSerializer.SerializeToElement(value); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue)
+        public static int GetInt(string key)
         {
-            return values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
+            return values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : 0;
         }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue)
         {
             return values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? (float)e.GetDouble() : defaultValue;
@@ -93,7 +89,6 @@ namespace UnityEngine
         public int width;
         public int height;
         public int refreshRate;
-        public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
     }
 
     public static class Screen
@@ -109,17 +104,12 @@ namespace UnityEngine
         public static int height { get; private set; } = 1080;
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
         public static Resolution[] resolutions { get { return (Resolution[])display.Clone(); } }
-        public static Resolution currentResolution { get { return Res(width, height, 60); } }
 
         public static void SetResolution(int width, int height, FullScreenMode fullscreenMode)
         {
             Screen.width = width;
             Screen.height = height;
             fullScreenMode = fullscreenMode;
-        }
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            SetResolution(width, height, fullscreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed);
         }
 
         internal static void Clear()
@@ -137,22 +127,9 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Ground", "Player" };
-
         public int value { get; set; }
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-        public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName); }
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) mask |= 1 << l;
-            }
-            return mask;
-        }
     }
 
     public class ScriptableObject : Object
@@ -166,8 +143,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -7,8 +7,8 @@ namespace UnityEngine
 {
     public class Component : Object
     {
-        [NonSerialized] GameObject go;
-        [NonSerialized] internal bool awoken, enableCalled, started;
+        GameObject go;
+        internal bool awoken, enableCalled, started;
 
         internal void Attach(GameObject owner) { go = owner; }
         internal virtual bool IsOn { get { return true; } }
@@ -16,30 +16,17 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public bool CompareTag(string tag) { return go.tag == tag; }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return go.TryGetComponent(out component); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
         public T[] GetComponentsInParent<T>() { return go.GetComponentsInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return go.GetComponentsInParent<T>(includeInactive); }
-
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
     {
-        [NonSerialized] internal bool on = true;
+        internal bool on = true;
         internal override bool IsOn { get { return on; } }
 
         public bool enabled
@@ -59,13 +46,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return Start((IEnumerator)Engine.Method(GetType(), methodName, null).Invoke(this, null), methodName);
-        }
-
-        Coroutine Start(IEnumerator routine, string method)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             if (!gameObject.activeInHierarchy)
@@ -73,7 +54,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = this, routine = routine, method = method };
+            Coroutine co = new Coroutine { owner = this };
             co.stack.Push(routine);
             Engine.coroutines.Add(co);
             co.Advance();
@@ -81,16 +62,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.coroutines)
-                if (co.owner == this && co.routine == routine) co.done = true;
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in Engine.coroutines)
-                if (co.owner == this && co.method == methodName) co.done = true;
-        }
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in Engine.coroutines)
@@ -101,51 +72,17 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Engine.time + time });
         }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(p => p.owner == this && p.method == methodName); }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float seconds;
-        double until = -1;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0) until = Engine.unscaledTime + seconds;
-                if (Engine.unscaledTime + 1e-6 < until) return true;
-                until = -1;
-                return false;
-            }
-        }
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         double waitUntil = -1;

@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        [NonSerialized] internal bool destroyed;
-        [NonSerialized] string objName = "";
+        internal bool destroyed;
+        string objName = "";
 
         public virtual string name { get { return objName; } set { objName = value; } }
 
@@ -51,21 +51,13 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, Vector3.zero, Quaternion.identity); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, true, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, true, position, rotation); }
-        public static Object Instantiate(Object original) { return Clone(original, null, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, false, Vector3.zero, Quaternion.identity); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, true, position, rotation); }
 
-        static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+        static Object Clone(Object original, bool placed, Vector3 position, Quaternion rotation)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (original is Material m) return new Material(m);
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null) throw new ArgumentException("Instantiate of " + original.GetType().Name + " is not supported here.");
+            GameObject src = (GameObject)original;
 
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             bool wasBuilding = Engine.building;
@@ -73,7 +65,6 @@ namespace UnityEngine
             GameObject root = CloneTree(src, map);
             root.name = src.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map) CopyFields(pair.Key, pair.Value, map);
-            if (parent != null) root.transform.SetParent(parent, false);
             if (placed)
             {
                 root.transform.position = position;
@@ -81,20 +72,20 @@ namespace UnityEngine
             }
             Engine.building = wasBuilding;
             if (!wasBuilding) Engine.WakePending();
-            return map[original];
+            return root;
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            GameObject go = new GameObject(src.name);
+            GameObject go = new GameObject(src.name, src.transform.GetType());
             go.tag = src.tag;
             go.layer = src.layer;
             go.selfActive = src.selfActive;
             map[src] = go;
             foreach (Component c in src.components)
             {
-                Component copy = c is Transform ? go.AddComponent(c.GetType()) : go.AddComponentNoRequire(c.GetType());
-                map[c] = copy;
+                // A source component's required components precede it, so none is added twice.
+                map[c] = go.AddComponent(c.GetType());
             }
             foreach (Transform child in src.transform.children)
             {
@@ -109,12 +100,12 @@ namespace UnityEngine
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
             if (from is GameObject) return;
-            if (from is Behaviour fb) ((Behaviour)to).on = fb.on;
             Type type = from.GetType();
             if (!fieldCache.TryGetValue(type, out List<FieldInfo> fields))
             {
                 fields = new List<FieldInfo>();
-                for (Type t = type; t != null && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+                // A component's own fields and Behaviour's enabled flag; not Component's link to its object.
+                for (Type t = type; t != typeof(Component); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {

@@ -14,20 +14,18 @@ namespace UnityEngine
         Static = 2
     }
 
+    // The game only pushes with impulses.
     public enum ForceMode2D
     {
-        Force = 0,
         Impulse = 1
     }
 
     public sealed class Rigidbody2D : Component
     {
         private RigidbodyType2D type = RigidbodyType2D.Dynamic;
-        internal Vector2 force;
 
         public Vector2 velocity { get; set; }
         public float gravityScale { get; set; } = 1f;
-        public float mass { get; set; } = 1f;
         public bool simulated { get; set; } = true;
 
         public RigidbodyType2D bodyType
@@ -55,19 +53,12 @@ namespace UnityEngine
             set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
         }
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        // An impulse adds force / mass to the velocity; every body here has mass 1.
+        public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            if (type != RigidbodyType2D.Dynamic)
+            if (type == RigidbodyType2D.Dynamic)
             {
-                return;
-            }
-            if (mode == ForceMode2D.Impulse)
-            {
-                velocity = new Vector2(velocity.x + force.x / mass, velocity.y + force.y / mass);
-            }
-            else
-            {
-                this.force = new Vector2(this.force.x + force.x, this.force.y + force.y);
+                velocity += force;
             }
         }
     }
@@ -150,8 +141,6 @@ namespace UnityEngine
         internal ContactPoint2D[] points;
 
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
         public ContactPoint2D[] contacts { get { return points; } }
@@ -163,21 +152,14 @@ namespace UnityEngine
         public Vector2 point { get; internal set; }
         public Vector2 normal { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.collider != null;
-        }
     }
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = -5;
         private const float Skin = 0.01f;
         private const float Slop = 0.0001f;
+        private const float Gravity = -9.81f;
 
-        public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static bool queriesStartInColliders { get; set; } = true;
 
         private sealed class Touch
@@ -206,7 +188,6 @@ namespace UnityEngine
             Engine.Resetting += () =>
             {
                 touching.Clear();
-                gravity = new Vector2(0f, -9.81f);
                 queriesStartInColliders = true;
             };
         }
@@ -219,18 +200,13 @@ namespace UnityEngine
             Live(cols, bodies);
             foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>())
             {
-                if (!rb.simulated || rb.bodyType == RigidbodyType2D.Static || !rb.gameObject.activeInHierarchy)
+                // Only dynamic bodies move here: a static or kinematic one stays where it is set.
+                if (!rb.simulated || rb.bodyType != RigidbodyType2D.Dynamic)
                 {
                     continue;
                 }
-                Vector2 v = rb.velocity;
-                if (rb.bodyType == RigidbodyType2D.Dynamic)
-                {
-                    v = new Vector2(v.x + (gravity.x * rb.gravityScale + rb.force.x / rb.mass) * step,
-                        v.y + (gravity.y * rb.gravityScale + rb.force.y / rb.mass) * step);
-                    rb.velocity = v;
-                }
-                rb.force = Vector2.zero;
+                Vector2 v = new Vector2(rb.velocity.x, rb.velocity.y + Gravity * rb.gravityScale * step);
+                rb.velocity = v;
                 Move(rb, v.x * step, 0f, cols, bodies);
                 Move(rb, 0f, v.y * step, cols, bodies);
             }
@@ -238,11 +214,12 @@ namespace UnityEngine
             return true;
         }
 
+        // The enabled colliders on active objects (FindObjectsOfType finds only those objects) and their bodies.
         private static void Live(List<Collider2D> cols, List<Rigidbody2D> bodies)
         {
             foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>())
             {
-                if (c == null || !c.enabled || !c.gameObject.activeInHierarchy)
+                if (!c.enabled)
                 {
                     continue;
                 }
@@ -261,15 +238,11 @@ namespace UnityEngine
             return MathF.Min(amax, bmax) - MathF.Max(amin, bmin);
         }
 
-        // Moves the body, then pushes a dynamic one out of solid colliders along the axis of least penetration.
+        // Moves a dynamic body, then pushes it out of solid colliders along the axis of least penetration.
         private static void Move(Rigidbody2D rb, float dx, float dy, List<Collider2D> cols, List<Rigidbody2D> bodies)
         {
             Vector2 p = rb.position;
             rb.position = new Vector2(p.x + dx, p.y + dy);
-            if (rb.bodyType != RigidbodyType2D.Dynamic)
-            {
-                return;
-            }
             for (int i = 0; i < cols.Count; i++)
             {
                 if (cols[i].isTrigger || !ReferenceEquals(bodies[i], rb))
@@ -398,7 +371,6 @@ namespace UnityEngine
             return new Collision2D
             {
                 collider = other,
-                otherCollider = self,
                 points = new[] { new ContactPoint2D { point = p0, normal = n }, new ContactPoint2D { point = p1, normal = n } }
             };
         }
@@ -423,12 +395,12 @@ namespace UnityEngine
             }
         }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             return Cast(origin, 0f, 0f, direction, distance, layerMask);
         }
 
-        public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance, int layerMask)
         {
             return Cast(origin, size.x / 2f, size.y / 2f, direction, distance, layerMask);
         }
@@ -503,7 +475,7 @@ namespace UnityEngine
             return best;
         }
 
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers)
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask)
         {
             List<Collider2D> cols = new List<Collider2D>(), found = new List<Collider2D>();
             Live(cols, new List<Rigidbody2D>());

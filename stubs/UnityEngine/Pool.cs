@@ -6,10 +6,8 @@ namespace UnityEngine.Pool
 {
     public interface IObjectPool<T> where T : class
     {
-        int CountInactive { get; }
         T Get();
         void Release(T element);
-        void Clear();
     }
 
     public class ObjectPool<T> : IObjectPool<T> where T : class
@@ -34,8 +32,6 @@ namespace UnityEngine.Pool
             this.maxSize = maxSize;
         }
 
-        public int CountInactive { get { return stack.Count; } }
-
         public T Get()
         {
             T element;
@@ -54,15 +50,8 @@ namespace UnityEngine.Pool
             if (collectionCheck && stack.Contains(element))
                 throw new InvalidOperationException("Trying to release an object that has already been released to the pool.");
             actionOnRelease?.Invoke(element);
-            if (CountInactive < maxSize) stack.Add(element);
+            if (stack.Count < maxSize) stack.Add(element);
             else actionOnDestroy?.Invoke(element);
         }
-
-        public void Clear()
-        {
-            foreach (T element in stack) actionOnDestroy?.Invoke(element);
-            stack.Clear();
-        }
-
     }
 }

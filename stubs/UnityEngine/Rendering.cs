@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Camera, renderers, Sprite, Texture, Material and Shader: they store what they are given, nothing is drawn (the Unity engine is not available here).
+// Stand-in for UnityEngine's Camera, renderers, Sprite, Texture2D, Material and Shader: they store what they are given, nothing is drawn (the Unity engine is not available here).
 using System;
 using System.Collections.Generic;
 
@@ -10,18 +10,7 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-        public static Camera main
-        {
-            get
-            {
-                foreach (Object o in Engine.FindAll(typeof(Camera)))
-                {
-                    Camera c = (Camera)o;
-                    if (c.enabled && c.CompareTag("MainCamera")) return c;
-                }
-                return null;
-            }
-        }
+        public static Camera main { get { return Array.Find(FindObjectsOfType<Camera>(), c => c.enabled && c.CompareTag("MainCamera")); } }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
@@ -50,35 +39,19 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public Material sharedMaterial { get; set; }
-        public Material material
-        {
-            get
-            {
-                if (own == null)
-                {
-                    own = new Material(sharedMaterial ?? new Material("Default-Material"));
-                    own.name += " (Instance)";
-                    sharedMaterial = own;
-                }
-                return own;
-            }
-            set
-            {
-                own = value;
-                sharedMaterial = value;
-            }
-        }
+        // No material is assigned here, so the shared one is this renderer's own copy once handed out.
+        public Material sharedMaterial { get { return own; } }
+        public Material material { get { return own ?? (own = new Material("Default-Material (Instance)")); } }
 
         public void GetPropertyBlock(MaterialPropertyBlock properties)
         {
             properties.values.Clear();
-            if (block != null) foreach (KeyValuePair<string, object> kv in block.values) properties.values[kv.Key] = kv.Value;
+            if (block != null) foreach (KeyValuePair<int, float> kv in block.values) properties.values[kv.Key] = kv.Value;
         }
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
             block = new MaterialPropertyBlock();
-            foreach (KeyValuePair<string, object> kv in properties.values) block.values[kv.Key] = kv.Value;
+            foreach (KeyValuePair<int, float> kv in properties.values) block.values[kv.Key] = kv.Value;
         }
     }
 
@@ -91,7 +64,6 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public Vector2 size { get; set; } = Vector2.one;
     }
 
@@ -101,19 +73,8 @@ namespace UnityEngine
         public static Sprite Blank(string name) { return new Sprite { name = name }; }
     }
 
-    public class Texture : Object
+    public class Texture2D : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 
     public sealed class Shader : Object
@@ -127,38 +88,24 @@ namespace UnityEngine
             ids.Add(name);
             return ids.Count - 1;
         }
-        internal static string NameOf(int id) { return ids[id]; }
     }
 
     public class Material : Object
     {
         internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
-        /// <summary>host/test hook: a blank named material.</summary>
-        public Material(string name) { this.name = name; }
-        public Material(Material source)
-        {
-            name = source.name;
-            foreach (KeyValuePair<string, object> kv in source.values) values[kv.Key] = kv.Value;
-        }
-
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
-        T Get<T>(string name, T fallback) { return values.TryGetValue(name, out object v) && v is T t ? t : fallback; }
+        internal Material(string name) { this.name = name; }
 
         public void SetFloat(string name, float value) { values[name] = value; }
-        public float GetFloat(string name) { return Get(name, 0f); }
-        public void SetColor(string name, Color value) { values[name] = value; }
-        public Color GetColor(string name) { return Get(name, Color.white); }
+        public float GetFloat(string name) { return values.TryGetValue(name, out object v) && v is float f ? f : 0f; }
         public void SetVector(string name, Vector4 value) { values[name] = value; }
-        public void SetTexture(string name, Texture value) { values[name] = value; }
+        public void SetTexture(string name, Texture2D value) { values[name] = value; }
     }
 
     public sealed class MaterialPropertyBlock
     {
-        internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        internal readonly Dictionary<int, float> values = new Dictionary<int, float>();
 
-        public void SetFloat(string name, float value) { values[name] = value; }
-        public void SetFloat(int nameID, float value) { SetFloat(Shader.NameOf(nameID), value); }
+        public void SetFloat(int nameID, float value) { values[nameID] = value; }
     }
 }

@@ -13,17 +13,6 @@ namespace UnityEngine
         [System.NonSerialized] Transform par;
         [System.NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 
-        internal void TakeOver(Transform old)
-        {
-            lp = old.lp;
-            lr = old.lr;
-            ls = old.ls;
-            par = old.par;
-            if (par != null) par.children[par.children.IndexOf(old)] = this;
-            children.AddRange(old.children);
-            foreach (Transform c in children) c.par = this;
-        }
-
         N.Matrix4x4 LocalMatrix
         {
             get
@@ -42,7 +31,6 @@ namespace UnityEngine
         }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
-        public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
 
         public Vector3 position
@@ -55,7 +43,7 @@ namespace UnityEngine
             get { return par == null ? lr : par.rotation * lr; }
             set { lr = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
         public Vector3 lossyScale { get { return par == null ? ls : Vector3.Scale(par.lossyScale, ls); } }
 
         public void Rotate(Vector3 eulers) { lr = lr * Quaternion.Euler(eulers); }
@@ -68,16 +56,7 @@ namespace UnityEngine
 
         public Transform parent { get { return par; } set { SetParent(value, true); } }
         public Transform root { get { return par == null ? this : par.root; } }
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                t = t.children.Find(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
+        public Transform Find(string n) { return children.Find(c => c.name == n); }
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }

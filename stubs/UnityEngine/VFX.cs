@@ -7,10 +7,8 @@ namespace UnityEngine.VFX
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
-        T Get<T>(string name) { return values.TryGetValue(name, out object v) && v is T t ? t : default(T); }
-
         public void SetFloat(string name, float f) { values[name] = f; }
-        public float GetFloat(string name) { return Get<float>(name); }
+        public float GetFloat(string name) { return values.TryGetValue(name, out object v) && v is float f ? f : 0f; }
         public void SetBool(string name, bool b) { values[name] = b; }
         public void SetVector3(string name, Vector3 v) { values[name] = v; }
     }
