@@ -144,6 +144,13 @@ public static class LevelScene
         configBu.onClick.AddListener(config.ConfigGame);
         Set(Part(settings, "ESCbu").GetComponent<ESCbu>(), "ESCstop", escStop);
 
+        // --- camera and pointer: Mouseca reads the pointer before the player's scripts act on it ---
+        Camera camera = MainCamera(0f, 1.5f);
+        GameObject cam = camera.gameObject;
+        GameObject lockMark = Sprite("LockRota", 0f, 0f, null, "lock");
+        Add<LockRota>(lockMark);
+        Add<Mouseca>(cam, ("LockMark", lockMark), ("lockRange", 3f));
+
         // --- player ---
         GameObject player = Sprite("Player", 0f, 0.5f, null, "stand");
         player.tag = "Player";
@@ -185,13 +192,8 @@ public static class LevelScene
         Add<Playercol>(Obj("Playercol", 0f, 0.5f), ("child", player.transform));
         Add<Soto>(Mesh("Soto", -0.9f, 0.75f, null), ("target", player.transform));
 
-        // --- camera and pointer ---
-        Camera camera = MainCamera(0f, 1.5f);
-        GameObject cam = camera.gameObject;
+        // --- the camera follows the player ---
         Add<Cameracol>(cam, ("target", player.transform), ("offset", new Vector3(0f, 1f, -10f)));
-        GameObject lockMark = Sprite("LockRota", 0f, 0f, null, "lock");
-        Add<LockRota>(lockMark);
-        Add<Mouseca>(cam, ("LockMark", lockMark), ("lockRange", 3f));
 
         // --- the level's stations ---
         Tree<Sakura>("Sakura", StartTreeX);
