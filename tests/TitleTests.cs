@@ -165,26 +165,25 @@ public class TitleTests : GameTest
     [Fact]
     public void WindowModeButtonsSetSaveLightAndAreRestored()
     {
-        Run("click Configbu", "click BUBorderless");
-        Assert.Equal(FullScreenMode.ExclusiveFullScreen, Screen.fullScreenMode);
-        Assert.Equal("option_on", SpriteOf("Borderless"));
-        Assert.Equal("option", SpriteOf("Windowed"));
+        Run("click Configbu");
+        var modes = new[]
+        {
+            (button: "BUBorderless", mode: FullScreenMode.ExclusiveFullScreen, saved: 0, lit: "Borderless", dark: "Windowed"),
+            (button: "BUWindowed", mode: FullScreenMode.Windowed, saved: 3, lit: "Windowed", dark: "Borderless"),
+        };
+        foreach (var m in modes)
+        {
+            Run("click " + m.button);
+            Assert.Equal(m.mode, Screen.fullScreenMode);
+            Assert.Equal(m.saved, PlayerPrefs.GetInt("SavedWindowMode"));
+            Assert.Equal("option_on", SpriteOf(m.lit));
+            Assert.Equal("option", SpriteOf(m.dark));
 
-        Restart();
-        Run("wait 1.5", "click Configbu");
-        Assert.Equal(FullScreenMode.ExclusiveFullScreen, Screen.fullScreenMode);
-        Assert.Equal("option_on", SpriteOf("Borderless"));
-
-        Run("click BUWindowed");
-        Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
-        Assert.Equal(3, PlayerPrefs.GetInt("SavedWindowMode"));
-        Assert.Equal("option_on", SpriteOf("Windowed"));
-        Assert.Equal("option", SpriteOf("Borderless"));
-
-        Restart();
-        Run("wait 1.5", "click Configbu");
-        Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
-        Assert.Equal("option_on", SpriteOf("Windowed"));
+            Restart();
+            Run("wait 1.5", "click Configbu");
+            Assert.Equal(m.mode, Screen.fullScreenMode);
+            Assert.Equal("option_on", SpriteOf(m.lit));
+        }
     }
 
     [Fact]
