@@ -96,11 +96,6 @@ public static class Host
         Vector3 at = ScreenPosition(go);
         PointerEventData data = new PointerEventData(EventSystem.current);
         data.position = new Vector2(command == "pointer" || command == "drag" ? x : at.x, at.y);
-        if (command == "click" && go.GetComponent<Button>() != null)
-        {
-            go.GetComponent<Button>().onClick.Invoke();
-            return;
-        }
         if (command == "choose")
         {
             go.GetComponent<TMP_Dropdown>().value = (int)x;

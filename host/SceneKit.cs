@@ -27,7 +27,6 @@ public static class SceneKit
     public static Camera MainCamera(float x, float y)
     {
         Camera camera = Obj("Main Camera", tag: "MainCamera").AddComponent<Camera>();
-        camera.orthographic = true;
         camera.transform.position = new Vector3(x, y, -10f);
         return camera;
     }
@@ -75,15 +74,13 @@ public static class SceneKit
         return c;
     }
 
-    /// <summary>Sets one field (or property) as the scene's serialized data would.</summary>
+    /// <summary>Sets one field as the scene's serialized data would.</summary>
     public static void Set(object target, string field, object value)
     {
         for (Type t = target.GetType(); t != null; t = t.BaseType)
         {
             FieldInfo f = t.GetField(field, AnyField | BindingFlags.DeclaredOnly);
             if (f != null) { f.SetValue(target, value); return; }
-            PropertyInfo p = t.GetProperty(field, AnyField | BindingFlags.DeclaredOnly);
-            if (p != null && p.CanWrite) { p.SetValue(target, value); return; }
         }
         throw new MissingFieldException(target.GetType().Name, field);
     }

@@ -1,4 +1,4 @@
-// Stand-in for FMOD's Studio API handles (FMOD, FMOD.Studio): a sound is a named instance with a volume and a paused flag; no audio is played.
+// Stand-in for FMOD's Studio API handles (FMOD, FMOD.Studio): a sound is a named instance with a paused flag, a bus holds a volume; no audio is played.
 namespace FMOD
 {
     public enum RESULT

@@ -12,10 +12,10 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         /// <summary>host/test hook: set by Application.Quit.</summary>
         public static bool QuitRequested;
-        /// <summary>host/test hook: raised by Reset so other stand-ins clear their static state.</summary>
-        public static event Action Resetting;
-        /// <summary>host/test hook: raised at the end of each frame's LateUpdate with the scaled delta time.</summary>
-        public static event Action<float> FrameEnd;
+        /// <summary>Raised by Reset so other stand-ins clear their static state.</summary>
+        internal static event Action Resetting;
+        /// <summary>Raised at the end of each frame's LateUpdate with the scaled delta time.</summary>
+        internal static event Action<float> FrameEnd;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
@@ -73,7 +73,6 @@ namespace UnityEngine
                     Call(c, "Start");
                 }
             }
-            Run("FixedUpdate");
             if (Time.timeScale > 0f) Physics2D.Simulate(Time.deltaTime);
             Run("Update");
 
@@ -271,13 +270,11 @@ namespace UnityEngine
             if (m != null) Invoke(c, m, null);
         }
 
-        /// <summary>Calls a message method by name with an optional argument; false when there is none.</summary>
-        internal static bool Send(Component c, string name, object arg)
+        /// <summary>Calls a message method by name with an optional argument, when there is one.</summary>
+        internal static void Send(Component c, string name, object arg)
         {
             MethodInfo m = Method(c.GetType(), name, arg?.GetType());
-            if (m == null) return false;
-            Invoke(c, m, m.GetParameters().Length == 1 ? new[] { arg } : null);
-            return true;
+            if (m != null) Invoke(c, m, m.GetParameters().Length == 1 ? new[] { arg } : null);
         }
 
         static void Invoke(Component c, MethodInfo m, object[] args)

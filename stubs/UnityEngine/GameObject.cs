@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver = 1 }
 
     public sealed class GameObject : Object
     {
@@ -100,14 +100,9 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
-            if (activeInHierarchy)
-            {
-                foreach (Component c in components.ToArray())
-                    if (!c.destroyed && Engine.Send(c, methodName, value)) received = true;
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            if (!activeInHierarchy) return;
+            foreach (Component c in components.ToArray())
+                if (!c.destroyed) Engine.Send(c, methodName, value);
         }
 
         public static GameObject Find(string name)

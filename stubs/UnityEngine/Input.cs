@@ -11,28 +11,25 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
 
         /// <summary>host/test hook: the key (or mouse button) goes down before the next frame.</summary>
         public static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
         /// <summary>host/test hook: the key (or mouse button) goes up before the next frame.</summary>
-        public static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }
+        public static void Release(KeyCode key) { held.Remove(key); }
         /// <summary>host/test hook: the pointer's position in screen pixels.</summary>
         public static void SetMousePosition(Vector3 screenPixels) { mousePosition = screenPixels; }
 
         internal static void EndFrame()
         {
             down.Clear();
-            up.Clear();
         }
 
         internal static void Clear()

@@ -142,7 +142,6 @@ namespace UnityEngine
 
         public Collider2D collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
         public ContactPoint2D[] contacts { get { return points; } }
     }
 
@@ -150,7 +149,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
-        public Vector2 normal { get; internal set; }
         public float distance { get; internal set; }
     }
 
@@ -292,7 +290,7 @@ namespace UnityEngine
             return rb != null && rb.bodyType == RigidbodyType2D.Dynamic;
         }
 
-        // Finds touching pairs (within Skin) and sends Enter/Stay/Exit to both sides.
+        // Finds touching pairs (within Skin) and sends Enter/Stay to both sides.
         private static void Contacts(List<Collider2D> cols, List<Rigidbody2D> bodies)
         {
             Dictionary<(Collider2D, Collider2D), Touch> now = new Dictionary<(Collider2D, Collider2D), Touch>(new PairComparer());
@@ -328,15 +326,6 @@ namespace UnityEngine
                         t.forB = Hit(b, a, bmin, bmax, amin, amax, ox < oy);
                     }
                     now[(a, b)] = t;
-                }
-            }
-            foreach (KeyValuePair<(Collider2D, Collider2D), Touch> old in touching)
-            {
-                Touch t;
-                if (!now.TryGetValue(old.Key, out t) || t.trigger != old.Value.trigger)
-                {
-                    Send(old.Key.Item1, old.Key.Item2, old.Value.trigger, "Exit", old.Value.forA);
-                    Send(old.Key.Item2, old.Key.Item1, old.Value.trigger, "Exit", old.Value.forB);
                 }
             }
             foreach (KeyValuePair<(Collider2D, Collider2D), Touch> pair in now)
@@ -405,7 +394,7 @@ namespace UnityEngine
             return Cast(origin, size.x / 2f, size.y / 2f, direction, distance, layerMask);
         }
 
-        private static bool Slab(float o, float d, float lo, float hi, ref float tmin, ref float tmax, ref int axis, int a)
+        private static bool Slab(float o, float d, float lo, float hi, ref float tmin, ref float tmax)
         {
             if (MathF.Abs(d) < 1e-8f)
             {
@@ -418,11 +407,7 @@ namespace UnityEngine
                 t1 = t2;
                 t2 = k;
             }
-            if (t1 > tmin)
-            {
-                tmin = t1;
-                axis = a;
-            }
+            tmin = MathF.Max(tmin, t1);
             tmax = MathF.Min(tmax, t2);
             return tmin <= tmax;
         }
@@ -444,33 +429,26 @@ namespace UnityEngine
                 Vector2 min, max;
                 c.GetBox(out min, out max);
                 float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-                int axis = -1;
-                if (!Slab(origin.x, d.x, min.x - hx, max.x + hx, ref tmin, ref tmax, ref axis, 0)
-                    || !Slab(origin.y, d.y, min.y - hy, max.y + hy, ref tmin, ref tmax, ref axis, 1)
+                if (!Slab(origin.x, d.x, min.x - hx, max.x + hx, ref tmin, ref tmax)
+                    || !Slab(origin.y, d.y, min.y - hy, max.y + hy, ref tmin, ref tmax)
                     || tmax < 0f || tmin > distance)
                 {
                     continue;
                 }
-                Vector2 n;
-                if (tmin < 0f || axis < 0)
+                if (tmin < 0f)
                 {
                     if (!queriesStartInColliders)
                     {
                         continue;
                     }
                     tmin = 0f;
-                    n = new Vector2(-d.x, -d.y);
-                }
-                else
-                {
-                    n = axis == 0 ? new Vector2(-MathF.Sign(d.x), 0f) : new Vector2(0f, -MathF.Sign(d.y));
                 }
                 if (best.collider != null && best.distance <= tmin)
                 {
                     continue;
                 }
                 float px = Math.Clamp(origin.x + d.x * tmin, min.x, max.x), py = Math.Clamp(origin.y + d.y * tmin, min.y, max.y);
-                best = new RaycastHit2D { collider = c, point = new Vector2(px, py), normal = n, distance = tmin };
+                best = new RaycastHit2D { collider = c, point = new Vector2(px, py), distance = tmin };
             }
             return best;
         }

@@ -15,20 +15,16 @@ namespace UnityEngine.Pool
         readonly List<T> stack;
         readonly Func<T> createFunc;
         readonly Action<T> actionOnGet, actionOnRelease, actionOnDestroy;
-        readonly bool collectionCheck;
         readonly int maxSize;
 
         public ObjectPool(Func<T> createFunc, Action<T> actionOnGet = null, Action<T> actionOnRelease = null, Action<T> actionOnDestroy = null,
             bool collectionCheck = true, int defaultCapacity = 10, int maxSize = 10000)
         {
-            if (createFunc == null) throw new ArgumentNullException(nameof(createFunc));
-            if (maxSize <= 0) throw new ArgumentException("Max Size must be greater than 0", nameof(maxSize));
             stack = new List<T>(defaultCapacity);
             this.createFunc = createFunc;
             this.actionOnGet = actionOnGet;
             this.actionOnRelease = actionOnRelease;
             this.actionOnDestroy = actionOnDestroy;
-            this.collectionCheck = collectionCheck;
             this.maxSize = maxSize;
         }
 
@@ -47,8 +43,6 @@ namespace UnityEngine.Pool
 
         public void Release(T element)
         {
-            if (collectionCheck && stack.Contains(element))
-                throw new InvalidOperationException("Trying to release an object that has already been released to the pool.");
             actionOnRelease?.Invoke(element);
             if (stack.Count < maxSize) stack.Add(element);
             else actionOnDestroy?.Invoke(element);
