@@ -2,12 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Flower turret's health and shots. It faces the player (Flower mirrors the sprite from Fright)
-/// and, while the player is within range, shoots Tane seeds from Objectpool's TanePool at the
-/// player: the first Tanestartcd seconds after the player comes in range at Tanestartspeed, then
-/// every Tanecd seconds at Tanespeed. Seeds leave shootOffset units out along the aim, clear of
-/// the flower's own collider. HP comes from Onedata 0.5 seconds after Start and the HP bar appears
-/// on the first hit, like Monsterattack.
+/// Flower turret's health and shots: it faces the player and, while the player is within range,
+/// shoots pooled Tane seeds at them. HP comes from Onedata, as Monsterattack's does.
 /// </summary>
 public class ATK_flower : MonoBehaviour, IHP
 {

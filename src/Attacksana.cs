@@ -5,11 +5,8 @@ using UnityEngine;
 using UnityEngine.Pool;
 
 /// <summary>
-/// The player's sword. The left button swings a four-hit combo (Count 0 to 3, back to 0 after a
-/// pause or the fourth hit, which sets four for Swordsana1Freeze's harder knock-back). S held on the
-/// ground makes the launch attack instead: UP for the first third of a second, Swupuse while STimer
-/// runs to 1 s. Each swing costs stamina, faces the aim, shows the sword hitbox briefly and hurts
-/// every IHP inside it with Datasana's ATK, with the pooled hit effects and the summon ring.
+/// The player's sword: the left button swings a four-hit combo (Count 0 to 3), or with S held on the
+/// ground the launch (UP, then Swupuse until STimer reaches 1 s). The Sword's collider hurts each IHP.
 /// </summary>
 public class Attacksana : MonoBehaviour
 {
@@ -19,10 +16,8 @@ public class Attacksana : MonoBehaviour
     /// The hitbox child carrying Swordsana1Freeze and a trigger collider.
     /// </summary>
     public GameObject Sword;
-    public Vector2 hitSize = new Vector2(2f, 1.4f);
     public float swordOffset = 1f;
     public LayerMask EnemyLayer = ~0;
-    public float ATKStami = 5f;
     public float attackTime = 0.3f;
     public float hitTime = 0.15f;
     /// <summary>
@@ -61,7 +56,7 @@ public class Attacksana : MonoBehaviour
         }
 
         if (ESCSTOP.Instance.isPaused || Movesana.Instance.Die || attacking) return;
-        if (!Input.GetMouseButtonDown(0) || !Movesana.Instance.UseStamina(ATKStami)) return;
+        if (!Input.GetMouseButtonDown(0)) return;
 
         Movesana.Instance.Fright = Mouseca.Instance.mouseright;
         if (Input.GetKey(KeyCode.S) && Movesana.Instance.isGrounded)
@@ -102,9 +97,10 @@ public class Attacksana : MonoBehaviour
         Sword.transform.localPosition = new Vector3(Movesana.Instance.Fright ? swordOffset : -swordOffset, 0f, 0f);
         Sword.SetActive(true);
 
-        // Each IHP is hurt once per swing, even with several colliders.
+        // Each IHP inside the Sword's collider is hurt once per swing, even with several colliders.
+        Bounds box = Sword.GetComponent<Collider2D>().bounds;
         List<IHP> hit = new List<IHP>();
-        foreach (Collider2D col in Physics2D.OverlapBoxAll(Sword.transform.position, hitSize, 0f, EnemyLayer))
+        foreach (Collider2D col in Physics2D.OverlapBoxAll(box.center, box.size, 0f, EnemyLayer))
         {
             IHP hp = col.GetComponent<IHP>();
             if (hp == null || hit.Contains(hp)) continue;

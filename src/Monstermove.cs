@@ -1,11 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Melee monster's movement. It stands idle until the player comes within detectRange or a hit
-/// sets ATKing (Monsterattack), then faces the player, walks to it and swings
-/// (Monsterattack.EnemyATK) once within ATKrange. The art faces left, so facing right mirrors
-/// localScale.x like BossMOVE. While FreezeTime runs it only counts down, so a hit's knock-back
-/// carries it.
+/// Melee monster's movement: idle until the player comes within detectRange or a hit sets ATKing,
+/// then it walks to the player and swings within ATKrange. While frozen, knock-back carries it.
 /// </summary>
 public class Monstermove : MonoBehaviour, IFreezable
 {

@@ -1,10 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Aim and lock-on. The right button locks the Enemy-tagged object nearest the pointer (within
-/// lockRange) and puts the LockRota marker on it; pressed again, or when the target is gone, the
-/// lock is released. targetPos is the target's position, else the pointer's; mouseright tells
-/// whether it lies right of the player; isManualAim is the right button held with nothing locked.
+/// Aim and lock-on: the right button locks the Enemy-tagged object nearest the pointer, or releases
+/// the lock. targetPos is the target's position, else the pointer's.
 /// </summary>
 public class Mouseca : MonoBehaviour
 {
@@ -68,7 +66,8 @@ public class Mouseca : MonoBehaviour
         if (TargEnemy != null && LockMark != null)
         {
             LockMark.SetActive(true);
-            LockMark.GetComponent<LockRota>().Setup(TargEnemy.transform, Vector3.zero);
+            LockRota rota = LockMark.GetComponent<LockRota>();
+            rota.Setup(TargEnemy.transform, rota.offset);
         }
     }
 

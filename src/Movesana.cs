@@ -2,11 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The player's controller. A/D walk, W jumps on the ground and once more in the air while moving
-/// sideways, W/S climb a wall while pushing into it in the air, LeftShift dashes (hits are ignored
-/// while shifted). Jumps and dashes cost Datasana stamina and are refused with the bar's shake when
-/// it runs short; the wall drain itself is Datasana's. Each frame it also picks the AnimeSANA state,
-/// leaving an attack, F or R state alone while it plays.
+/// The player's controller: walk, jump and a stamina-paid double jump, wall climb and dash. Each
+/// frame it also picks the AnimeSANA state.
 /// </summary>
 public class Movesana : MonoBehaviour
 {
@@ -24,7 +21,7 @@ public class Movesana : MonoBehaviour
     /// </summary>
     public float holdTime = 0.3f;
     /// <summary>
-    /// An attack, F or R state is kept at least this long before movement picks the clip again.
+    /// An F or R state is kept at least this long before movement picks the clip again.
     /// </summary>
     public float actionHold = 0.3f;
 
@@ -101,7 +98,8 @@ public class Movesana : MonoBehaviour
         Down = climbing && Input.GetKey(KeyCode.S);
         if (wasClimbing && !climbing && !isGrounded)
         {
-            climbEndTimer = 0.3f;
+            // The pull-up clip only once the wall beside the player has run out (its top).
+            if (!wallLeft && !wallRight) climbEndTimer = 0.3f;
             if (Datasana.Instance.Stamina <= 0f) StaminaShort();
         }
         if (isGrounded) climbEndTimer = 0f;
@@ -109,7 +107,8 @@ public class Movesana : MonoBehaviour
 
         // Gravity is off while clinging or dashing, so the set speed holds.
         rb.gravityScale = (climbing || shifted) ? 0f : gravity;
-        if (!stunned && !shifted)
+        // A hit's red flash keeps the hands off the speed, so its knock-back carries the player.
+        if (!stunned && !shifted && !isDamaged)
         {
             if (climbing)
             {
@@ -122,14 +121,11 @@ public class Movesana : MonoBehaviour
 
             if (Input.GetKeyDown(KeyCode.W) && !climbing && !holding)
             {
-                // The second jump needs sideways movement in the air.
-                if (isGrounded || (!doubleJumped && moveX != 0f))
+                // The second jump needs sideways movement in the air, and only it costs stamina.
+                if (isGrounded || (!doubleJumped && moveX != 0f && UseStamina(jumpStami)))
                 {
-                    if (UseStamina(jumpStami))
-                    {
-                        if (!isGrounded) doubleJumped = true;
-                        rb.velocity = new Vector2(rb.velocity.x, jumpForce);
-                    }
+                    if (!isGrounded) doubleJumped = true;
+                    rb.velocity = new Vector2(rb.velocity.x, jumpForce);
                 }
             }
             if (Input.GetKeyDown(KeyCode.LeftShift) && !holding && UseStamina(dashStami))
@@ -213,7 +209,10 @@ public class Movesana : MonoBehaviour
                 heldTimer = 0f;
             }
             heldTimer += Time.deltaTime;
-            if (heldTimer < actionHold || Attacksana.Instance.attacking) return;
+            // A swing keeps Animestand.ATKstart's times (10/24 s for the first hit, 0.5 s after);
+            // the launch takes over at once.
+            float hold = cur is ATK ? (Attacksana.Instance.Count == 0 ? 0.41666666f : 0.5f) : actionHold;
+            if ((heldTimer < hold || Attacksana.Instance.attacking) && !Attacksana.Instance.Swupuse) return;
         }
 
         IState next;
@@ -227,7 +226,7 @@ public class Movesana : MonoBehaviour
         else if (shifted) next = new Shift(_sana);
         else if (climbing) next = new ClimbState(_sana);
         else if (!isGrounded && climbEndTimer > 0f) next = new ClimbENDState(_sana);
-        else if (!isGrounded && doubleJumped) next = new JumpTwiceState(_sana);
+        else if (!isGrounded && doubleJumped && (cur is JumpTwiceState || !_sana.Twice)) next = new JumpTwiceState(_sana);
         else if (!isGrounded && rb.velocity.y > 0f) next = new Jump(_sana);
         else if (!isGrounded) next = new JumpEND(_sana);
         else if (moveX != 0f) next = new Move(_sana);

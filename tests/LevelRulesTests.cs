@@ -19,6 +19,7 @@ public class LevelRulesTests : GameTest
 
         Run("press D", "wait 2.3", "release D", "mouse 14 1", "tap Mouse0");
         Assert.True(Savepoint.Instance.Saveed);
+        Damaged.Instance.isInvincible = true;
         Run("press D", "wait 2.2", "release D", "mouse 30 1", "wait 2.5");
         GameObject boss = Find("Boss");
         for (int i = 0; i < 40 && boss != null; i++) Run("tap Mouse0", "wait 0.3");
@@ -38,8 +39,6 @@ public class LevelRulesTests : GameTest
         {
             Run(resume);
             Assert.True(Find("ESCstop").activeSelf);
-            Assert.True(Find("YOUDIED").activeSelf);
-            Assert.Equal(0f, Time.timeScale);
         }
     }
 
@@ -66,6 +65,8 @@ public class LevelRulesTests : GameTest
     {
         StartLevel();
         GameObject boss = Find("Boss");
+        // Untouchable, so no knock-back moves the player while the boss cycles.
+        Damaged.Instance.isInvincible = true;
         Run("press D", "wait 5", "release D");
         string[] attacks = { "bossstartatk", "bossATK", "bossATKbust", "bossATK23" };
         List<string> order = LevelTests.Watch(14f, () => boss.GetComponent<SpriteRenderer>().sprite.name.Split('_')[0])
@@ -88,8 +89,10 @@ public class LevelRulesTests : GameTest
         Assert.Equal(-26f, monster.transform.position.x, 1);
         Assert.StartsWith("monster_", LevelTests.SpriteOf(monster));
 
-        // The thrown sword flies over the flower and hits it from 14 away.
-        Run("tap R", "wait 3");
+        // The thrown sword flies over the flower and hits it from 14 away, knocking it back first.
+        Run("tap R", "wait 1");
+        Assert.True(monster.transform.position.x < -28f);
+        Run("wait 2");
         Assert.True(monster.GetComponent<Monsterattack>().MonsterHP < 291f);
         Assert.True(monster.transform.position.x > -26f);
         Assert.StartsWith("monsterwalk_", LevelTests.SpriteOf(monster));

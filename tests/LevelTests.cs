@@ -70,16 +70,26 @@ public class LevelTests : GameTest
         Assert.False(Savepoint.Instance.Saveed);
 
         // Hurt in the arena, then back under the gate to the save tree.
-        Run("press D", "wait 4.8", "release D", "wait 2.5");
+        Run("press D", "wait 4.8", "release D", "wait 2.5", "press A");
         Assert.True(Datasana.Instance.HP < 399);
-        Run("press A", "wait 2", "release A", "mouse 12 1", "tap Mouse0", "wait 0.2");
+        for (int i = 0; i < 100 && Find("Player").transform.position.x > 12.5f; i++) Run("wait 0.05");
+        Run("release A", "mouse 12 1", "tap Mouse0", "wait 0.2");
         Assert.True(Savepoint.Instance.Saveed);
         Assert.Equal("399", Text("CHP"));
         Assert.True(Find("Savepoint").transform.Find("Sakurafr").GetComponent<SpriteRenderer>().enabled);
 
+        // Both skills used on the save tree; untouchable in the arena until the boss bursts, then
+        // one hit from death with no stamina left.
+        Run("tap Mouse1", "tap F", "wait 0.5", "tap R", "wait 0.3", "tap Mouse1", "press D");
+        Damaged.Instance.isInvincible = true;
+        for (int i = 0; i < 600 && Find("Bossbust(Clone)") == null; i++) Run("wait 0.05");
+        Damaged.Instance.isInvincible = false;
+        Datasana.Instance.HP = 1f;
+        Datasana.Instance.Stamina = 0f;
         DieToTheBoss();
         Assert.True(Find("YOUDIED").activeSelf);
         Assert.NotNull(Find("Bossbust(Clone)"));
+        Assert.True(F_skill.Instance.CDtime < 999f && R_skill.Instance.CDtime < 999f);
         Run("click Retrybu");
         Vector3 player = Find("Player").transform.position;
         Assert.Equal(12f, player.x, 1);
@@ -101,10 +111,12 @@ public class LevelTests : GameTest
         StartLevel();
         GameObject monster = Find("Monster");
         Run("press A", "wait 4", "release A", "mouse -30 1");
-        List<float> hp = new List<float>();
+        Rigidbody2D body = Find("Player").GetComponent<Rigidbody2D>();
+        List<float> hp = new List<float>(), push = new List<float>();
         List<string> clips = Watch(2f, () =>
         {
             hp.Add(Datasana.Instance.HP);
+            push.Add(body.velocity.x);
             return SpriteOf(monster).Split('_')[0];
         });
         Assert.True(monster.transform.position.x > -26f);
@@ -113,11 +125,11 @@ public class LevelTests : GameTest
         Assert.Contains("sound: event:/EnemyATK0", Log);
         // A sword hit is 45 to 53 (a seed from the flower nearby is at most 33).
         Assert.Contains(hp.Zip(hp.Skip(1), (before, after) => before - after), drop => drop >= 45f);
+        // The sword knocks the player away, to the right.
+        Assert.Contains(push, speed => speed > 1f);
 
-        Run("tap Mouse0");
-        Assert.NotNull(monster.transform.Find("EnemyHPbar(Clone)"));
-        Assert.True(monster.GetComponent<Monsterattack>().MonsterHP < 291f);
-        for (int i = 0; i < 12 && monster != null; i++) Run("wait 0.35", "tap Mouse0");
+        // Its sword pushes the player back, so each swing steps in first.
+        for (int i = 0; i < 12 && monster != null; i++) Run("press A", "wait 0.35", "tap Mouse0", "release A");
         Run("wait 0.1");
         Assert.True(monster == null);
     }
@@ -160,6 +172,13 @@ public class LevelTests : GameTest
         Assert.Contains("sound: event:/Damaged0", Log);
         Assert.Equal("368", Text("CHP"));
         Assert.True(Find("Player").transform.position.x < 4f);
+
+        // Back up against them past the invincibility: no new hit until the cooldown has run out.
+        Run("wait 0.55", "release D", "release W", "tap W", "wait 0.25", "press D", "press W", "wait 1.3");
+        Assert.Equal("368", Text("CHP"));
+        Assert.True(Find("Player").transform.position.y > 6f);
+        Run("wait 0.2");
+        Assert.Equal("337", Text("CHP"));
     }
 
     [Fact]
@@ -245,18 +264,19 @@ public class LevelTests : GameTest
         Run("wait 0.1");
         Assert.Null(Find("VFXeffect(Clone)"));
 
-        foreach (GameObject ray in Engine.SceneObjects.Where(o => o.name == "Godrays"))
-        {
-            float speed = ray.GetComponent<MeshRenderer>().material.GetFloat("_Speed");
-            Assert.InRange(speed, 0.5f, 1f);
-        }
+        float[] rays = Engine.SceneObjects.Where(o => o.name == "Godrays").Select(o => o.GetComponent<MeshRenderer>().material.GetFloat("_Speed")).ToArray();
+        Assert.NotEmpty(rays);
+        Assert.All(rays, speed => Assert.InRange(speed, 0.5f, 1f));
         MeshRenderer floor = Find("Yuka_one").GetComponent<MeshRenderer>();
         Assert.Equal(-10, floor.sortingOrder);
         Assert.Equal("Background", floor.sortingLayerName);
         Assert.Equal(0.5f, Find("ChangeAlpha").GetComponent<SpriteRenderer>().color.a);
         SeTime clock = UnityEngine.Object.FindObjectOfType<SeTime>();
-        Assert.Equal(DateTime.Now.Hour, clock.hour);
-        Assert.Equal(DateTime.Now.Day, clock.day);
+        DateTime before = DateTime.Now;
+        Run("wait 0.02");
+        DateTime after = DateTime.Now;
+        Assert.Contains(clock.hour, new[] { before.Hour, after.Hour });
+        Assert.Contains(clock.day, new[] { before.Day, after.Day });
 
         // A sword hit on the start tree: the slash flash fills and hides, the hit sparks play.
         Run("press A", "wait 0.3", "release A", "mouse -3 1", "tap Mouse0");

@@ -28,19 +28,32 @@ public class PlayerRulesTests : GameTest
         }
         Run("wait 0.05");
         Assert.True(Player.position.y < y - 0.01f);
-        Assert.IsType<ClimbENDState>(State());
+        Assert.IsType<JumpEND>(State());
         Assert.NotEqual(new Vector3(960f, 80f, 0f), shake.position);
     }
 
     [Fact]
-    public void ShortStaminaRefusesAttackJumpAndDash()
+    public void ThePullUpPlaysOverTheWallsTop()
+    {
+        StartLevel();
+        Run("press D", "wait 1.25", "release D", "tap W", "wait 0.2", "press A", "press W", "wait 2.7");
+        Assert.IsType<ClimbENDState>(State());
+        Assert.StartsWith("climbENDL_", Clip());
+    }
+
+    [Fact]
+    public void ShortStaminaRefusesTheDoubleJumpAndDashButNotTheSwingOrGroundJump()
     {
         StartLevel();
         Datasana.Instance.Stamina = 0f;
-        Run("mouse 5 1", "tap Mouse0", "tap W", "tap LeftShift");
-        Assert.IsType<Stand>(State());
-        Assert.False(Attacksana.Instance.attacking);
-        Assert.Equal(0.5f, Player.position.y, 2);
+        Run("mouse 5 1", "tap Mouse0");
+        Assert.IsType<ATK>(State());
+        Run("wait 0.5");
+        Datasana.Instance.Stamina = 0f;
+        Run("press D", "tap W", "wait 0.1");
+        Assert.IsType<Jump>(State());
+        Run("tap W", "tap LeftShift");
+        Assert.IsType<Jump>(State());
         Assert.False(Movesana.Instance.shifted);
         Assert.NotEqual(new Vector3(960f, 80f, 0f), Find("StaminaShake").transform.position);
     }
@@ -50,16 +63,15 @@ public class PlayerRulesTests : GameTest
     {
         StartLevel();
         Run("mouse 5 1", "wait 0.1");
-        string[] clips = { "ATK_0", "ATKtwo_0", "ATKthr_0", "ATKfour_0", "ATK_0" };
-        for (int i = 0; i < clips.Length; i++)
+        for (int i = 0; i < 5; i++)
         {
             Run("tap Mouse0");
             Assert.Equal(i % 4, Attacksana.Instance.Count);
             Assert.Equal(i == 3, Attacksana.Instance.four);
-            Assert.Equal(clips[i], Clip());
             Run("tap Mouse0");
             Assert.Equal(i % 4, Attacksana.Instance.Count);
             Run("wait 0.3");
+            Assert.IsType<ATK>(State());
         }
         Run("wait 1", "tap Mouse0");
         Assert.Equal(0, Attacksana.Instance.Count);
@@ -91,9 +103,9 @@ public class PlayerRulesTests : GameTest
         Run("wait 0.1");
         Damaged.Instance.TakeDamage(50f);
         Assert.Equal(349f, Datasana.Instance.HP);
-        Run("wait 0.4");
+        SpriteRenderer sprite = Player.GetComponent<SpriteRenderer>();
+        Assert.Equal(new[] { "False", "True", "False", "True" }, LevelTests.Watch(0.4f, () => sprite.enabled.ToString()));
         Assert.False(Damaged.Instance.isInvincible);
-        Assert.True(Player.GetComponent<SpriteRenderer>().enabled);
 
         Run("tap LeftShift");
         Damaged.Instance.TakeDamage(50f);

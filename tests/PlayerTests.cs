@@ -44,6 +44,8 @@ public class PlayerTests : GameTest
         Assert.IsType<JumpTwiceState>(State());
         Assert.StartsWith("jumpTwiceL_", Clip());
         Assert.Equal(Player.position.x + 0.9f, Find("Soto").transform.position.x, 3);
+        Run("tap Mouse0", "wait 0.55");
+        Assert.IsType<JumpEND>(State());
 
         Run("release A", "wait 1");
         float x = Player.position.x;
@@ -59,9 +61,12 @@ public class PlayerTests : GameTest
     public void ComboHurtsTheMonsterWithHitEffectsAndTheFourthHitKnocksItBack()
     {
         StartLevel();
+        Damaged.Instance.isInvincible = true;
         Run("press A", "wait 4", "release A", "mouse -30 1", "wait 1");
         Transform monster = Find("Monster").transform;
-        Run("tap Mouse0", "wait 0.3", "tap Mouse0", "wait 0.3", "tap Mouse0", "wait 0.3");
+        Run("tap Mouse0");
+        Assert.Equal(3, Find("SummonSwordEffe").GetComponent<MeshRenderer>().sortingOrder);
+        Run("wait 0.3", "tap Mouse0", "wait 0.3", "tap Mouse0", "wait 0.3");
         Assert.Equal(291f - 3 * Datasana.Instance.ATK, monster.GetComponent<Monsterattack>().MonsterHP);
         Assert.Contains("sound: event:/Hit_0", Log);
         Assert.NotNull(Find("EnemyHPbar(Clone)"));
@@ -90,9 +95,10 @@ public class PlayerTests : GameTest
         Assert.Null(Mouseca.Instance.TargEnemy);
         Assert.Null(Find("LockRota"));
 
+        Mouseca.Instance.LockMark.GetComponent<LockRota>().offset = new Vector3(0f, 1f, 0f);
         Run("mouse -3 1.5", "tap Mouse1");
         Assert.Same(Find("Sakura"), Mouseca.Instance.TargEnemy);
-        Assert.Equal(new Vector3(-3f, 1.5f, 0f), Find("LockRota").transform.position);
+        Assert.Equal(new Vector3(-3f, 2.5f, 0f), Find("LockRota").transform.position);
         Run("mouse 5 1", "tap Mouse0");
         Assert.Equal("ATKL_0", Clip());
         Assert.False(Movesana.Instance.Fright);
@@ -191,7 +197,7 @@ public class PlayerTests : GameTest
         Assert.IsType<DamagedState>(State());
         Assert.NotEqual(Player.position + new Vector3(0f, 1f, -10f), Camera.main.transform.position);
 
-        Run("wait 20");
+        LevelTests.DieToTheBoss();
         Assert.Equal("0", Text("CHP"));
         Assert.NotNull(Find("YOUDIED"));
         Assert.NotNull(Find("ESCstop"));

@@ -74,7 +74,10 @@ public class SettingsRulesTests : GameTest
     [Fact]
     public void OnedataSetsNormalAndHardStatsAndLevelKeepsTheirObjects()
     {
-        StartLevel();
+        // The scene holds Normal's numbers as well: one is put out of the way before Onedata starts.
+        Run("click Startbu");
+        Onedata.Instance.MonsterHP = 0;
+        Run("wait 1");
         Assert.Equal(291, Onedata.Instance.MonsterHP);
         Assert.NotNull(Find("DestroyEasy"));
         Assert.Null(Find("DestroyNor"));

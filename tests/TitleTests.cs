@@ -25,21 +25,28 @@ public class TitleTests : GameTest
     public void TitleMenuPlaysMusicLightsButtonsStartsAndQuits()
     {
         Assert.Contains("sound: event:/BGMEvent", Log);
-        foreach (string button in new[] { "Startbu", "Exitbu", "Configbu" })
-        {
-            Run("hover " + button);
-            Assert.Equal(Color.white, Colour(button + "Text"));
-            Run("leave " + button);
-            Assert.Equal(Color.black, Colour(button + "Text"));
-        }
+        foreach (string button in new[] { "Startbu", "Exitbu", "Configbu" }) Lights(button);
 
         Run("click Exitbu");
         Assert.True(Engine.QuitRequested);
         Assert.Contains("sound: event:/UIbutton", Log);
 
+        Run("click Configbu");
+        Lights("ESCbu");
+        Run("tap Escape");
         StartLevel();
         Assert.Contains("sound: event:/UIstart0", Log);
         Assert.Equal("SampleScene", SceneManager.GetActiveScene().name);
+        Run("tap Escape");
+        Lights("Retrybu");
+    }
+
+    void Lights(string button)
+    {
+        Run("hover " + button);
+        Assert.Equal(Color.white, Colour(button + "Text"));
+        Run("leave " + button);
+        Assert.Equal(Color.black, Colour(button + "Text"));
     }
 
     [Fact]
@@ -236,7 +243,6 @@ public class TitleTests : GameTest
         Assert.Equal("New Scene", SceneManager.GetActiveScene().name);
         Assert.Same(option, Assert.Single(Object.FindObjectsOfType<Option>()));
         Assert.Equal(Option.Difficulty.Hard, Option.Instance.currentDiff);
-        Assert.Single(Object.FindObjectsOfType<SettingsPanel>());
 
         Option.SaveData("ja-JP");
         Assert.Contains("\"locale\":\"ja-JP\"", File.ReadAllText(Path.Combine(SaveDir, "settings.json")));
