@@ -256,8 +256,7 @@ public static class LevelScene
         Add<DestroyEasy>(Sprite("DestroyEasy", -20f, 8f, null, "rockeasy"));
         Add<DestroyNor>(Sprite("DestroyNor", 24f, 8f, null, "rocknor"));
 
-        // --- walls, then the ground (layer Ground). Made after the bodies so that a body's last contact each
-        // step is the ground: BossMOVE's grounded check keeps the last OnCollisionStay2D's answer ---
+        // --- walls, then the ground (layer Ground) ---
         Solid("LeftWall", -40.5f, 5f, 1f, 12f);
         Solid("Pillar", PillarX, 6f, 1f, 8f);
         Solid("ArenaGate", GateX, 7.5f, 1f, 10f);

@@ -11,6 +11,7 @@ public class BossF_3 : MonoBehaviour
     private string Fill_Amount = "_Fill_Amount";
     private Material slashMaterial; 
     private Renderer meshRenderer; 
+    private Coroutine hideRoutine;
 
     public static BossF_3 Instance { get; set; }
 
@@ -53,14 +54,14 @@ public class BossF_3 : MonoBehaviour
         
         // 3. 衰退 (1.0 -> 0.7)
         slashMaterial.DOFloat(0.7f, Fill_Amount, Flshtime).SetEase(Ease.Linear);
-        StartCoroutine(MainAttackRoutine());
+        if (hideRoutine != null) StopCoroutine(hideRoutine);
+        hideRoutine = StartCoroutine(MainAttackRoutine());
 
         
     }
      IEnumerator MainAttackRoutine()
     {
-                // Hides just after the 0.333 s tween. Each PlayFlash starts its own timer, so an
-                // earlier one can hide a newer flash.
+                // Hides just after the 0.333 s tween. A new PlayFlash stops the earlier timer first.
                 yield return new WaitForSeconds(0.4f);
                 meshRenderer.enabled = false;
     }

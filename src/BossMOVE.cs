@@ -168,11 +168,9 @@ public class BossMOVE : MonoBehaviour, IFreezable
             stopTimer = 0f;
         }
 
-        // While freeze is 0.5 or more it is halved and then reduced by the frame time, so it
-        // decays fast. For example 4 becomes about 1.98, then about 0.97.
+        // While freeze is 0.5 or more it counts down by the frame time and the boss cannot move.
         if (freeze >= 0.5f)
         {
-            freeze /= 2f;
             freeze -= Time.deltaTime;
             Canmove = false;
         }
@@ -236,7 +234,7 @@ public class BossMOVE : MonoBehaviour, IFreezable
                 // sign, so the wall checks below can act on it.
                 if (direction == STOPATKingforce || direction == -STOPATKingforce)
                 {
-                    direction *= ATKmoveSpeed;
+                    direction = Mathf.Sign(direction) * ATKmoveSpeed;
                 }
 
                 // [Ã 8] 5ø× À—õâ¹î¹çÏ´ (3ø×Ù·Å°  Ã—Ä ÞÀîâ)
@@ -386,7 +384,7 @@ public class BossMOVE : MonoBehaviour, IFreezable
                     RushTime = randomTicks / 24.0f;
 
                     myAttack.RUSHboss();
-                    StartCoroutine(Rush(RushTime));
+                    rushCoroutine = StartCoroutine(Rush(RushTime));
                 }
                 else if (myAttack.Count == 1)
                 {
@@ -435,7 +433,7 @@ public class BossMOVE : MonoBehaviour, IFreezable
                     RushTime = randomTicks / 24.0f;
 
                     myAttack.RUSHboss();
-                    StartCoroutine(Rush(RushTime));
+                    rushCoroutine = StartCoroutine(Rush(RushTime));
                 }
                 else if (myAttack.Count == 1)
                 {
@@ -644,7 +642,6 @@ public class BossMOVE : MonoBehaviour, IFreezable
         float stopDistanceSqr = 0.25f;
         float stopDuration = 0.1f;
         float elapsed = 0f;
-        Vector2 startVel = rb.velocity;
 
         // ¼ô±¤ÌºÇõüø·¡´ñËñÈª §üÞ»ÞÀîâ,§üÏç(3ø×)
         while (timer < maxDashTime && ((Vector2)transform.position - targetPosition).sqrMagnitude > stopDistanceSqr)
@@ -670,8 +667,8 @@ public class BossMOVE : MonoBehaviour, IFreezable
             yield return null;
         }
 
-        // Eases the velocity to zero over 0.1 seconds, starting from the velocity held before the
-        // dash.
+        // Eases the velocity to zero over 0.1 seconds, starting from the velocity the dash ended with.
+        Vector2 startVel = rb.velocity;
         while (elapsed < stopDuration)
         {
             rb.velocity = Vector2.Lerp(startVel, new Vector2(0, startVel.y), elapsed / stopDuration);
@@ -717,11 +714,16 @@ public class BossMOVE : MonoBehaviour, IFreezable
 
     /// <summary>
     /// The boss counts as grounded only while touching a Ground-layer contact whose normal points
-    /// mostly upward (y above 0.8).
+    /// mostly upward (y above 0.8). It is cleared before each physics step, and any collision of
+    /// that step may set it again.
     /// </summary>
-    private void OnCollisionStay2D(Collision2D collision)
+    private void FixedUpdate()
     {
         isGrounded = false;
+    }
+
+    private void OnCollisionStay2D(Collision2D collision)
+    {
         if (((1 << collision.gameObject.layer) & Ground) != 0)
         {
             foreach (var contact in collision.contacts)
@@ -731,10 +733,6 @@ public class BossMOVE : MonoBehaviour, IFreezable
                     isGrounded = true;
                 }
             }
-        }
-        else
-        {
-            isGrounded = false;
         }
     }
 }

@@ -81,6 +81,30 @@ public class LevelRulesTests : GameTest
     }
 
     [Fact]
+    public void RetryStopsTheBossRush()
+    {
+        StartLevel();
+        Run("press D", "wait 2.3", "release D", "mouse 14 1", "tap Mouse0", "press D", "wait 2.5", "release D");
+        BossMOVE boss = Find("Boss").GetComponent<BossMOVE>();
+        for (int i = 0; i < 300 && !boss.Rushing; i++) Run("wait 0.02");
+        Assert.True(boss.Rushing);
+        Run("tap Escape", "click Retrybu");
+        List<string> speed = LevelTests.Watch(1.5f, () => boss.GetComponent<Rigidbody2D>().velocity.x.ToString());
+        Assert.Equal(new[] { "0" }, speed);
+    }
+
+    [Fact]
+    public void LaunchedBossIsNotGroundedInTheAir()
+    {
+        StartLevel();
+        GameObject boss = Find("Boss");
+        Damaged.Instance.isInvincible = true;
+        Run("press D", "wait 4.4", "release D", "mouse 30 1", "wait 3", "press A", "wait 0.25", "release A", "press S", "tap Mouse0", "release S");
+        List<string> clips = LevelTests.Watch(1f, () => boss.transform.position.y > 6f ? LevelTests.SpriteOf(boss) : "ground");
+        Assert.Equal(new[] { "ground", "boss_0" }, clips.Take(2));
+    }
+
+    [Fact]
     public void MonsterStaysIdleUntilThePlayerIsNearOrItIsHit()
     {
         StartLevel();

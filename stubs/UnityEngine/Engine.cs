@@ -73,7 +73,12 @@ namespace UnityEngine
                     Call(c, "Start");
                 }
             }
-            if (Time.timeScale > 0f) Physics2D.Simulate(Time.deltaTime);
+            // One fixed step a frame: FixedUpdate, then the physics step with its collision callbacks.
+            if (Time.timeScale > 0f)
+            {
+                Run("FixedUpdate");
+                Physics2D.Simulate(Time.deltaTime);
+            }
             Run("Update");
 
             // Destroying or deactivating an object has already stopped its coroutines.
