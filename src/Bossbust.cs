@@ -116,8 +116,8 @@ public class Bossbust : MonoBehaviour
         if(collision.gameObject.CompareTag("Player"))
         {
             Rigidbody2D playerRb = collision.gameObject.GetComponent<Rigidbody2D>();
-            // Kinematic or static player bodies get neither knockback nor damage.
-            if (playerRb != null && playerRb.bodyType != RigidbodyType2D.Dynamic) 
+            // Missing, kinematic or static player bodies get neither knockback nor damage.
+            if (playerRb == null || playerRb.bodyType != RigidbodyType2D.Dynamic) 
             return; 
             if(transform.position.x >= playerposition.transform.position.x)
             {

@@ -43,8 +43,8 @@ public class Damage1 : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))
         {
             Rigidbody2D playerRigidbody = collision.gameObject.GetComponent<Rigidbody2D>();
-            // A player body that is not Dynamic gets no knockback or damage.
-            if (playerRigidbody != null && playerRigidbody.bodyType != RigidbodyType2D.Dynamic)
+            // A player without a Dynamic body gets no knockback or damage.
+            if (playerRigidbody == null || playerRigidbody.bodyType != RigidbodyType2D.Dynamic)
             {
                 return;
             }

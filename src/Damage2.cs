@@ -26,7 +26,7 @@ public class Damage2 : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))
         {
             Rigidbody2D playerRigidbody = collision.gameObject.GetComponent<Rigidbody2D>();
-            if (playerRigidbody != null && playerRigidbody.bodyType != RigidbodyType2D.Dynamic)
+            if (playerRigidbody == null || playerRigidbody.bodyType != RigidbodyType2D.Dynamic)
             {
                 return;
             }

@@ -19,6 +19,7 @@ public class Damaged : MonoBehaviour
     public GameObject YOUDIED;
 
     private GameObject currentBall;
+    private Coroutine invincibility;
     private SpriteRenderer sr;
     private Rigidbody2D rb;
 
@@ -62,7 +63,7 @@ public class Damaged : MonoBehaviour
         // Only a surviving hit starts the invincibility frames. Death instead hands control to
         // Die.
         if (Datasana.Instance.HP <= 0) Die();
-        else StartCoroutine(InvincibilityRoutine());
+        else invincibility = StartCoroutine(InvincibilityRoutine());
     }//被打到減血
 
     public void BALLEff()
@@ -118,8 +119,8 @@ public class Damaged : MonoBehaviour
     }//無敵時間
 
     /// <summary>
-    /// On the ground the body freezes at once. In the air the other coroutines, including
-    /// invincibility, are stopped and the freeze waits until landing.
+    /// On the ground the body freezes at once. In the air the invincibility blink is stopped and the
+    /// freeze waits until landing; the pooled effects still go back to their pools.
     /// </summary>
     void Die()
     {
@@ -131,10 +132,9 @@ public class Damaged : MonoBehaviour
         }
         else
         {
-            StopAllCoroutines();
+            if (invincibility != null) StopCoroutine(invincibility);
             StartCoroutine(WaitUntilGrounded());
         }
-        // Started after any StopAllCoroutines above, so it always runs.
         StartCoroutine(DieSTOP(0.5f));
     }
 

@@ -104,10 +104,8 @@ public class Monsterattack : MonoBehaviour, IHP
         EnemyHPbar hpScript = HPbarInstance.GetComponent<EnemyHPbar>();
         if (hpScript != null)
         {
-            // The bar's maximum comes from Onedata.FlowerHP, not from this monster's HP.
-            float hpvalue = Onedata.Instance.FlowerHP;
-            hpScript.maxHP = hpvalue;
-            hpScript.currentHP = hpvalue;
+            hpScript.maxHP = MaxHP;
+            hpScript.currentHP = MonsterHP;
         }
 
         // Scale is set before parenting with worldPositionStays true, so the bar keeps this world

@@ -29,7 +29,7 @@ public class Monstercolli : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))
         {
             Rigidbody2D rb2 = collision.gameObject.GetComponent<Rigidbody2D>();
-            if (rb2 != null && rb2.bodyType != RigidbodyType2D.Dynamic)
+            if (rb2 == null || rb2.bodyType != RigidbodyType2D.Dynamic)
             {
                 return; // 跳過這個碰撞，不擊退、不減血
             }

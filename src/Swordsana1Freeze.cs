@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Attack hitbox. Enemies are stopped, given a freeze time and knocked back along the mouse side;
-/// Tane objects are pushed away and removed.
+/// Tane objects are pushed away and returned to their pool.
 /// </summary>
 public class Swordsana1Freeze : MonoBehaviour
 {
@@ -36,6 +36,7 @@ public class Swordsana1Freeze : MonoBehaviour
             if (rb == null || freezable == null)
             {
                 Debug.Log("IFreezable == null");
+                return;
             }
             
             // Velocity is cleared first so the impulse replaces the enemy's motion instead of
@@ -114,8 +115,8 @@ public class Swordsana1Freeze : MonoBehaviour
                 Vector2 MD = new Vector2(-0.007f, randomY);
                 rb.AddForce(MD, ForceMode2D.Impulse);
             }
-            // The seed is removed 1.5 s after being hit.
-            Destroy(c2dC.gameObject, 1.5f);
+            // The seed goes back to its pool 1.5 s after being hit.
+            c2dC.GetComponent<EffectDelayReturn>().StartCountdown(1.5f);
         }
     }
 

@@ -11,12 +11,14 @@ public class Tane : MonoBehaviour
    public SpriteRenderer _spriteRenderer;
 
    /// <summary>
-   /// Runs each time the pool hands this seed out, so release state and physics are reset here. A
-   /// seed that hits nothing returns itself after 6 seconds.
+   /// Runs each time the pool hands this seed out, so release state and physics are reset here (a
+   /// seed batted by the sword comes back as a trigger). A seed that hits nothing returns itself
+   /// after 6 seconds.
    /// </summary>
    void OnEnable()
    {
       isReleased = false;
+      GetComponent<Collider2D>().isTrigger = false;
       Rigidbody2D rb = GetComponent<Rigidbody2D>();
       if (rb != null)
       {
@@ -69,7 +71,7 @@ public class Tane : MonoBehaviour
       {
          float colliderTopY = GetComponent<Collider2D>().bounds.max.y;
          Rigidbody2D rb2 = collision.gameObject.GetComponent<Rigidbody2D>();
-         if (rb2 != null && rb2.bodyType != RigidbodyType2D.Dynamic)
+         if (rb2 == null || rb2.bodyType != RigidbodyType2D.Dynamic)
          {
             return; // 跳过这个碰撞，不击退、不减血、不销毁子弹
          }

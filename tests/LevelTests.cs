@@ -143,9 +143,9 @@ public class LevelTests : GameTest
         Assert.True(batted.GetComponent<Collider2D>().isTrigger);
         Run("wait 1.5");
         Assert.Equal(399f, Datasana.Instance.HP);
-        Assert.True(batted == null);
-
-        Run("wait 2");
+        // Back in its pool, not destroyed: the next shot hands it out again as a solid seed that hurts.
+        Assert.False(batted == null || batted.gameObject.activeSelf);
+        Assert.Contains("True False", Watch(2f, () => batted.gameObject.activeSelf + " " + batted.GetComponent<Collider2D>().isTrigger));
         Assert.Contains("sound: event:/Damaged0", Log);
         Assert.True(Datasana.Instance.HP < 399);
         GameObject flower = Find("Flower");

@@ -78,6 +78,17 @@ public class PlayerRulesTests : GameTest
     }
 
     [Fact]
+    public void TheSwordLeavesAnEnemyThatCannotBeFrozenWithoutAnError()
+    {
+        StartLevel();
+        // Every enemy in the scene can be frozen, so the start tree is made one that cannot.
+        UnityEngine.Object.Destroy(Find("Sakura").GetComponent<Sakuramove>());
+        Run("press A", "wait 0.3", "release A", "mouse -3 1", "tap Mouse0", "wait 0.1");
+        Assert.Contains("log: IFreezable == null", Log);
+        Assert.DoesNotContain(Log, line => line.StartsWith("exception:"));
+    }
+
+    [Fact]
     public void FAndRAreRefusedWithoutATargetButRThrowsWhileAimingByHand()
     {
         StartLevel();
