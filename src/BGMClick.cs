@@ -66,10 +66,9 @@ public class BGMClick : MonoBehaviour, IPointerDownHandler
             // 更新 Handle 位置
             if (handle != null)
             {
-                // Local literals, not minX/maxX, set the handle; changing the inspector fields
-                // does not move it here.
-                float handleMinX = -1127f;
-                float handleMaxX = 671f;
+                // The handle spans minX..maxX, the range set in the inspector.
+                float handleMinX = minX;
+                float handleMaxX = maxX;
                 float currentX = Mathf.Lerp(handleMinX, handleMaxX, t);
                 // localPosition here, while BGMTEN uses anchoredPosition; they match only when the
                 // anchors line up with the pivot.

@@ -58,8 +58,10 @@ public class BUMonitor : MonoBehaviour
     
     private void ApplyFPS()
     {
-        // targetFrameRate is honoured only while vSyncCount is 0.
+        // targetFrameRate is honoured only while vSyncCount is 0; Option holds it and it is saved.
         QualitySettings.vSyncCount = 0; 
+        Option.Instance.VSync = 0;
+        PlayerPrefs.SetInt("SavedVSync", 0);
             
         Application.targetFrameRate = limitFPS;
             

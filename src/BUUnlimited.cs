@@ -70,6 +70,7 @@ public class BUUnlimited : MonoBehaviour
     private void ApplyFPS()
     {
         QualitySettings.vSyncCount = 0; 
+        Option.Instance.VSync = 0;
         // Stored together with vSync 0, because a frame-rate setting applies only without vSync.
         PlayerPrefs.SetInt("SavedVSync", 0);
         

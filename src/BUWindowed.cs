@@ -28,7 +28,7 @@ public class BUWindowed : MonoBehaviour
         // Keeps the current size and changes only the mode.
         Screen.SetResolution(Screen.width, Screen.height, FullScreenMode.Windowed);
             
-        // Code 3 is stored with windowed mode. BUBorderless stores 0.
+        // Code 3 is stored with windowed mode. BUBorderless stores 1.
         PlayerPrefs.SetInt("SavedWindowMode", 3); 
         PlayerPrefs.Save();
         

@@ -112,12 +112,12 @@ public class Borderless : MonoBehaviour
     }
     
     /// <summary>
-    /// On every enable, syncs both buttons to the screen mode. Only ExclusiveFullScreen highlights
-    /// this one; FullScreenWindow and other modes highlight Windowed.
+    /// On every enable, syncs both buttons to the screen mode. Only FullScreenWindow (the borderless
+    /// mode BUBorderless sets) highlights this one; other modes highlight Windowed.
     /// </summary>
     private void OnEnable()
     {
-        if (Screen.fullScreenMode == FullScreenMode.ExclusiveFullScreen)
+        if (Screen.fullScreenMode == FullScreenMode.FullScreenWindow)
         {
             if (Windowed.Instance != null) Windowed.Instance.Disable();
             if (Instance != null)

@@ -26,10 +26,10 @@ public class BUBorderless : MonoBehaviour
         RuntimeManager.PlayOneShot("event:/UIbutton");
         
         // Keeps the current size and changes only the mode.
-        Screen.SetResolution(Screen.width, Screen.height, FullScreenMode.ExclusiveFullScreen);
+        Screen.SetResolution(Screen.width, Screen.height, FullScreenMode.FullScreenWindow);
             
-        // Code 0 is exclusive fullscreen, the mode set above. BUWindowed stores 3.
-        PlayerPrefs.SetInt("SavedWindowMode", 0); 
+        // Code 1 is the full-screen window (borderless), the mode set above. BUWindowed stores 3.
+        PlayerPrefs.SetInt("SavedWindowMode", 1); 
         PlayerPrefs.Save();
         
         // Both Instances must exist, because neither is null-checked.

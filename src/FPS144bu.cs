@@ -66,6 +66,7 @@ public class FPS144bu : MonoBehaviour
     {
         // 先關閉垂直同步
         QualitySettings.vSyncCount = 0;
+        Option.Instance.VSync = 0;
         PlayerPrefs.SetInt("SavedVSync", 0);
         Application.targetFrameRate = limitFPS;
 

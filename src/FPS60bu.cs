@@ -58,8 +58,10 @@ public class FPS60bu : MonoBehaviour
     private void ApplyFPS()
     {
         // vSyncCount must be 0, otherwise Unity ignores targetFrameRate and follows the display
-        // refresh rate.
+        // refresh rate; Option holds it and the save keeps it off at the next start.
         QualitySettings.vSyncCount = 0;
+        Option.Instance.VSync = 0;
+        PlayerPrefs.SetInt("SavedVSync", 0);
         Application.targetFrameRate = limitFPS;
         Debug.Log("當前目標幀數設定為: " + limitFPS);
     }

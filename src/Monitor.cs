@@ -38,11 +38,14 @@ public class Monitor : MonoBehaviour
         }
         else
         {
-            // A mismatch never calls MonitorDisable, so once lit the button stays lit until VON
-            // turns on.
+            // Lit while the frame rate is _monitorfps, dark once another option sets a different one.
             if (Application.targetFrameRate == _monitorfps)
             {
                 MonitorEnable();
+            }
+            else
+            {
+                MonitorDisable();
             }
         }
     }

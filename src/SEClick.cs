@@ -66,9 +66,9 @@ public class SEClick : MonoBehaviour, IPointerDownHandler
             // 更新 Handle 位置
             if (handle != null)
             {
-                // Hardcoded copies of the default minX/maxX; they ignore inspector overrides.
-                float handleMinX = -1127f;
-                float handleMaxX = 671f;
+                // The handle spans minX..maxX, the range set in the inspector.
+                float handleMinX = minX;
+                float handleMaxX = maxX;
                 float currentX = Mathf.Lerp(handleMinX, handleMaxX, t);
                 handle.localPosition = new Vector3(currentX, handle.localPosition.y, handle.localPosition.z);
             }

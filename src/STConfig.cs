@@ -135,8 +135,7 @@ public class STConfig : MonoBehaviour
     {
         Debug.Log($"Apply Index = {index}");
 
-        // An out-of-range index does nothing, so the -1 that StartCD can leave also changes
-        // nothing here.
+        // An out-of-range index does nothing.
         if (index < 0 || index >= ResolutionList.Count)
             return;
 
@@ -171,7 +170,7 @@ public class STConfig : MonoBehaviour
 
         yield return new WaitForSeconds(duration);
 
-        int targetIndex = -1;
+        int targetIndex = Option.Instance.ResolutionINT;
 
         // 창모드 복원
         if (PlayerPrefs.HasKey("SavedWindowMode"))
@@ -204,8 +203,8 @@ public class STConfig : MonoBehaviour
         // UI 적용
         if (resDropdown != null)
         {
-            // This overwrites the match found above. If the saved size was filtered out or is no
-            // longer listed, targetIndex stays -1 and that is what gets stored in ResolutionINT.
+            // If the saved size was filtered out or is no longer listed, targetIndex stays the
+            // current choice, so nothing else is applied or saved.
             resDropdown.value = targetIndex;
             Option.Instance.ResolutionINT = targetIndex;
             resDropdown.RefreshShownValue();

@@ -4,8 +4,8 @@ using TMPro;
 using UnityEngine.EventSystems; // 必須引入此命名空間才能使用 IPointerDownHandler
 
 /// <summary>
-/// A click-to-set master volume slider. It takes its range from its own rect, not from the
-/// inspector minX and maxX.
+/// A click-to-set master volume slider. It takes the click's range from its own rect; the inspector
+/// minX and maxX are the handle's range.
 /// </summary>
 public class SoundClick : MonoBehaviour, IPointerDownHandler
 {
@@ -85,10 +85,10 @@ public class SoundClick : MonoBehaviour, IPointerDownHandler
             {
                 // 2. 核心數學公式：利用「音量比例 t」進行範圍對應 (Lerp)
                 //    (假設手柄左端座標為 小min數字 ，右端座標為 大max數字 )
-                float handleMinX = -1127f;
-                // These are fixed here and ignore the public fields; they must match the handle
+                float handleMinX = this.minX;
+                // The public fields, hidden here by the bar's edges; they must match the handle
                 // range used by SoundTEN, which shares the master volume key.
-                float handleMaxX = 671f;
+                float handleMaxX = this.maxX;
                 
                 // localPosition is set here, not anchoredPosition, so the two only agree when the
                 // handle's anchors sit at its pivot.

@@ -40,7 +40,7 @@ public class StaminaShake : MonoBehaviour
 
         float ratio = Mathf.Clamp01(currentStamina / maxStamina);
 
-        if (ratio < 1f)
+        if (ratio < 1f && meshRenderer != null)
         {
             meshRenderer.enabled = true;
         }
@@ -60,9 +60,9 @@ public class StaminaShake : MonoBehaviour
     // 瀕危：持續震動一段時間 (0.5秒)
     public void TriggerEffect()
     {
-        // This handle is not stored, so TriggerDangerEffect cannot stop this run and it can
-        // overlap another.
-        StartCoroutine(DangerSequence(duration: 0.5f));
+        // Stored like TriggerDangerEffect's, so a run is stopped before another starts and none overlap.
+        if (currentEffectCoroutine != null) StopCoroutine(currentEffectCoroutine);
+        currentEffectCoroutine = StartCoroutine(DangerSequence(duration: 0.5f));
     }
 
     // 瀕危震動邏輯

@@ -50,14 +50,14 @@ public class Staminanaka : MonoBehaviour
             // ▼▼▼ 把算出來的值傳給 Shader ▼▼▼
             barMaterial.SetFloat("_Polarfloat", dynamicPolar);
 
-            // _FullTime gets Time.time when the ratio reaches 0.95 while wasFull is false. Any
-            // ratio below 1 clears wasFull again.
+            // _FullTime gets Time.time when the ratio reaches 0.95 while wasFull is false. A ratio
+            // below 0.95 clears wasFull again.
             if (ratio >= 0.95f && !wasFull)
             {
                 barMaterial.SetFloat("_FullTime", Time.time);
                 wasFull = true;
             }
-            else if (ratio < 1f)
+            else if (ratio < 0.95f)
             {
                 wasFull = false;
                 meshRenderer.enabled = true;

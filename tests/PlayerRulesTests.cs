@@ -59,6 +59,15 @@ public class PlayerRulesTests : GameTest
     }
 
     [Fact]
+    public void StaminaShakeOnACanvasImageWithoutRendererRuns()
+    {
+        StartLevel();
+        Find("Stamina").AddComponent<StaminaShake>();
+        Run("tap LeftShift", "wait 0.1");
+        Assert.DoesNotContain(Log, line => line.Contains("StaminaShake.Update"));
+    }
+
+    [Fact]
     public void ComboCountCyclesZeroToThreeAndRestartsAfterAPause()
     {
         StartLevel();

@@ -167,6 +167,15 @@ public class TitleTests : GameTest
         Assert.Equal("option", SpriteOf("VON"));
         Assert.Equal("option_on", SpriteOf("VOFF"));
         Assert.Equal("option_on", SpriteOf("FPS60Hz"));
+
+        // A cap picked while vsync is on turns it off, now and at the next start.
+        Run("click VONbu", "click FPS60bu", "wait 0.1");
+        Assert.Equal(0, QualitySettings.vSyncCount);
+        Assert.Equal("option_on", SpriteOf("FPS60Hz"));
+        Restart();
+        Run("wait 2");
+        Assert.Equal(0, QualitySettings.vSyncCount);
+        Assert.Equal(60, Application.targetFrameRate);
     }
 
     [Fact]
@@ -175,8 +184,8 @@ public class TitleTests : GameTest
         Run("click Configbu");
         var modes = new[]
         {
-            (button: "BUBorderless", mode: FullScreenMode.ExclusiveFullScreen, saved: 0, lit: "Borderless", dark: "Windowed"),
             (button: "BUWindowed", mode: FullScreenMode.Windowed, saved: 3, lit: "Windowed", dark: "Borderless"),
+            (button: "BUBorderless", mode: FullScreenMode.FullScreenWindow, saved: 1, lit: "Borderless", dark: "Windowed"),
         };
         foreach (var m in modes)
         {
