@@ -98,8 +98,8 @@ public class Animestand : MonoBehaviour
 
     void Update()
     {
-        // The attack pose times out after 1.5 s of accumulated deltaTime, even if ResetToIdle has
-        // not fired yet.
+        // The attack pose times out 1.5 s after ATKstart (which clears the timer), even if
+        // ResetToIdle has not fired yet.
         if (currentState == PlayerState.Attacking)
         {
             _attackModeTimer += Time.deltaTime;
@@ -368,6 +368,7 @@ public class Animestand : MonoBehaviour
     {
         SummonSwordEffe.Instance.disp = true;
         currentState = PlayerState.Attacking;
+        _attackModeTimer = 0f;
 
         _isLooping = true;
         _isReversing = false;

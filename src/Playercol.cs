@@ -12,7 +12,8 @@ public class Playercol : MonoBehaviour
 
     /// <summary>
     /// LateUpdate runs after all Update calls, so child.position already holds this frame's
-    /// movement. Axes left unticked keep this object's own coordinate.
+    /// movement. Axes left unticked keep this object's own coordinate. The child is put back where
+    /// it was, so moving this object does not drag it along.
     /// </summary>
     void LateUpdate()
     {
@@ -26,6 +27,8 @@ public class Playercol : MonoBehaviour
         if (followY) targetPosition.y = child.position.y;
         if (followZ) targetPosition.z = child.position.z;
 
+        Vector3 childPosition = child.position;
         transform.position = targetPosition;
+        child.position = childPosition;
     }
 }

@@ -109,8 +109,8 @@ public class Sakurabk : MonoBehaviour
         }
 
         meshRenderer.enabled = true;
-        // frames is the array already playing, so on repeat calls this returns early. Playback
-        // resumes from the current frame, not frame 0.
+        // Clearing the playing array makes SetAnimation rewind to frame 0 on repeat calls too.
+        _currentActiveFrames = null;
         SetAnimation(frames, Ticks);
     }
 

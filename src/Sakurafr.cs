@@ -108,8 +108,9 @@ public class Sakurafr : MonoBehaviour
         }
 
         meshRenderer.enabled = true;
-        // The same frames array is passed every call, so after the first run the early return
-        // skips the rewind.
+        // The same frames array is passed every call; clearing it first makes every run start at
+        // frame 0.
+        _currentActiveFrames = null;
         SetAnimation(frames, Ticks);
     }
 

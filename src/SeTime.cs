@@ -38,7 +38,7 @@ public class SeTime : MonoBehaviour
        hour = now.Hour;
        minute = now.Minute;
        
-       if (hour > 30)
+       if (hour != lastCheckedHour)
        {
            int currentHour;
            currentHour = DateTime.Now.Hour;

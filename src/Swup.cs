@@ -54,7 +54,8 @@ public class Swup : MonoBehaviour
              .SetEase(Ease.Linear);
 
         // The hide delay matches the 0.2 s tween, so the sweep vanishes just as the fill reaches
-        // 0.6.
+        // 0.6. An earlier sweep's hide is stopped, like its tween above.
+        StopAllCoroutines();
         StartCoroutine(MainAttackRoutine());
     }
 

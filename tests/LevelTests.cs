@@ -103,6 +103,13 @@ public class LevelTests : GameTest
         Assert.True(F_skill.Instance.CDtime >= 999f && R_skill.Instance.CDtime >= 999f);
         Run("wait 1");
         Assert.Equal(12f, Find("Player").transform.position.x, 1);
+
+        // A later hit plays the blossoms again from their first frame to their last.
+        Run("mouse 12 1", "tap Mouse0");
+        Transform saveTree = Find("Savepoint").transform;
+        SpriteRenderer[] blossoms = { saveTree.Find("Sakurafr").GetComponent<SpriteRenderer>(), saveTree.Find("Sakurabk").GetComponent<SpriteRenderer>() };
+        List<string> run = Watch(0.7f, () => string.Join(" ", blossoms.Select(b => b.enabled ? b.sprite.name : "off")));
+        Assert.Equal(Enumerable.Range(0, 6).Select(i => $"sakurafr_{i} sakurabk_{i}"), run);
     }
 
     [Fact]
@@ -202,7 +209,8 @@ public class LevelTests : GameTest
 
         Run("mouse 30 1", "wait 0.5", "tap Mouse0");
         Assert.True(Width("BossHPmask") < 3080f);
-        for (int i = 0; i < 40 && boss != null; i++) Run("wait 0.3", "tap Mouse0");
+        // It backs off, so each swing steps in first.
+        for (int i = 0; i < 40 && boss != null; i++) Run("press D", "wait 0.3", "tap Mouse0", "release D");
         Assert.True(boss == null);
         Assert.NotNull(Find("Youwin(Clone)"));
         Assert.True(Savepoint.Instance.bossdie);
@@ -277,6 +285,14 @@ public class LevelTests : GameTest
         DateTime after = DateTime.Now;
         Assert.Contains(clock.hour, new[] { before.Hour, after.Hour });
         Assert.Contains(clock.day, new[] { before.Day, after.Day });
+        // The phase is one that the hour allows.
+        Assert.True(clock.currentState switch
+        {
+            SeTime.TimeState.Morning => clock.hour >= 9 && clock.hour < 15,
+            SeTime.TimeState.Afternoon => clock.hour >= 14 && clock.hour < 21,
+            SeTime.TimeState.Night => clock.hour >= 21 || clock.hour < 3,
+            _ => clock.hour >= 2 && clock.hour < 10,
+        });
 
         // A sword hit on the start tree: the slash flash fills and hides, the hit sparks play.
         Run("press A", "wait 0.3", "release A", "mouse -3 1", "tap Mouse0");
@@ -331,5 +347,15 @@ public class LevelTests : GameTest
         Run("wait 0.2");
         stand.Standanime();
         Assert.Equal("standL_0", sprite.sprite.name);
+
+        // Short attacks in a row, each ended by its ResetToIdle: each still holds its pose.
+        for (int i = 0; i < 3; i++)
+        {
+            stand.ATKstart();
+            Run("wait 0.3");
+            Assert.Equal(Animestand.PlayerState.Attacking, stand.currentState);
+            Run("wait 0.2");
+            stand.Standanime();
+        }
     }
 }

@@ -42,6 +42,17 @@ public class PlayerRulesTests : GameTest
     }
 
     [Fact]
+    public void PlayercolFollowsItsChildWithoutDraggingIt()
+    {
+        StartLevel();
+        // Its child as its Inspector note has it: an object under Playercol.
+        Player.SetParent(Find("Playercol").transform);
+        Run("press D", "wait 0.6", "release D", "wait 0.5");
+        Assert.InRange(Player.position.x, 2.5f, 3.2f);
+        Assert.Equal(Player.position.x, Find("Playercol").transform.position.x, 3);
+    }
+
+    [Fact]
     public void ShortStaminaRefusesTheDoubleJumpAndDashButNotTheSwingOrGroundJump()
     {
         StartLevel();
