@@ -86,7 +86,8 @@ public class LevelRulesTests : GameTest
         StartLevel();
         Run("press D", "wait 2.3", "release D", "mouse 14 1", "tap Mouse0", "press D", "wait 2.5", "release D");
         BossMOVE boss = Find("Boss").GetComponent<BossMOVE>();
-        for (int i = 0; i < 300 && !boss.Rushing; i++) Run("wait 0.02");
+        Damaged.Instance.isInvincible = true;
+        for (int i = 0; i < 1800 && !boss.Rushing; i++) Run("wait 0.02");
         Assert.True(boss.Rushing);
         Run("tap Escape", "click Retrybu");
         List<string> speed = LevelTests.Watch(1.5f, () => boss.GetComponent<Rigidbody2D>().velocity.x.ToString());

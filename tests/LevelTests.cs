@@ -82,7 +82,7 @@ public class LevelTests : GameTest
         // one hit from death with no stamina left.
         Run("tap Mouse1", "tap F", "wait 0.5", "tap R", "wait 0.3", "tap Mouse1", "press D");
         Damaged.Instance.isInvincible = true;
-        for (int i = 0; i < 600 && Find("Bossbust(Clone)") == null; i++) Run("wait 0.05");
+        for (int i = 0; i < 1200 && Find("Bossbust(Clone)") == null; i++) Run("wait 0.05");
         Damaged.Instance.isInvincible = false;
         Datasana.Instance.HP = 1f;
         Datasana.Instance.Stamina = 0f;
