@@ -186,12 +186,12 @@ public class BossMOVE : MonoBehaviour, IFreezable
                 rb.velocity = new Vector2(0, rb.velocity.y);
                 transform.position = Startposition;
 
-                Vector3 scale1 = transform.localScale;
-                if (scale1.x < 0)
+                Vector3 scale = transform.localScale;
+                if (scale.x < 0)
                 {
-                    scale1.x = initialScaleX;
+                    scale.x = initialScaleX;
                 }
-                transform.localScale = scale1;
+                transform.localScale = scale;
 
                 if ((_boss.stateMachine.CurrentState is BossStand) == false)
                 {
@@ -330,23 +330,23 @@ public class BossMOVE : MonoBehaviour, IFreezable
 
         }
 
-        Vector3 eff;
+        Vector3 facingScale;
         // Facing right flips the sprite to negative X scale, so the art is assumed to face left by
         // default.
         if (direction > 0)
         {
             Fright = true;
-            eff = transform.localScale;
-            eff.x = -initialScaleX;
-            transform.localScale = eff;
+            facingScale = transform.localScale;
+            facingScale.x = -initialScaleX;
+            transform.localScale = facingScale;
             
         }
         else
         {
             Fright = false;
-            eff = transform.localScale;
-            eff.x = initialScaleX;
-            transform.localScale = eff;
+            facingScale = transform.localScale;
+            facingScale.x = initialScaleX;
+            transform.localScale = facingScale;
         }
     }
 
@@ -704,12 +704,12 @@ public class BossMOVE : MonoBehaviour, IFreezable
         rb.velocity = Vector2.zero;
         transform.position = Startposition;
 
-        Vector3 scale1 = transform.localScale;
-        if (scale1.x < 0)
+        Vector3 scale = transform.localScale;
+        if (scale.x < 0)
         {
-            scale1.x = initialScaleX;
+            scale.x = initialScaleX;
         }
-        transform.localScale = scale1;
+        transform.localScale = scale;
     }
 
     /// <summary>
