@@ -37,7 +37,7 @@ public class BossMOVE : MonoBehaviour, IFreezable
     }
 
     private BossAnime _boss;
-    private float timer;
+    private float playerAboveTimer;
     public float freeze;
     private Rigidbody2D rb;
     public float direction = 1f;
@@ -56,7 +56,7 @@ public class BossMOVE : MonoBehaviour, IFreezable
     private float stopTimer;
     private float moveTimer;
     
-    private bool moveBOOL;
+    private bool walkHeld;
     
     private Vector3 directionToPlayer;
     public bool PlayerAlive = true;
@@ -109,20 +109,20 @@ public class BossMOVE : MonoBehaviour, IFreezable
         // Player to the right or exactly level counts as +1, left as -1.
         float checkDirX = playerposition.position.x - transform.position.x >= 0 ? 1f : -1f;
 
-        // moveBOOL turns true only after direction has held a full walking speed (plus or minus
+        // walkHeld turns true only after direction has held a full walking speed (plus or minus
         // ATKmoveSpeed) for at least 0.5 seconds.
         if (direction == ATKmoveSpeed || direction == -ATKmoveSpeed)
         {
             moveTimer += Time.deltaTime;
             if (moveTimer >= 0.5f)
             {
-                moveBOOL = true;
+                walkHeld = true;
                 
             }
         }
         else
         {
-            moveBOOL = false;
+            walkHeld = false;
             moveTimer = 0f;
         }
 
@@ -285,8 +285,8 @@ public class BossMOVE : MonoBehaviour, IFreezable
                 {
                     // A player standing above the boss for 3 accumulated seconds triggers a rush.
                     // Any earlier rush started here is stopped first.
-                    timer += Time.deltaTime;
-                    if (timer >= 3f && isGrounded == true)
+                    playerAboveTimer += Time.deltaTime;
+                    if (playerAboveTimer >= 3f && isGrounded == true)
                     {
                         Rushing = true;
                         randomTicks = Random.Range(Onedata.Instance.Bosshold - 4, Onedata.Instance.Bosshold + 5);
@@ -299,7 +299,7 @@ public class BossMOVE : MonoBehaviour, IFreezable
                         { StopCoroutine(rushCoroutine); }
 
                         rushCoroutine = StartCoroutine(Rush(RushTime));
-                        timer = 0f;
+                        playerAboveTimer = 0f;
                     }
                 }
 
@@ -476,11 +476,11 @@ public class BossMOVE : MonoBehaviour, IFreezable
     /// <summary>
     /// Plays the start/stop animation for a random 24-per-second tick count, then picks walk or
     /// stand from the current direction. It does nothing while an attack animation plays or before
-    /// moveBOOL is set.
+    /// walkHeld is set.
     /// </summary>
     private IEnumerator StartstopMOVE()
     {
-        if (myAttack.PlayING == true || moveBOOL == false)
+        if (myAttack.PlayING == true || walkHeld == false)
         {
             yield break;
         }
@@ -495,8 +495,8 @@ public class BossMOVE : MonoBehaviour, IFreezable
         if (minFrame < 1) minFrame = 1;                         // µ¨ú ¨óæñ
         
         float startstopTicks = Random.Range(minFrame, maxframe);
-        float negerateTick = startstopTicks / 24f;
-        yield return new WaitForSeconds(negerateTick); // ýÅø´ìÐÝÑÉÇÔ´ 
+        float startstopSeconds = startstopTicks / 24f;
+        yield return new WaitForSeconds(startstopSeconds); // ýÅø´ìÐÝÑÉÇÔ´ 
         
         if ((myAttack.PlayING == false))
         {
