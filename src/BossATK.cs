@@ -90,8 +90,8 @@ public class BossATK : MonoBehaviour, IHP
     void Die()
     {
         Savepoint.Instance.bossdie = true;
-        Vector3 Youwin1 = new Vector3(transform.position.x,transform.position.y - 4f,transform.position.z);
-        Instantiate(Youwin,Youwin1,Quaternion.identity);
+        Vector3 youwinPosition = new Vector3(transform.position.x,transform.position.y - 4f,transform.position.z);
+        Instantiate(Youwin,youwinPosition,Quaternion.identity);
         Bosscollider.Instance.Colliderfalse();
         myMove.BossDie();
         Destroy(gameObject);
@@ -188,10 +188,10 @@ public class BossATK : MonoBehaviour, IHP
         else if (Count == 2)
         {
             ATKoneed = false;
-            float a = Random.value;
+            float burstRoll = Random.value;
             _boss.stateMachine.ChangeState(new BossStand(_boss));
             // Random.value covers 0 to 1 inclusive, so roughly 70% burst and 30% cross.
-            if(a <= 0.7f)
+            if(burstRoll <= 0.7f)
              {
                 Bustart_0.Instance.PlayFlash();
                 BUSTboss();
