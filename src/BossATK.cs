@@ -104,54 +104,54 @@ public class BossATK : MonoBehaviour, IHP
         // seconds.
         StartCoroutine(PlayANIME(randomTicks/24));
         _boss.stateMachine.ChangeState(new ATK01(_boss));
-        Vector3 Swordpos1 = transform.position;
-        Vector3 Sword1;
+        Vector3 Swordpos = transform.position;
+        Vector3 swordOffset;
         if(myMove.Fright)
         {
-            Sword1 = new Vector3(-ATKdistance,-Ydistance,0); 
+            swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
         }
         else
         {
-            Sword1 = new Vector3(-ATKdistance,-Ydistance,0); 
+            swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
         }
-        GameObject newSword1 = Instantiate(SwordPrefab, Swordpos1, Quaternion.identity);
+        GameObject newSword = Instantiate(SwordPrefab, Swordpos, Quaternion.identity);
         // Parent before setting localPosition so the offset is measured from the boss and the
         // sword moves with it.
-        newSword1.transform.SetParent(transform);
-        newSword1.transform.localPosition = Sword1;
+        newSword.transform.SetParent(transform);
+        newSword.transform.localPosition = swordOffset;
         // Facing, rush flag and attack are copied once at spawn, so later changes on the boss do
         // not reach this sword.
-        Damage1 swordScript1 = newSword1.GetComponent<Damage1>();
-        if (swordScript1 != null)
+        Damage1 swordScript = newSword.GetComponent<Damage1>();
+        if (swordScript != null)
         {
-            swordScript1.Fright = myMove.Fright;
-            swordScript1.Rushing = myMove.Rushing;
-            swordScript1.MonsterATK = MonsterATK;
+            swordScript.Fright = myMove.Fright;
+            swordScript.Rushing = myMove.Rushing;
+            swordScript.MonsterATK = MonsterATK;
         }
-        Vector3 newScale1 = newSword1.transform.localScale;
+        Vector3 newScale = newSword.transform.localScale;
         // Only the sword's own x scale is made positive; any flip on the boss still applies
         // through the parent.
-        newScale1.x = Mathf.Abs(newScale1.x);
-        newSword1.transform.localScale = newScale1;
-        Destroy(newSword1,0.3f);
+        newScale.x = Mathf.Abs(newScale.x);
+        newSword.transform.localScale = newScale;
+        Destroy(newSword,0.3f);
     }
 
         IEnumerator SpawnSword(float duration)
         {
             yield return new WaitForSeconds(duration);
             Vector3 Swordpos = transform.position;
-            Vector3 Sword;
+            Vector3 swordOffset;
             if(myMove.Fright)
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             else
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             GameObject newSword = Instantiate(SwordPrefab, Swordpos, Quaternion.identity);
             newSword.transform.SetParent(transform);
-            newSword.transform.localPosition = Sword;
+            newSword.transform.localPosition = swordOffset;
             Damage1 swordScript = newSword.GetComponent<Damage1>();
             if (swordScript != null)
             {
@@ -230,18 +230,18 @@ public class BossATK : MonoBehaviour, IHP
             randomTicks = Random.Range(14,19);
             StartCoroutine(PlayANIME(randomTicks/24));
             Vector3 Swordpos = transform.position;
-            Vector3 Sword;
+            Vector3 swordOffset;
             if(myMove.Fright)
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             else
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             GameObject newSword = Instantiate(SwordPrefabcross, Swordpos, Quaternion.identity);
             newSword.transform.SetParent(transform);
-            newSword.transform.localPosition = Sword;
+            newSword.transform.localPosition = swordOffset;
             Vector3 newScale = newSword.transform.localScale;
             newScale.x = Mathf.Abs(newScale.x);
             newSword.transform.localScale = newScale;
@@ -257,18 +257,18 @@ public class BossATK : MonoBehaviour, IHP
             // 0.75 s is 18 ticks.
             StartCoroutine(PlayANIME(0.75f));
             Vector3 Swordpos = transform.position;
-            Vector3 Sword;
+            Vector3 swordOffset;
             if(myMove.Fright)
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             else
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             GameObject newSword = Instantiate(SwordPrefab, Swordpos, Quaternion.identity);
             newSword.transform.SetParent(transform);
-            newSword.transform.localPosition = Sword;
+            newSword.transform.localPosition = swordOffset;
             Vector3 newScale = newSword.transform.localScale;
             newScale.x = Mathf.Abs(newScale.x);
             newSword.transform.localScale = newScale;
@@ -288,18 +288,18 @@ public class BossATK : MonoBehaviour, IHP
             StartCoroutine(PlayANIME(0.75f));
             yield return new WaitForSeconds(0.25f);
             Vector3 Swordpos = transform.position;
-            Vector3 Sword;
+            Vector3 swordOffset;
             if(myMove.Fright)
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             else
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             GameObject newSword = Instantiate(RushSwordPrefab, Swordpos, Quaternion.identity);
             newSword.transform.SetParent(transform);
-            newSword.transform.localPosition = Sword;
+            newSword.transform.localPosition = swordOffset;
             Damage1 swordScript = newSword.GetComponent<Damage1>();
             if (swordScript != null)
             {
@@ -317,19 +317,19 @@ public class BossATK : MonoBehaviour, IHP
         {
             yield return new WaitForSeconds(duration);
             Vector3 Swordpos = transform.position;
-            Vector3 Sword;
+            Vector3 swordOffset;
             if(myMove.Fright)
             {
                 // The burst sits one unit lower than the other swords.
-                Sword = new Vector3(-ATKdistance,-Ydistance-1f,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance-1f,0); 
             }
             else
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance-1f,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance-1f,0); 
             }
             GameObject newSword = Instantiate(SwordPrefabbusting, Swordpos, Quaternion.identity);
             newSword.transform.SetParent(transform);
-            newSword.transform.localPosition = Sword;
+            newSword.transform.localPosition = swordOffset;
             // Detached after placing, so the burst keeps its world position and no longer follows
             // the boss. It also outlives the Destroy(gameObject) in Die for its full 6 seconds.
             newSword.transform.SetParent(null);
@@ -344,18 +344,18 @@ public class BossATK : MonoBehaviour, IHP
             BossF_3.Instance.PlayFlash();
             yield return new WaitForSeconds(duration);
             Vector3 Swordpos = transform.position;
-            Vector3 Sword;
+            Vector3 swordOffset;
             if(myMove.Fright)
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             else
             {
-                Sword = new Vector3(-ATKdistance,-Ydistance,0); 
+                swordOffset = new Vector3(-ATKdistance,-Ydistance,0); 
             }
             GameObject newSword = Instantiate(SwordPrefabcross, Swordpos, Quaternion.identity);
             newSword.transform.SetParent(transform);
-            newSword.transform.localPosition = Sword;
+            newSword.transform.localPosition = swordOffset;
             Vector3 newScale = newSword.transform.localScale;
             newScale.x = Mathf.Abs(newScale.x);
             newSword.transform.localScale = newScale;
