@@ -121,11 +121,11 @@ public class BossAnime : MonoBehaviour
                 if (_playOnce)
                 {
                     // 如果不是最後一幀，就前進
-                    int _currentshow = _currentFrame + 1;
+                    int nextFrame = _currentFrame + 1;
                     // In play-once mode the last frame is held, not wrapped.
-                    if (_currentshow < _currentActiveFrames.Length)
+                    if (nextFrame < _currentActiveFrames.Length)
                     {
-                        _currentFrame = _currentshow;
+                        _currentFrame = nextFrame;
                     }
                     // 如果是最後一幀，就停在最後一幀
                     else
