@@ -21,7 +21,7 @@ public class Busteffect : MonoBehaviour
     string vector = "_Vector2";
     string Fill_Amount = "_Fill_Amount";
     public  float alpha;
-    float Destroytimer;
+    float hideTimer;
 
     SpriteRenderer sr;
 
@@ -33,18 +33,18 @@ public class Busteffect : MonoBehaviour
 
     private void Update()
     {
-        // Destroytimer runs only while the sprite shows, so the sprite hides 3 s after it appears.
+        // hideTimer runs only while the sprite shows, so the sprite hides 3 s after it appears.
         if (sr.enabled == false)
         {
-            Destroytimer = 0;
+            hideTimer = 0;
         }
         else
-            Destroytimer += Time.deltaTime;
+            hideTimer += Time.deltaTime;
 
-        if (Destroytimer > 3f)   // 3秒後隱藏亮光
+        if (hideTimer > 3f)   // 3秒後隱藏亮光
         {
             sr.enabled = false;
-            Destroytimer = 0;
+            hideTimer = 0;
         }
     }
     private void Awake()
@@ -55,7 +55,7 @@ public class Busteffect : MonoBehaviour
 
     public void OnEnable()
     {
-        Destroytimer = 0;
+        hideTimer = 0;
         // The old coroutine and tween (DOKill below) are stopped so a re-enable is not hidden
         // early by the previous run.
         StopAllCoroutines();
