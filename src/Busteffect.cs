@@ -73,8 +73,7 @@ public class Busteffect : MonoBehaviour
             slashMaterial = meshRenderer.material;
         }
 
-        Vector2 newVector = new Vector2(1f, 1f);
-        slashMaterial.SetVector(vector, newVector);
+        slashMaterial.SetVector(vector, new Vector2(1f, 1f));
 
         float rotationZ;
 
