@@ -9,8 +9,7 @@ public class CHP : MonoBehaviour
     void Start()
     {
         // The cast truncates toward zero, so 12.9 shows as 12.
-        int intValue = (int)Datasana.Instance.HP;
-        currentHP = intValue;
+        currentHP = (int)Datasana.Instance.HP;
         RefreshHPText();
     }
 
@@ -23,8 +22,7 @@ public class CHP : MonoBehaviour
     void RefreshHPText()
     {
 
-        int intValue = (int)Datasana.Instance.HP;
-        currentHP = intValue;
+        currentHP = (int)Datasana.Instance.HP;
         // Negative HP is displayed as 0.
         if (currentHP < 0) currentHP = 0;
 

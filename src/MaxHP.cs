@@ -10,8 +10,7 @@ public class MaxHP : MonoBehaviour
 
     void Start()
     {
-        int intValue = (int)Datasana.Instance.maxHP;
-        maxHP = intValue;
+        maxHP = (int)Datasana.Instance.maxHP;
         RefreshHPText();
     }
 
@@ -38,8 +37,7 @@ public class MaxHP : MonoBehaviour
     {
         // Read every frame, so the text always follows Datasana. The fraction is dropped, so 150.7
         // shows 150.
-        int intValue = (int)Datasana.Instance.maxHP;
-        maxHP = intValue;
+        maxHP = (int)Datasana.Instance.maxHP;
 
         if (hpText != null)
         {
