@@ -61,8 +61,8 @@ public class R_skill : MonoBehaviour
         {
             // Normalizing fixes speed at bulletSpeed regardless of distance; if the target sits on
             // the player the vector is zero and the sword stays put.
-            Vector3 dircc = (targetPos - transform.position).normalized; //計算子彈朝向方便子彈爆炸可以追上怪物
-            swordRb.velocity = dircc * bulletSpeed;
+            Vector3 flightDirection = (targetPos - transform.position).normalized; //計算子彈朝向方便子彈爆炸可以追上怪物
+            swordRb.velocity = flightDirection * bulletSpeed;
         }
         FMODUnity.RuntimeManager.PlayOneShot("event:/Sanaatk3",transform.position);
     }
