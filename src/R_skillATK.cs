@@ -55,7 +55,6 @@ public class R_skillATK : MonoBehaviour
                 isRight = false;
             }
                 IHP hpScript = collision.GetComponent<IHP>();
-            Rigidbody2D rb = collision.GetComponent<Rigidbody2D>();
             if (hpScript != null)
             {
                 // Damage ranges from 1.7×ATK to 2×ATK and is rounded, e.g. ATK 10 gives 17 to 20.
@@ -72,29 +71,29 @@ public class R_skillATK : MonoBehaviour
             {
                 Debug.Log("Script == null檢查: MonoBehaviour, IHP");
             }
-            Rigidbody2D rb1 = collision.GetComponent<Rigidbody2D>();
+            Rigidbody2D rb = collision.GetComponent<Rigidbody2D>();
             var freezable = collision.gameObject.GetComponent<IFreezable>();
             // Without both a Rigidbody2D and an IFreezable there is no freeze, knockback or hit
             // sound.
-            if (rb1 == null || freezable == null)
+            if (rb == null || freezable == null)
             {
                 return;
             }
             // Velocity is cleared so the impulse sets a known speed, e.g. knockbackX 7 on mass 1
             // gives 7 units/s.
-            rb1.velocity = Vector2.zero;
+            rb.velocity = Vector2.zero;
             // The knockback side follows the mouse flag, not isRight.
             if (Mouseca.Instance.mouseright)
             {
                 freezable.FreezeTime = 0.5f;  // 啟動冰凍效果
                 Vector2 knockback = new Vector2(knockbackX, 0f);
-                rb1.AddForce(knockback, ForceMode2D.Impulse);
+                rb.AddForce(knockback, ForceMode2D.Impulse);
             }
             else
             {
                 freezable.FreezeTime = 0.5f;  // 啟動冰凍效果
                 Vector2 knockback = new Vector2(-knockbackX, 0f);
-                rb1.AddForce(knockback, ForceMode2D.Impulse);
+                rb.AddForce(knockback, ForceMode2D.Impulse);
             }
             RuntimeManager.PlayOneShot("event:/RBvelo0", transform.position);
             RuntimeManager.PlayOneShot("event:/Hit_0", transform.position);
