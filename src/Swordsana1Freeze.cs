@@ -94,11 +94,11 @@ public class Swordsana1Freeze : MonoBehaviour
         }
         if (collision.CompareTag("Tane"))
         {
-            Collider2D c2dC = collision.gameObject.CompareTag("Tane") ? collision.gameObject.GetComponent<Collider2D>() : null;
-            if (c2dC != null)
+            Collider2D taneCollider = collision.gameObject.CompareTag("Tane") ? collision.gameObject.GetComponent<Collider2D>() : null;
+            if (taneCollider != null)
             {
                 // As a trigger the seed no longer collides with solid colliders while it drifts.
-                c2dC.isTrigger = true;
+                taneCollider.isTrigger = true;
             }
             
             // A tiny Y spread of ±0.001 keeps pushed seeds from moving on one exact line.
@@ -107,16 +107,16 @@ public class Swordsana1Freeze : MonoBehaviour
             rb.velocity = Vector2.zero;
             if (Mouseca.Instance.mouseright)
             {
-                Vector2 MD = new Vector2(0.007f, randomY);
-                rb.AddForce(MD, ForceMode2D.Impulse);
+                Vector2 pushForce = new Vector2(0.007f, randomY);
+                rb.AddForce(pushForce, ForceMode2D.Impulse);
             }
             else
             {
-                Vector2 MD = new Vector2(-0.007f, randomY);
-                rb.AddForce(MD, ForceMode2D.Impulse);
+                Vector2 pushForce = new Vector2(-0.007f, randomY);
+                rb.AddForce(pushForce, ForceMode2D.Impulse);
             }
             // The seed goes back to its pool 1.5 s after being hit.
-            c2dC.GetComponent<EffectDelayReturn>().StartCountdown(1.5f);
+            taneCollider.GetComponent<EffectDelayReturn>().StartCountdown(1.5f);
         }
     }
 
