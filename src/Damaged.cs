@@ -76,8 +76,6 @@ public class Damaged : MonoBehaviour
 
         RuntimeManager.PlayOneShot("event:/RBvelo0", this.transform.position);
 
-        bool faceL = Movesana.Instance.Fright;
-
         Vector3 effectPos = transform.position + new Vector3(-0.25f, 0, 0);
         currentBall = Objectpool.Instance.DamagedBALLeffPool.Get();
         currentBall.transform.position = effectPos;
