@@ -37,7 +37,7 @@ public class Datasana : MonoBehaviour
     public float Stamina;
     public float maxHP;
     public float maxStamina;
-    private float UP;
+    private float growthPerLevel;
 
     public float Staminafull;
     public int level = 1;
@@ -46,7 +46,7 @@ public class Datasana : MonoBehaviour
 
     void Start()
     {
-        UP = 0.05f;
+        growthPerLevel = 0.05f;
         UpdateLevel();
         Redata();
 
@@ -122,13 +122,13 @@ public class Datasana : MonoBehaviour
     /// </summary>
     void Redata()
     {
-        HP = baseHP + Mathf.RoundToInt(baseHP * UP * level);
-        maxHP = baseHP + Mathf.RoundToInt(baseHP * UP * level);
+        HP = baseHP + Mathf.RoundToInt(baseHP * growthPerLevel * level);
+        maxHP = baseHP + Mathf.RoundToInt(baseHP * growthPerLevel * level);
 
-        ATK = baseATK + Mathf.RoundToInt(baseATK * UP * level);
+        ATK = baseATK + Mathf.RoundToInt(baseATK * growthPerLevel * level);
 
-        Stamina = baseStamina + Mathf.RoundToInt(baseStamina * UP * level);
-        maxStamina = baseStamina + Mathf.RoundToInt(baseStamina * UP * level);
+        Stamina = baseStamina + Mathf.RoundToInt(baseStamina * growthPerLevel * level);
+        maxStamina = baseStamina + Mathf.RoundToInt(baseStamina * growthPerLevel * level);
 
         Staminafull = Stamina;
     }
