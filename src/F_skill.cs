@@ -17,7 +17,7 @@ public class F_skill : MonoBehaviour
     
     private Rigidbody2D rb;
     private float moveX;
-    private float move;
+    private float lastMoveX;
     private Vector2 targetPos;
     public static F_skill Instance { get; private set; }
 
@@ -38,9 +38,9 @@ public class F_skill : MonoBehaviour
     void Update()
     {
         CDtime += Time.deltaTime;
-        if (move != Movesana.Instance.moveX && Movesana.Instance.moveX != 0)
+        if (lastMoveX != Movesana.Instance.moveX && Movesana.Instance.moveX != 0)
         {
-            move = Movesana.Instance.moveX;
+            lastMoveX = Movesana.Instance.moveX;
         }
         if (Input.GetKeyDown(KeyCode.F))
         {
