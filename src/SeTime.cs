@@ -40,9 +40,7 @@ public class SeTime : MonoBehaviour
        
        if (hour != lastCheckedHour)
        {
-           int currentHour;
-           currentHour = DateTime.Now.Hour;
-           UpdateTimeState(currentHour);
+           UpdateTimeState(DateTime.Now.Hour);
        }
     }
     
