@@ -107,12 +107,12 @@ public class ATKEffanime : MonoBehaviour
 
         _timer += Time.deltaTime;
         // Frames past the end of the tick table use defaultTick; with 6 that is 0.125 s.
-        float currentSpeed = (_currentTicks != null && _currentFrame < _currentTicks.Length) ? _currentTicks[_currentFrame] * SEC_PER_FRAME : defaultTick * SEC_PER_FRAME;
+        float frameDuration = (_currentTicks != null && _currentFrame < _currentTicks.Length) ? _currentTicks[_currentFrame] * SEC_PER_FRAME : defaultTick * SEC_PER_FRAME;
 
-        if (_timer >= currentSpeed)
+        if (_timer >= frameDuration)
         {
             // Subtracting keeps the leftover time, so long frames don't accumulate drift.
-            _timer -= currentSpeed;
+            _timer -= frameDuration;
         
             // OnEnable always sets _playOnce, so the last frame is held instead of looping.
             if (_playOnce)
