@@ -12,7 +12,7 @@ public class EnemyHPbar : MonoBehaviour
    void Start()
     {
         sr = GetComponent<SpriteRenderer>();
-        Startvoid();
+        FindHPFields();
     }
 
     void Update()
@@ -51,7 +51,7 @@ public class EnemyHPbar : MonoBehaviour
 
 
 
-    void Startvoid()
+    void FindHPFields()
     {
         
         // Binds by field name to a parent component that declares MonsterHP. MaxHP may come from a
