@@ -28,8 +28,8 @@ public class Monstercolli : MonoBehaviour
     {
         if (collision.gameObject.CompareTag("Player"))
         {
-            Rigidbody2D rb2 = collision.gameObject.GetComponent<Rigidbody2D>();
-            if (rb2 == null || rb2.bodyType != RigidbodyType2D.Dynamic)
+            Rigidbody2D playerRb = collision.gameObject.GetComponent<Rigidbody2D>();
+            if (playerRb == null || playerRb.bodyType != RigidbodyType2D.Dynamic)
             {
                 return; // 跳過這個碰撞，不擊退、不減血
             }
@@ -40,9 +40,9 @@ public class Monstercolli : MonoBehaviour
             }
 
             if (Fright)
-                rb2.velocity = new Vector2( knockbackForce , rb2.velocity.y);
+                playerRb.velocity = new Vector2( knockbackForce , playerRb.velocity.y);
             else
-                rb2.velocity = new Vector2( -knockbackForce , rb2.velocity.y);
+                playerRb.velocity = new Vector2( -knockbackForce , playerRb.velocity.y);
             // The int Random.Range excludes 4, so damage ranges from 5 below to 3 above
             // MonsterATK.
             Damaged.Instance.TakeDamage(MonsterATK + Random.Range(-5,4));

@@ -70,8 +70,8 @@ public class Tane : MonoBehaviour
       if (collision.gameObject.CompareTag("Player"))
       {
          float colliderTopY = GetComponent<Collider2D>().bounds.max.y;
-         Rigidbody2D rb2 = collision.gameObject.GetComponent<Rigidbody2D>();
-         if (rb2 == null || rb2.bodyType != RigidbodyType2D.Dynamic)
+         Rigidbody2D playerRb = collision.gameObject.GetComponent<Rigidbody2D>();
+         if (playerRb == null || playerRb.bodyType != RigidbodyType2D.Dynamic)
          {
             return; // 跳过这个碰撞，不击退、不减血、不销毁子弹
          }
@@ -91,9 +91,9 @@ public class Tane : MonoBehaviour
          if (hitTop)
          {
             if(Fright)
-               rb2.velocity = new Vector2(knockbackForce, rb2.velocity.y);
+               playerRb.velocity = new Vector2(knockbackForce, playerRb.velocity.y);
             else
-               rb2.velocity = new Vector2(-knockbackForce, rb2.velocity.y);
+               playerRb.velocity = new Vector2(-knockbackForce, playerRb.velocity.y);
             // The int Random.Range excludes 6, so damage lands 5 below to 5 above MonsterATK.
             Damaged.Instance.TakeDamage(MonsterATK + Random.Range(-5,6) *1);
          }
