@@ -10,8 +10,7 @@ public class FPS60bu : MonoBehaviour
 {
     private void Awake()
     {
-        Image uiImage = GetComponent<Image>();
-        uiImage.alphaHitTestMinimumThreshold = 0.5f;
+        GetComponent<Image>().alphaHitTestMinimumThreshold = 0.5f;
     }
 
     public int limitFPS = 60;
