@@ -26,7 +26,7 @@ public class VOFFbu : MonoBehaviour
         // Sets the shared setting first, then applies and saves it.
         Option.Instance.VSync = 0;
         FMODUnity.RuntimeManager.PlayOneShot("event:/UIbutton");
-        ApplyFPS();
+        ApplyVSync();
         // A targetFrameRate of -1 means the frame rate is not capped.
         if (Application.targetFrameRate == -1)
         {
@@ -40,7 +40,7 @@ public class VOFFbu : MonoBehaviour
     }
 
 
-    private void ApplyFPS()
+    private void ApplyVSync()
     {
 
         //重設垂直緩衝

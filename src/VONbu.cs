@@ -27,7 +27,7 @@ public class VONbu : MonoBehaviour
         FMODUnity.RuntimeManager.PlayOneShot("event:/UIbutton");
 
         // 先統一套用 (開啟垂直同步並存檔)
-        ApplyFPS();
+        ApplyVSync();
         // Turning sync on also clears the unlimited frame rate option.
         Unlimited.Instance.UnlimitedDisable();
         // 切換 UI 選中背景 ---
@@ -39,7 +39,7 @@ public class VONbu : MonoBehaviour
     }
 
 
-    private void ApplyFPS()
+    private void ApplyVSync()
     {
         // ✅ 打開垂直緩衝
         QualitySettings.vSyncCount = 1;
