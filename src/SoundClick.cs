@@ -71,14 +71,14 @@ public class SoundClick : MonoBehaviour, IPointerDownHandler
             if (Option.Instance.masterBus.isValid()) Option.Instance.masterBus.setVolume(t);
 
             // 填充條寬度動態變化 (最優 Lerp 寫法)
-            float widthPercentage = Mathf.Lerp(minWidth, maxWidth, t);
+            float currentWidth = Mathf.Lerp(minWidth, maxWidth, t);
             // 填充條長度設定
             if (fillBar != null)
 
             {
                 // Width follows minWidth and maxWidth, not the rect's width, so these must be
                 // tuned to the bar art by hand.
-                fillBar.sizeDelta = new Vector2(widthPercentage, fillBar.sizeDelta.y);
+                fillBar.sizeDelta = new Vector2(currentWidth, fillBar.sizeDelta.y);
             }
             // 拉霸移動位置設定
             if (handle != null)
