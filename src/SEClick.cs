@@ -67,9 +67,7 @@ public class SEClick : MonoBehaviour, IPointerDownHandler
             if (handle != null)
             {
                 // The handle spans minX..maxX, the range set in the inspector.
-                float handleMinX = minX;
-                float handleMaxX = maxX;
-                float currentX = Mathf.Lerp(handleMinX, handleMaxX, t);
+                float currentX = Mathf.Lerp(minX, maxX, t);
                 handle.localPosition = new Vector3(currentX, handle.localPosition.y, handle.localPosition.z);
             }
 

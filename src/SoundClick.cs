@@ -55,16 +55,16 @@ public class SoundClick : MonoBehaviour, IPointerDownHandler
             // ☆ backgroundRect.rect 會自動抓取你剛剛已經調校好的實際寬度，
             // ☆ 無論你的背景框長度是多少，minX 和 maxX 都會自動無縫貼齊邊緣，
             // ☆ 完美避免滑鼠拖到範圍外時，Clamp 把數值卡在兩端而帶來的「滑動跳格」現象。
-            float minX = backgroundRect.rect.xMin;
+            float bgLeft = backgroundRect.rect.xMin;
             // These are local edges of this rect, so the click area and the value range always
             // match, whatever width is set in the layout.
-            float maxX = backgroundRect.rect.xMax;
+            float bgRight = backgroundRect.rect.xMax;
 
             // 限制點擊點不超過這個精準的局部範圍
-            float clampedX = Mathf.Clamp(localPoint.x, minX, maxX);
+            float clampedX = Mathf.Clamp(localPoint.x, bgLeft, bgRight);
 
             // 計算 0.0 ~ 1.0 的音量比例值 (t)
-            t = (clampedX - minX) / (maxX - minX);
+            t = (clampedX - bgLeft) / (bgRight - bgLeft);
             
 
             // 直接套用 主音量總線
@@ -85,14 +85,12 @@ public class SoundClick : MonoBehaviour, IPointerDownHandler
             {
                 // 2. 核心數學公式：利用「音量比例 t」進行範圍對應 (Lerp)
                 //    (假設手柄左端座標為 小min數字 ，右端座標為 大max數字 )
-                float handleMinX = this.minX;
-                // The public fields, hidden here by the bar's edges; they must match the handle
+                // The public minX and maxX; they must match the handle
                 // range used by SoundTEN, which shares the master volume key.
-                float handleMaxX = this.maxX;
                 
                 // localPosition is set here, not anchoredPosition, so the two only agree when the
                 // handle's anchors sit at its pivot.
-                float currentX = Mathf.Lerp(handleMinX, handleMaxX, t);
+                float currentX = Mathf.Lerp(minX, maxX, t);
 
                 // 3. 更新手柄位置 (保留原本的 Y 與男 Z 軸不變)
                 handle.localPosition = new Vector3(currentX, handle.localPosition.y, handle.localPosition.z);
