@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the level's jobs rest on: retry, pause while dead, the boss, the monster, the seeds.</summary>
+/// <summary>The rules the level rests on: retry, pause while dead, the boss, the monster, the seeds.</summary>
 public class LevelRulesTests : GameTest
 {
     [Fact]

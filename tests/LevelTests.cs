@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 18-27: the level, driven as a player would.</summary>
+/// <summary>The level, driven as a player would.</summary>
 public class LevelTests : GameTest
 {
     internal static string SpriteOf(GameObject go)

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static PlayerTests;
 
-/// <summary>The rules under the player's jobs: stamina, the combo, the skills' refusals, invincibility and death.</summary>
+/// <summary>The player's rules: stamina, the combo, the skills' refusals, invincibility and death.</summary>
 public class PlayerRulesTests : GameTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11-17: the player in the level, driven as a person would.</summary>
+/// <summary>The player in the level, driven as a person would.</summary>
 public class PlayerTests : GameTest
 {
     internal static Transform Player

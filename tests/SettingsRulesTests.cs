@@ -6,7 +6,7 @@ using UnityEngine.Localization.Settings;
 using Xunit;
 using static TitleTests;
 
-/// <summary>The rules the title and settings jobs rest on: defaults, restores, filters, clamps, difficulties.</summary>
+/// <summary>The rules the title and settings rest on: defaults, restores, filters, clamps, difficulties.</summary>
 public class SettingsRulesTests : GameTest
 {
     [Fact]

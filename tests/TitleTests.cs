@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-10: the title menu and the settings panel, driven as a player would.</summary>
+/// <summary>The title menu and the settings panel, driven as a player would.</summary>
 public class TitleTests : GameTest
 {
     internal static string SpriteOf(string name)
