@@ -91,14 +91,14 @@ public static class Host
     }
 
     // The UI event the command stands for, sent to every component of the object that takes it.
-    static void Send(GameObject go, string command, float x)
+    static void Send(GameObject go, string command, float number)
     {
         Vector3 at = ScreenPosition(go);
         PointerEventData data = new PointerEventData(EventSystem.current);
-        data.position = new Vector2(command == "pointer" || command == "drag" ? x : at.x, at.y);
+        data.position = new Vector2(command == "pointer" || command == "drag" ? number : at.x, at.y);
         if (command == "choose")
         {
-            go.GetComponent<TMP_Dropdown>().value = (int)x;
+            go.GetComponent<TMP_Dropdown>().value = (int)number;
             return;
         }
         foreach (Component c in go.GetComponents<Component>())
