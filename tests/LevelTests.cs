@@ -91,8 +91,7 @@ public class LevelTests : GameTest
         Assert.NotNull(Find("Bossbust(Clone)"));
         Assert.True(F_skill.Instance.CDtime < 999f && R_skill.Instance.CDtime < 999f);
         Run("click Retrybu");
-        Vector3 player = Find("Player").transform.position;
-        Assert.Equal(12f, player.x, 1);
+        Assert.Equal(12f, Find("Player").transform.position.x, 1);
         Assert.Equal("399", Text("CHP"));
         Assert.Equal(Datasana.Instance.Staminafull, Datasana.Instance.Stamina);
         Assert.Equal(new Vector3(30f, 5.5f, 0f), Find("Boss").transform.position);
