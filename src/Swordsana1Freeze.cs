@@ -29,7 +29,7 @@ public class Swordsana1Freeze : MonoBehaviour
         {
             Rigidbody2D rb = collision.GetComponent<Rigidbody2D>();
             IFreezable freezable = collision.gameObject.GetComponent<IFreezable>();
-            if (rb == null || rb == null)
+            if (rb == null)
             {
                 Debug.Log("rb == null");
             }
