@@ -108,10 +108,6 @@ public class Tane : MonoBehaviour
          {
             rb.simulated = false;
          }
-         if (rb != null)
-         {
-            rb.simulated = false;
-         }
          if (gameObject.activeInHierarchy)
          {
             StartCoroutine(DelayRelease(0.5f, rb));
