@@ -53,7 +53,7 @@ public class SoundClick : MonoBehaviour, IPointerDownHandler
             // ☆ 通用座標抓取：直接讀取背景框的實際邊界
             // ==========================================
             // ☆ backgroundRect.rect 會自動抓取你剛剛已經調校好的實際寬度，
-            // ☆ 無論你的背景框長度是多少，minX 和 maxX 都會自動無縫貼齊邊緣，
+            // ☆ 無論你的背景框長度是多少，bgLeft 和 bgRight 都會自動無縫貼齊邊緣，
             // ☆ 完美避免滑鼠拖到範圍外時，Clamp 把數值卡在兩端而帶來的「滑動跳格」現象。
             float bgLeft = backgroundRect.rect.xMin;
             // These are local edges of this rect, so the click area and the value range always
@@ -85,8 +85,8 @@ public class SoundClick : MonoBehaviour, IPointerDownHandler
             {
                 // 2. 核心數學公式：利用「音量比例 t」進行範圍對應 (Lerp)
                 //    (假設手柄左端座標為 小min數字 ，右端座標為 大max數字 )
-                // The public minX and maxX; they must match the handle
-                // range used by SoundTEN, which shares the master volume key.
+                // The public minX and maxX; they must match the handle range used by SoundTEN,
+                // which shares the master volume key.
                 
                 // localPosition is set here, not anchoredPosition, so the two only agree when the
                 // handle's anchors sit at its pivot.
