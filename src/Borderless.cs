@@ -4,7 +4,7 @@ using UnityEngine.Localization.Settings;
 using UnityEngine.UI;
 
 /// <summary>
-/// Exclusive fullscreen indicator. When selected it swaps to jpSprite and the highlight colour.
+/// Borderless (full-screen window) indicator. When selected it swaps to jpSprite and the highlight colour.
 /// </summary>
 public class Borderless : MonoBehaviour
 {
